@@ -556,6 +556,7 @@ namespace AdventureActivity
                 if (tblkTextArea.Text != "undefined")
                 {
                     item_index = item_index - 1;                    
+                    item_name.RemoveAt(item_name.Count - 1);
                 }                              
                 resetVisibilityForChoices();
                 refreshData(item_index, gameDocument);
