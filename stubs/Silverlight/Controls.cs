@@ -200,9 +200,9 @@ namespace System.Windows.Controls
 
         internal override void OnRoutedEvent(string name, RoutedEventArgs e)
         {
-            if (e.OriginalSource != this && !(this is UserControl)) return;
-            if (name == "KeyDown") OnKeyDown((KeyEventArgs)e);
-            else if (name == "KeyUp") OnKeyUp((KeyEventArgs)e);
+            // Keys reach the class's own handling on the focused control only; the mouse on each control it passes.
+            if (name == "KeyDown" && e.OriginalSource == this) OnKeyDown((KeyEventArgs)e);
+            else if (name == "KeyUp" && e.OriginalSource == this) OnKeyUp((KeyEventArgs)e);
             else if (name == "MouseLeftButtonDown") OnMouseLeftButtonDown((MouseButtonEventArgs)e);
             else if (name == "MouseLeftButtonUp") OnMouseLeftButtonUp((MouseButtonEventArgs)e);
             else if (name == "MouseMove") OnMouseMove((MouseEventArgs)e);
