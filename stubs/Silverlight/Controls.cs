@@ -193,8 +193,9 @@ namespace System.Windows.Controls
             var old = FocusManager.Focused;
             if (old == this) return true;
             FocusManager.Focused = this;
-            if (old != null) old.RaiseRouted("LostFocus", new RoutedEventArgs());
-            RaiseRouted("GotFocus", new RoutedEventArgs());
+            // As in Silverlight, LostFocus and GotFocus are raised asynchronously.
+            if (old != null) Dispatcher.BeginInvoke(new Action(() => old.RaiseRouted("LostFocus", new RoutedEventArgs())));
+            Dispatcher.BeginInvoke(new Action(() => RaiseRouted("GotFocus", new RoutedEventArgs())));
             return true;
         }
 
