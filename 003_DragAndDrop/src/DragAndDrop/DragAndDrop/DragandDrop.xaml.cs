@@ -1051,6 +1051,7 @@ namespace DragAndDrop
                     text = xe.Value;
                     text = ReplaceWithTags(text);
                     overViewLbl = text;
+                    formatClass.ParseAndFormatTextBlock(overViewLbl, tblkOverView);
                 }
             }
         }
@@ -2097,6 +2098,7 @@ namespace DragAndDrop
 
         void sbMovingRectangle_Completed(object sender, EventArgs e)
         {
+            ((Storyboard)sender).Stop();
             TextBlock tbkMoving = new TextBlock();
             incrementCounter = Convert.ToInt16(text);
             incrementCounter++;
