@@ -7,3 +7,15 @@ function loadSilverlight() {
     sl.GameXML = readCourseFile(initParam('game') || 'game.xml');
     sl.GstringsXML = readCourseFile('gstrings.xml');
 }
+// The media page: the player whose <object> has that id gets its media file (an absolute URI in the course), its
+// template and row from the InitParams, and the course's game, captions and strings.
+function loadSilverlightMediaPlayer(id) {
+    var sl = plugin.Content.SLScriptableObject;
+    sl.MediaPath = courseUri + initParam('media');
+    sl.TemplateType = initParam('TemplateType');
+    if (initParam('RowCount') != null) sl.RowCount = parseInt(initParam('RowCount'), 10);
+    if (initParam('PlayMedia') != null) sl.PlayMedia = initParam('PlayMedia') == 'true';
+    sl.GameXML = readCourseFile(initParam('game') || 'game.xml');
+    sl.CCXml = readCourseFile(initParam('cc') || 'cc.xml');
+    sl.GstringsXML = readCourseFile('gstrings.xml');
+}
