@@ -2,6 +2,7 @@
 // the TagLibSharp package, moves through its states, and advances its position on the dispatcher's virtual clock,
 // raising MarkerReached for the markers it holds and MediaEnded at the end. Nothing is decoded or played aloud.
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Windows.Media;
 using System.Windows.Threading;
 
@@ -36,6 +37,7 @@ namespace System.Windows.Controls
         private TimeSpan lastTick;
         private bool opened;
         private bool playWhenOpened;
+        private static readonly Guid MarkerObject = new Guid("F487CD01-A951-11CF-8EE6-00C00C205365");
 
         public MediaElement() { AutoPlay = true; Volume = 0.5; Markers = new TimelineMarkerCollection(); }
 
@@ -105,6 +107,7 @@ namespace System.Windows.Controls
                         NaturalDuration = new Duration(file.Properties.Duration);
                         NaturalVideoWidth = file.Properties.VideoWidth;
                         NaturalVideoHeight = file.Properties.VideoHeight;
+                        if (file is TagLib.Asf.File) ReadMarkers((TagLib.Asf.File)file);
                     }
                 }
                 catch (Exception ex)
@@ -118,6 +121,26 @@ namespace System.Windows.Controls
                 SetState(AutoPlay || playWhenOpened ? MediaElementState.Playing : MediaElementState.Stopped);
                 playWhenOpened = false;
             }));
+        }
+
+        // A WMV holds its markers in its header, in the ASF Marker Object; their times there include the preroll.
+        private void ReadMarkers(TagLib.Asf.File file)
+        {
+            file.Mode = TagLib.File.AccessMode.Read;
+            TagLib.Asf.HeaderObject header = new TagLib.Asf.HeaderObject(file, 0);
+            TimeSpan preroll = TimeSpan.FromMilliseconds(header.Children.OfType<TagLib.Asf.FilePropertiesObject>().First().Preroll);
+            foreach (TagLib.Asf.UnknownObject marker in header.Children.OfType<TagLib.Asf.UnknownObject>().Where(o => o.Guid == MarkerObject))
+            {
+                byte[] data = marker.Data.Data;
+                int at = 24 + BitConverter.ToUInt16(data, 22);
+                for (uint i = BitConverter.ToUInt32(data, 16); i > 0; i--)
+                {
+                    int chars = (int)BitConverter.ToUInt32(data, at + 26);
+                    string text = Text.Encoding.Unicode.GetString(data, at + 30, chars * 2).TrimEnd('\0');
+                    Markers.Add(new TimelineMarker { Time = TimeSpan.FromTicks((long)BitConverter.ToUInt64(data, at + 8)) - preroll, Text = text });
+                    at += 30 + chars * 2;
+                }
+            }
         }
 
         public void Play()
