@@ -154,6 +154,7 @@ namespace System.Windows.Controls
     public class Slider : RangeBase
     {
         private readonly Thumb ownThumb = new Thumb();
+        public Slider() { Orientation = Orientation.Horizontal; }
         public Orientation Orientation { get; set; }
         public bool IsDirectionReversed { get; set; }
 
@@ -168,6 +169,12 @@ namespace System.Windows.Controls
             double along = Orientation == Orientation.Vertical ? 1 - (p.Y - o.Y) / ActualHeight : (p.X - o.X) / ActualWidth;
             if (IsDirectionReversed) along = 1 - along;
             Value = Minimum + Math.Max(0, Math.Min(1, along)) * (Maximum - Minimum);
+        }
+
+        // The template's thumb, dragged itself, moves the value with the pointer too.
+        public override void OnApplyTemplate()
+        {
+            if (Thumb != ownThumb) Thumb.DragDelta += (s, e) => ValueFrom(Mouse.Position);
         }
 
         protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
