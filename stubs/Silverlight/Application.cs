@@ -107,10 +107,12 @@ namespace System.Windows.Interop
         public Uri Source { get; internal set; }
     }
 
-    // The plug-in's area in the page: its size, and full screen.
+    // The plug-in's area in the page: its size, and full screen, where it takes the screen's size.
     public sealed class Content
     {
+        internal static readonly Size Screen = new Size(1280, 1024);
         private bool fullScreen;
+        private Size page;
         public Content() { ActualWidth = 800; ActualHeight = 600; }
         public double ActualWidth { get; set; }
         public double ActualHeight { get; set; }
@@ -121,6 +123,9 @@ namespace System.Windows.Interop
             {
                 if (fullScreen == value) return;
                 fullScreen = value;
+                if (value) page = new Size(ActualWidth, ActualHeight);
+                ActualWidth = value ? Screen.Width : page.Width;
+                ActualHeight = value ? Screen.Height : page.Height;
                 if (FullScreenChanged != null) FullScreenChanged(this, EventArgs.Empty);
             }
         }

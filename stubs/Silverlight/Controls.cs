@@ -102,7 +102,21 @@ namespace System.Windows.Controls
         }
     }
 
-    public class Grid : Panel { }
+    // A grid keeps its columns and each child's column; it lays nothing out by them.
+    public class Grid : Panel
+    {
+        public static readonly DependencyProperty ColumnProperty = DependencyProperty.RegisterAttached("Column", typeof(int), typeof(Grid), null);
+        public static readonly DependencyProperty ColumnSpanProperty = DependencyProperty.RegisterAttached("ColumnSpan", typeof(int), typeof(Grid), new PropertyMetadata(1));
+        private readonly ColumnDefinitionCollection columns = new ColumnDefinitionCollection();
+        public ColumnDefinitionCollection ColumnDefinitions { get { return columns; } }
+    }
+
+    public sealed class ColumnDefinition : DependencyObject
+    {
+        public GridLength Width { get; set; }
+    }
+
+    public sealed class ColumnDefinitionCollection : Collection<ColumnDefinition> { }
 
     [ContentProperty("Child")]
     public class Border : FrameworkElement

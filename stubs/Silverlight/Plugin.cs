@@ -84,6 +84,13 @@ namespace System.Windows.Interop
         // handles it, moves the focus along the Tab order (backwards with Shift).
         public static void Key(Key key, ModifierKeys modifiers = ModifierKeys.None)
         {
+            // In full screen, Esc is the plug-in's own: it leaves full screen and the program gets no key.
+            if (key == System.Windows.Input.Key.Escape && Application.Current.Host.Content.IsFullScreen)
+            {
+                Application.Current.Host.Content.IsFullScreen = false;
+                Dispatcher.Run();
+                return;
+            }
             Keyboard.Modifiers = modifiers;
             UIElement target = FocusManager.Focused != null && FocusManager.Focused.CanFocus ? (UIElement)FocusManager.Focused : Root;
             var down = new KeyEventArgs(key);
@@ -117,7 +124,7 @@ namespace System.Windows.Interop
         {
             foreach (var e in Elements())
             {
-                if (!e.IsShown || e.Opacity == 0) continue;
+                if (!e.IsShown || Transparent(e)) continue;
                 string what = Describe(e);
                 if (what == null) continue;
                 var fe = (FrameworkElement)e;
@@ -125,6 +132,14 @@ namespace System.Windows.Interop
                 string flags = (c != null && !c.IsEnabled ? " [disabled]" : "") + (c != null && FocusManager.Focused == c ? " [focus]" : "");
                 yield return e.GetType().Name + (string.IsNullOrEmpty(fe.Name) ? "" : " " + fe.Name) + ": " + what + flags;
             }
+        }
+
+        // Not seen: the element or one of its ancestors has Opacity 0 (an element's opacity applies to what it holds).
+        private static bool Transparent(UIElement e)
+        {
+            for (; e != null; e = e.VisualParent)
+                if (e.Opacity == 0) return true;
+            return false;
         }
 
         private static string Describe(UIElement e)

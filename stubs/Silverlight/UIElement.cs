@@ -58,6 +58,17 @@ namespace System.Windows
         public double BottomLeft { get; set; }
     }
 
+    public enum GridUnitType { Auto, Pixel, Star }
+
+    public struct GridLength
+    {
+        public GridLength(double pixels) : this(pixels, GridUnitType.Pixel) { }
+        public GridLength(double value, GridUnitType type) : this() { Value = value; GridUnitType = type; }
+        public static GridLength Auto { get { return new GridLength(1, GridUnitType.Auto); } }
+        public double Value { get; private set; }
+        public GridUnitType GridUnitType { get; private set; }
+    }
+
     public class RoutedEventArgs : EventArgs
     {
         public object OriginalSource { get; internal set; }
