@@ -7,3 +7,16 @@ function loadSilverlight() {
     sl.GameXML = readCourseFile(initParam('game') || 'game.xml');
     sl.GstringsXML = readCourseFile('gstrings.xml');
 }
+// The media page: the player (the page's one plug-in, whose <object> id it passes) gets its media file as an absolute
+// URI in the course, its template, row and autoplay from the InitParams (RowCount and PlayMedia only when given), and
+// the course's game, captions and strings.
+function loadSilverlightMediaPlayer(id) {
+    var sl = plugin.Content.SLScriptableObject;
+    sl.MediaPath = courseUri + initParam('media');
+    sl.TemplateType = initParam('TemplateType');
+    if (initParam('RowCount') != null) sl.RowCount = parseInt(initParam('RowCount'), 10);
+    if (initParam('PlayMedia') != null) sl.PlayMedia = initParam('PlayMedia') == 'true';
+    sl.GameXML = readCourseFile(initParam('game') || 'game.xml');
+    sl.CCXml = readCourseFile('cc.xml');
+    sl.GstringsXML = readCourseFile('gstrings.xml');
+}
