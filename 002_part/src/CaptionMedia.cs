@@ -190,6 +190,7 @@ namespace CaptionMedia
 			this.pauseButton.Visibility = Visibility.Collapsed;
 			this.playButton.Visibility = Visibility.Visible;
 			ToolTipService.SetToolTip(this.btnPlayPause, global_media_play);
+			this.btnPlayPause.Content = global_media_play;
 
 			if (mediaToolTip == false)
 			{
