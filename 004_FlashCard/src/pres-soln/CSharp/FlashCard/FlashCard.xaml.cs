@@ -912,6 +912,7 @@ namespace FlashCard
                     ShuffleSides();
                     MoveSmallCardRect();
                 }
+            if (currentCard < totalCards + wrongAnswers)
             Submit.IsEnabled = true;
             Submit.Focus();
         }
