@@ -44,6 +44,7 @@ namespace System.Windows.Interop
         // MouseMove to the element that holds the mouse capture, else to the element.
         public static void MouseMove(UIElement over, Point p)
         {
+            Dispatcher.Run();
             Mouse.Position = p;
             var chain = new List<UIElement>();
             for (var e = over; e != null; e = e.VisualParent) chain.Add(e);
@@ -80,10 +81,12 @@ namespace System.Windows.Interop
             return e;
         }
 
+        // Input comes after the work already queued (such as focus events).
         // A key pressed and let go: KeyDown and KeyUp go to the focused control (else the root); Tab, when nothing
         // handles it, moves the focus along the Tab order (backwards with Shift).
         public static void Key(Key key, ModifierKeys modifiers = ModifierKeys.None)
         {
+            Dispatcher.Run();
             // In full screen, Esc is the plug-in's own: it leaves full screen and the program gets no key.
             if (key == System.Windows.Input.Key.Escape && Application.Current.Host.Content.IsFullScreen)
             {

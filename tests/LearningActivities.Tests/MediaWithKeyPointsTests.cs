@@ -62,7 +62,7 @@ namespace LearningActivities.Tests
             Assert.Equal(0, Seconds(host));
             Assert.Equal(0, Seeker(host).Value);
             Assert.Equal(Visibility.Collapsed, host.Find("timer").Visibility);
-            Assert.Equal(0.4, host.Find("stopButton").Opacity);
+            Assert.Equal(0.4, host.Find("stopButton").Opacity, 6);
             Assert.Equal(Visibility.Visible, host.Find("playCanvas").Visibility);
             host.Click("btnMute_Canvas");
             Assert.True(host.Find<MediaElement>("media").IsMuted);
