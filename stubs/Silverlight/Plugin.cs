@@ -122,15 +122,16 @@ namespace System.Windows.Interop
             order[next].Focus();
         }
 
-        // What the screen holds: each shown element that shows something, a line each.
+        // What the screen holds: each shown element that shows something (and is not sized 0), a line each.
         public static IEnumerable<string> Screen()
         {
             foreach (var e in Elements())
             {
                 if (!e.IsShown || Transparent(e)) continue;
+                var fe = (FrameworkElement)e;
+                if (fe.Width == 0 || fe.Height == 0) continue;
                 string what = Describe(e);
                 if (what == null) continue;
-                var fe = (FrameworkElement)e;
                 var c = e as Control;
                 string flags = (c != null && !c.IsEnabled ? " [disabled]" : "") + (c != null && FocusManager.Focused == c ? " [focus]" : "");
                 yield return e.GetType().Name + (string.IsNullOrEmpty(fe.Name) ? "" : " " + fe.Name) + ": " + what + flags;
