@@ -154,6 +154,7 @@ namespace System.Windows.Controls
     public class Slider : RangeBase
     {
         private readonly Thumb ownThumb = new Thumb();
+        public Slider() { Orientation = Orientation.Horizontal; }
         public Orientation Orientation { get; set; }
         public bool IsDirectionReversed { get; set; }
 
