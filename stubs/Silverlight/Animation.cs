@@ -122,7 +122,6 @@ namespace System.Windows.Media.Animation
         private static readonly DependencyProperty TargetProperty = DependencyProperty.RegisterAttached("Target", typeof(DependencyObject), typeof(Storyboard), null);
 
         public static void SetTarget(Timeline timeline, DependencyObject target) { timeline.SetValue(TargetProperty, target); }
-        public static void SetTargetName(Timeline element, string name) { element.SetValue(TargetNameProperty, name); }
         public static string GetTargetName(Timeline element) { return (string)element.GetValue(TargetNameProperty); }
         public static void SetTargetProperty(Timeline element, PropertyPath path) { element.SetValue(TargetPropertyProperty, path); }
         public static PropertyPath GetTargetProperty(Timeline element) { return (PropertyPath)element.GetValue(TargetPropertyProperty); }
@@ -135,7 +134,6 @@ namespace System.Windows.Media.Animation
 
         private ClockState state = ClockState.Stopped;
         private TimeSpan begun;
-        private TimeSpan? pausedAt;
         private List<Running> running = new List<Running>();
 
         private class Running
@@ -172,7 +170,6 @@ namespace System.Windows.Media.Animation
                 running.Add(new Running { Timeline = c, Target = target, BaseValue = target.Get() });
             }
             begun = Dispatcher.Now;
-            pausedAt = null;
             state = ClockState.Active;
             Dispatcher.Current.Start(this);
         }
@@ -185,31 +182,7 @@ namespace System.Windows.Media.Animation
             state = ClockState.Stopped;
         }
 
-        public void Pause()
-        {
-            if (state != ClockState.Active || pausedAt.HasValue) return;
-            pausedAt = Dispatcher.Now;
-            Dispatcher.Current.Stop(this);
-        }
-
-        public void Resume()
-        {
-            if (!pausedAt.HasValue) return;
-            begun += Dispatcher.Now - pausedAt.Value;
-            pausedAt = null;
-            Dispatcher.Current.Start(this);
-        }
-
-        public void Seek(TimeSpan offset) { begun = Dispatcher.Now - offset; }
-
-        public void SkipToFill()
-        {
-            if (state == ClockState.Active) Finish();
-        }
-
         public ClockState GetCurrentState() { return state; }
-
-        public TimeSpan GetCurrentTime() { return state == ClockState.Stopped ? TimeSpan.Zero : Dispatcher.Now - begun; }
 
         void IClock.Tick(TimeSpan now)
         {
@@ -363,10 +336,6 @@ namespace System.Windows.Media.Animation
         }
     }
 
-    public sealed class QuadraticEase : EasingFunctionBase { protected override double EaseIn(double t) { return t * t; } }
-    public sealed class CubicEase : EasingFunctionBase { protected override double EaseIn(double t) { return t * t * t; } }
-    public sealed class SineEase : EasingFunctionBase { protected override double EaseIn(double t) { return 1 - Math.Cos(t * Math.PI / 2); } }
-
     public class DoubleAnimation : Timeline
     {
         public double? From { get; set; }
@@ -381,31 +350,6 @@ namespace System.Windows.Media.Animation
             double to = To ?? (By.HasValue ? from + By.Value : b);
             if (EasingFunction != null) p = EasingFunction.Ease(p);
             return from + (to - from) * p;
-        }
-    }
-
-    public class ColorAnimation : Timeline
-    {
-        public Color? From { get; set; }
-        public Color? To { get; set; }
-
-        internal override object ValueAt(double p, TimeSpan t, object baseValue)
-        {
-            Color b = (Color)baseValue, from = From ?? b, to = To ?? b;
-            Func<byte, byte, byte> mix = (x, y) => (byte)Math.Round(x + (y - x) * p);
-            return Color.FromArgb(mix(from.A, to.A), mix(from.R, to.R), mix(from.G, to.G), mix(from.B, to.B));
-        }
-    }
-
-    public class PointAnimation : Timeline
-    {
-        public Point? From { get; set; }
-        public Point? To { get; set; }
-
-        internal override object ValueAt(double p, TimeSpan t, object baseValue)
-        {
-            Point b = (Point)baseValue, from = From ?? b, to = To ?? b;
-            return new Point(from.X + (to.X - from.X) * p, from.Y + (to.Y - from.Y) * p);
         }
     }
 
@@ -457,61 +401,12 @@ namespace System.Windows.Media.Animation
         internal virtual double Shape(double p) { return p; }
     }
 
-    public sealed class LinearDoubleKeyFrame : DoubleKeyFrame { }
     public sealed class SplineDoubleKeyFrame : DoubleKeyFrame { public KeySpline KeySpline { get; set; } }
     public sealed class DiscreteDoubleKeyFrame : DoubleKeyFrame { internal override double Shape(double p) { return 0; } }
-    public sealed class EasingDoubleKeyFrame : DoubleKeyFrame
-    {
-        public EasingFunctionBase EasingFunction { get; set; }
-        internal override double Shape(double p) { return EasingFunction == null ? p : EasingFunction.Ease(p); }
-    }
-
-    public abstract class ColorKeyFrame : KeyFrame
-    {
-        public Color Value { get; set; }
-        internal override object ValueObject { get { return Value; } }
-        internal override object Interpolate(object from, double p)
-        {
-            Color f = (Color)from;
-            if (this is DiscreteColorKeyFrame) return f;
-            Func<byte, byte, byte> mix = (x, y) => (byte)Math.Round(x + (y - x) * p);
-            return Color.FromArgb(mix(f.A, Value.A), mix(f.R, Value.R), mix(f.G, Value.G), mix(f.B, Value.B));
-        }
-    }
-
-    public sealed class LinearColorKeyFrame : ColorKeyFrame { }
-    public sealed class SplineColorKeyFrame : ColorKeyFrame { }
-    public sealed class DiscreteColorKeyFrame : ColorKeyFrame { }
-    public sealed class EasingColorKeyFrame : ColorKeyFrame { }
-
-    public abstract class ObjectKeyFrame : KeyFrame
-    {
-        public object Value { get; set; }
-        internal override object ValueObject { get { return Value; } }
-        internal override object Interpolate(object from, double p) { return from; }
-    }
-
-    public sealed class DiscreteObjectKeyFrame : ObjectKeyFrame { }
-
-    public sealed class DoubleKeyFrameCollection : Collection<DoubleKeyFrame> { }
-    public sealed class ColorKeyFrameCollection : Collection<ColorKeyFrame> { }
-    public sealed class ObjectKeyFrameCollection : Collection<ObjectKeyFrame> { }
 
     [ContentProperty("KeyFrames")]
     public sealed class DoubleAnimationUsingKeyFrames : KeyFrameAnimation<DoubleKeyFrame>
     {
         public Collection<DoubleKeyFrame> KeyFrames { get { return Frames; } }
-    }
-
-    [ContentProperty("KeyFrames")]
-    public sealed class ColorAnimationUsingKeyFrames : KeyFrameAnimation<ColorKeyFrame>
-    {
-        public Collection<ColorKeyFrame> KeyFrames { get { return Frames; } }
-    }
-
-    [ContentProperty("KeyFrames")]
-    public sealed class ObjectAnimationUsingKeyFrames : KeyFrameAnimation<ObjectKeyFrame>
-    {
-        public Collection<ObjectKeyFrame> KeyFrames { get { return Frames; } }
     }
 }

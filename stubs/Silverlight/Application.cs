@@ -38,7 +38,6 @@ namespace System.Windows
         public SilverlightHost Host { get; private set; }
         public ResourceDictionary Resources { get; set; }
         public event StartupEventHandler Startup;
-        public event EventHandler Exit;
 
         public UIElement RootVisual
         {
@@ -130,6 +129,5 @@ namespace System.Windows.Interop
             }
         }
         public event EventHandler FullScreenChanged;
-        public event EventHandler Resized;
     }
 }

@@ -20,13 +20,6 @@ namespace System.Windows.Browser
         public int Top { get; set; }
         public int Width { get; set; }
         public int Height { get; set; }
-        public bool Resizeable { get; set; }
-        public bool Scrollbars { get; set; }
-        public bool Toolbar { get; set; }
-        public bool Menubar { get; set; }
-        public bool Status { get; set; }
-        public bool Location { get; set; }
-        public bool Directories { get; set; }
     }
 
     public class ScriptObject
@@ -51,8 +44,6 @@ namespace System.Windows.Browser
 
         public void Navigate(Uri navigateToUri, string target) { HtmlPage.Record("navigate " + target + " " + navigateToUri); }
 
-        public void Alert(string alertText) { HtmlPage.Record("alert " + alertText); }
-
         private static object Clr(JsValue v) { return v == null || v.IsUndefined() || v.IsNull() ? null : v.ToObject(); }
     }
 
@@ -74,7 +65,7 @@ namespace System.Windows.Browser
         // Whether the browser lets the page open pop-ups (the host's setting).
         public static bool IsPopupWindowAllowed { get; set; }
 
-        // Every pop-up, navigation and alert, in order.
+        // Every pop-up, navigation and message box, in order.
         public static IList<string> Opened { get { return opened; } }
 
         // A new page: a new script engine, nothing opened yet.

@@ -68,7 +68,6 @@ namespace System.Windows.Controls
         public static void SetLeft(UIElement element, double length) { element.SetValue(LeftProperty, length); }
         public static double GetTop(UIElement element) { return (double)element.GetValue(TopProperty); }
         public static void SetTop(UIElement element, double length) { element.SetValue(TopProperty, length); }
-        public static int GetZIndex(UIElement element) { return (int)element.GetValue(ZIndexProperty); }
         public static void SetZIndex(UIElement element, int value) { element.SetValue(ZIndexProperty, value); }
         internal override Point ChildOffset(UIElement child) { return new Point(GetLeft(child), GetTop(child)); }
         // A canvas is as big as it is set to be, and 0 when it is not.
@@ -160,8 +159,6 @@ namespace System.Windows.Controls
         public FontWeight FontWeight { get { return (FontWeight)GetValue(FontWeightProperty); } set { SetValue(FontWeightProperty, value); } }
         public FontStyle FontStyle { get { return (FontStyle)GetValue(FontStyleProperty); } set { SetValue(FontStyleProperty, value); } }
         public Thickness Padding { get { return (Thickness)GetValue(PaddingProperty); } set { SetValue(PaddingProperty, value); } }
-        public HorizontalAlignment HorizontalContentAlignment { get; set; }
-        public VerticalAlignment VerticalContentAlignment { get; set; }
         public KeyboardNavigationMode TabNavigation { get; set; }
 
         public event DependencyPropertyChangedEventHandler IsEnabledChanged;
@@ -280,16 +277,9 @@ namespace System.Windows.Controls
 
     public class Button : ButtonBase { }
 
-    public class HyperlinkButton : ButtonBase
-    {
-        public Uri NavigateUri { get; set; }
-        public string TargetName { get; set; }
-    }
+    public class HyperlinkButton : ButtonBase { }
 
-    public class ToolTip : ContentControl
-    {
-        public bool IsOpen { get; set; }
-    }
+    public class ToolTip : ContentControl { }
 
     public static class ToolTipService
     {
@@ -303,7 +293,6 @@ namespace System.Windows.Controls
     {
         public static readonly DependencyProperty FontSizeProperty = DependencyProperty.Register("FontSize", typeof(double), typeof(TextBlock), new PropertyMetadata(11.0));
         public static readonly DependencyProperty ForegroundProperty = DependencyProperty.Register("Foreground", typeof(Brush), typeof(TextBlock), null);
-        public static readonly DependencyProperty TextProperty = DependencyProperty.Register("Text", typeof(string), typeof(TextBlock), null);
         private readonly InlineCollection inlines = new InlineCollection();
 
         public InlineCollection Inlines { get { return inlines; } }
@@ -323,7 +312,6 @@ namespace System.Windows.Controls
         public TextWrapping TextWrapping { get; set; }
         public TextAlignment TextAlignment { get; set; }
         public TextDecorationCollection TextDecorations { get; set; }
-        public double LineHeight { get; set; }
         public FontStretch FontStretch { get; set; }
         public TextTrimming TextTrimming { get; set; }
         public Thickness Padding { get; set; }
@@ -347,13 +335,6 @@ namespace System.Windows.Controls
         internal override double MeasureHeight() { return LineCount * FontSize * 1.3; }
     }
 
-    public class TextBox : Control
-    {
-        public string Text { get; set; }
-        public TextWrapping TextWrapping { get; set; }
-        public bool IsReadOnly { get; set; }
-    }
-
     public class ScrollViewer : ContentControl
     {
         public static readonly DependencyProperty VerticalScrollBarVisibilityProperty = DependencyProperty.RegisterAttached("VerticalScrollBarVisibility", typeof(ScrollBarVisibility), typeof(ScrollViewer), new PropertyMetadata(ScrollBarVisibility.Visible));
@@ -362,13 +343,10 @@ namespace System.Windows.Controls
         public ScrollBarVisibility VerticalScrollBarVisibility { get { return (ScrollBarVisibility)GetValue(VerticalScrollBarVisibilityProperty); } set { SetValue(VerticalScrollBarVisibilityProperty, value); } }
         public ScrollBarVisibility HorizontalScrollBarVisibility { get { return (ScrollBarVisibility)GetValue(HorizontalScrollBarVisibilityProperty); } set { SetValue(HorizontalScrollBarVisibilityProperty, value); } }
         public double VerticalOffset { get; private set; }
-        public double HorizontalOffset { get; private set; }
         public double ViewportHeight { get { return ActualHeight; } }
-        public double ViewportWidth { get { return ActualWidth; } }
         public double ExtentHeight { get { var c = Content as FrameworkElement; return c == null ? 0 : c.ActualHeight; } }
         public double ScrollableHeight { get { return Math.Max(0, ExtentHeight - ViewportHeight); } }
         public void ScrollToVerticalOffset(double offset) { VerticalOffset = Math.Max(0, Math.Min(offset, ScrollableHeight)); }
-        public void ScrollToHorizontalOffset(double offset) { HorizontalOffset = Math.Max(0, offset); }
     }
 
     public class Image : FrameworkElement
@@ -428,8 +406,6 @@ namespace System.Windows
 
         public DependencyObject LoadContent() { return LoadContent(null, new Collections.Generic.Dictionary<string, object>()); }
     }
-
-    public sealed class DataTemplate : FrameworkTemplate { }
 
     [ContentProperty("Setters")]
     public sealed class Style : DependencyObject

@@ -27,7 +27,6 @@ namespace System.Windows
     public class DependencyProperty
     {
         private static readonly List<DependencyProperty> registered = new List<DependencyProperty>();
-        public static readonly object UnsetValue = new object();
 
         internal string Name;
         internal Type PropertyType;
@@ -90,8 +89,6 @@ namespace System.Windows
 
         public Dispatcher Dispatcher { get { return Dispatcher.Current; } }
 
-        public bool CheckAccess() { return true; }
-
         public object GetValue(DependencyProperty dp)
         {
             object v;
@@ -100,23 +97,10 @@ namespace System.Windows
             return dp.DefaultValue;
         }
 
-        public object ReadLocalValue(DependencyProperty dp)
-        {
-            object v;
-            return local.TryGetValue(dp, out v) ? v : DependencyProperty.UnsetValue;
-        }
-
         public void SetValue(DependencyProperty dp, object value)
         {
             object old = GetValue(dp);
             local[dp] = Coerce(dp, value);
-            Changed(dp, old);
-        }
-
-        public void ClearValue(DependencyProperty dp)
-        {
-            object old = GetValue(dp);
-            local.Remove(dp);
             Changed(dp, old);
         }
 
@@ -150,10 +134,7 @@ namespace System.Windows
             object now = GetValue(dp);
             if (Equals(old, now)) return;
             var e = new DependencyPropertyChangedEventArgs { Property = dp, OldValue = old, NewValue = now };
-            OnPropertyChanged(e);
             if (dp.Metadata != null && dp.Metadata.Callback != null) dp.Metadata.Callback(this, e);
         }
-
-        internal virtual void OnPropertyChanged(DependencyPropertyChangedEventArgs e) { }
     }
 }

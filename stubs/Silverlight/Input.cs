@@ -65,13 +65,6 @@ namespace System.Windows.Input
     public class MouseButtonEventArgs : MouseEventArgs
     {
         public MouseButtonEventArgs(Point pagePosition) : base(pagePosition) { }
-        public int ClickCount { get { return 1; } }
-    }
-
-    public class MouseWheelEventArgs : MouseEventArgs
-    {
-        public MouseWheelEventArgs(Point pagePosition, int delta) : base(pagePosition) { Delta = delta; }
-        public int Delta { get; private set; }
     }
 
     public class KeyEventArgs : RoutedEventArgs
@@ -84,7 +77,6 @@ namespace System.Windows.Input
 
     public delegate void MouseEventHandler(object sender, MouseEventArgs e);
     public delegate void MouseButtonEventHandler(object sender, MouseButtonEventArgs e);
-    public delegate void MouseWheelEventHandler(object sender, MouseWheelEventArgs e);
     public delegate void KeyEventHandler(object sender, KeyEventArgs e);
 
     public sealed class Cursor
@@ -98,13 +90,6 @@ namespace System.Windows.Input
     {
         public static readonly Cursor Arrow = new Cursor("Arrow");
         public static readonly Cursor Hand = new Cursor("Hand");
-        public static readonly Cursor Wait = new Cursor("Wait");
-        public static readonly Cursor IBeam = new Cursor("IBeam");
-        public static readonly Cursor None = new Cursor("None");
-        public static readonly Cursor SizeNS = new Cursor("SizeNS");
-        public static readonly Cursor SizeWE = new Cursor("SizeWE");
-        public static readonly Cursor Stylus = new Cursor("Stylus");
-        public static readonly Cursor Eraser = new Cursor("Eraser");
     }
 }
 

@@ -41,16 +41,8 @@ namespace System.Windows.Media
         public static Color White { get { return Color.FromArgb(255, 255, 255, 255); } }
         public static Color Blue { get { return Color.FromArgb(255, 0, 0, 255); } }
         public static Color Red { get { return Color.FromArgb(255, 255, 0, 0); } }
-        public static Color Green { get { return Color.FromArgb(255, 0, 128, 0); } }
         public static Color Yellow { get { return Color.FromArgb(255, 255, 255, 0); } }
         public static Color Orange { get { return Color.FromArgb(255, 255, 165, 0); } }
-        public static Color Gray { get { return Color.FromArgb(255, 128, 128, 128); } }
-        public static Color DarkGray { get { return Color.FromArgb(255, 169, 169, 169); } }
-        public static Color LightGray { get { return Color.FromArgb(255, 211, 211, 211); } }
-        public static Color Brown { get { return Color.FromArgb(255, 165, 42, 42); } }
-        public static Color Cyan { get { return Color.FromArgb(255, 0, 255, 255); } }
-        public static Color Magenta { get { return Color.FromArgb(255, 255, 0, 255); } }
-        public static Color Purple { get { return Color.FromArgb(255, 128, 0, 128); } }
         public static Color Transparent { get { return Color.FromArgb(0, 255, 255, 255); } }
     }
 
@@ -99,14 +91,6 @@ namespace System.Windows.Media
         public Point EndPoint { get; set; }
     }
 
-    public sealed class RadialGradientBrush : GradientBrush
-    {
-        public Point Center { get; set; }
-        public Point GradientOrigin { get; set; }
-        public double RadiusX { get; set; }
-        public double RadiusY { get; set; }
-    }
-
     public enum AlignmentX { Left, Center, Right }
     public enum AlignmentY { Top, Center, Bottom }
     public enum Stretch { None, Fill, Uniform, UniformToFill }
@@ -126,12 +110,7 @@ namespace System.Windows.Media
 
     public abstract class ImageSource : DependencyObject { }
 
-    public abstract class GeneralTransform : DependencyObject
-    {
-        public Point Transform(Point point) { var o = ((Transform)this).Offset; return new Point(point.X + o.X, point.Y + o.Y); }
-    }
-
-    public abstract class Transform : GeneralTransform
+    public abstract class Transform : DependencyObject
     {
         // How far the transform moves an element (translations only; rotations and scales are drawn, not placed).
         internal virtual Point Offset { get { return new Point(); } }
@@ -166,12 +145,6 @@ namespace System.Windows.Media
         public double CenterY { get; set; }
     }
 
-    public sealed class SkewTransform : Transform
-    {
-        public double AngleX { get; set; }
-        public double AngleY { get; set; }
-    }
-
     public sealed class CompositeTransform : Transform
     {
         public static readonly DependencyProperty TranslateXProperty = DependencyProperty.Register("TranslateX", typeof(double), typeof(CompositeTransform), null);
@@ -187,19 +160,6 @@ namespace System.Windows.Media
         public double CenterX { get; set; }
         public double CenterY { get; set; }
         internal override Point Offset { get { return new Point(TranslateX, TranslateY); } }
-    }
-
-    public sealed class TransformCollection : Collection<Transform> { }
-
-    [ContentProperty("Children")]
-    public sealed class TransformGroup : Transform
-    {
-        private TransformCollection children = new TransformCollection();
-        public TransformCollection Children { get { return children; } set { children = value; } }
-        internal override Point Offset
-        {
-            get { return new Point(children.Sum(c => c.Offset.X), children.Sum(c => c.Offset.Y)); }
-        }
     }
 
     public abstract class Projection : DependencyObject { }
@@ -234,25 +194,11 @@ namespace System.Windows.Media
         public double RadiusY { get; set; }
     }
 
-    public sealed class EllipseGeometry : Geometry
-    {
-        public Point Center { get; set; }
-        public double RadiusX { get; set; }
-        public double RadiusY { get; set; }
-    }
-
     public class FontFamily
     {
         public FontFamily(string familyName) { Source = familyName; }
         public string Source { get; private set; }
         public override string ToString() { return Source; }
-    }
-
-    public static class VisualTreeHelper
-    {
-        public static DependencyObject GetParent(DependencyObject reference) { var e = reference as UIElement; return e == null ? null : e.VisualParent; }
-        public static int GetChildrenCount(DependencyObject reference) { var e = reference as UIElement; return e == null ? 0 : e.VisualChildren.Count(); }
-        public static DependencyObject GetChild(DependencyObject reference, int childIndex) { return ((UIElement)reference).VisualChildren.ElementAt(childIndex); }
     }
 }
 
@@ -271,7 +217,6 @@ namespace System.Windows
     {
         public static FontWeight Normal { get { return new FontWeight { Weight = 400 }; } }
         public static FontWeight Bold { get { return new FontWeight { Weight = 700 }; } }
-        public static FontWeight SemiBold { get { return new FontWeight { Weight = 600 }; } }
         public static FontWeight Light { get { return new FontWeight { Weight = 300 }; } }
         public static FontWeight Black { get { return new FontWeight { Weight = 900 }; } }
     }

@@ -45,15 +45,10 @@ namespace System.Windows.Controls
         public bool AutoPlay { get; set; }
         public double Volume { get; set; }
         public bool IsMuted { get; set; }
-        public double Balance { get; set; }
         public Stretch Stretch { get; set; }
         public Duration NaturalDuration { get; private set; }
         public MediaElementState CurrentState { get { return state; } }
         public TimelineMarkerCollection Markers { get; private set; }
-        public bool CanSeek { get { return opened; } }
-        public bool CanPause { get { return opened; } }
-        public double BufferingProgress { get { return opened ? 1 : 0; } }
-        public double DownloadProgress { get { return opened ? 1 : 0; } }
         public int NaturalVideoWidth { get; private set; }
         public int NaturalVideoHeight { get; private set; }
 
@@ -72,8 +67,6 @@ namespace System.Windows.Controls
         public event EventHandler<ExceptionRoutedEventArgs> MediaFailed;
         public event RoutedEventHandler CurrentStateChanged;
         public event TimelineMarkerRoutedEventHandler MarkerReached;
-        public event RoutedEventHandler BufferingProgressChanged;
-        public event RoutedEventHandler DownloadProgressChanged;
 
         private TimeSpan End { get { return NaturalDuration.HasTimeSpan ? NaturalDuration.TimeSpan : TimeSpan.Zero; } }
 

@@ -87,7 +87,6 @@ namespace System.Windows.Shapes
         public Brush Stroke { get { return (Brush)GetValue(StrokeProperty); } set { SetValue(StrokeProperty, value); } }
         public double StrokeThickness { get { return (double)GetValue(StrokeThicknessProperty); } set { SetValue(StrokeThicknessProperty, value); } }
         public Stretch Stretch { get; set; }
-        public DoubleCollection StrokeDashArray { get; set; }
         public PenLineCap StrokeStartLineCap { get; set; }
         public PenLineCap StrokeEndLineCap { get; set; }
         public PenLineJoin StrokeLineJoin { get; set; }
@@ -119,17 +118,10 @@ namespace System.Windows.Shapes
         public double X2 { get { return (double)GetValue(X2Property); } set { SetValue(X2Property, value); } }
         public double Y2 { get { return (double)GetValue(Y2Property); } set { SetValue(Y2Property, value); } }
     }
-
-    public sealed class Polygon : Shape
-    {
-        public PointCollection Points { get; set; }
-    }
 }
 
 namespace System.Windows.Media
 {
     public enum PenLineCap { Flat, Square, Round, Triangle }
     public enum PenLineJoin { Miter, Bevel, Round }
-    public sealed class DoubleCollection : System.Collections.ObjectModel.Collection<double> { }
-    public sealed class PointCollection : System.Collections.ObjectModel.Collection<Point> { }
 }

@@ -125,17 +125,8 @@ namespace System.Windows.Controls.Primitives
 
     public class ToggleButton : ButtonBase
     {
-        public static readonly DependencyProperty IsCheckedProperty = DependencyProperty.Register("IsChecked", typeof(bool?), typeof(ToggleButton), new PropertyMetadata(false, (d, e) => ((ToggleButton)d).OnIsCheckedChanged()));
+        public static readonly DependencyProperty IsCheckedProperty = DependencyProperty.Register("IsChecked", typeof(bool?), typeof(ToggleButton), new PropertyMetadata(false));
         public bool? IsChecked { get { return (bool?)GetValue(IsCheckedProperty); } set { SetValue(IsCheckedProperty, value); } }
-        public bool IsThreeState { get; set; }
-        public event RoutedEventHandler Checked;
-        public event RoutedEventHandler Unchecked;
-
-        private void OnIsCheckedChanged()
-        {
-            var h = IsChecked == true ? Checked : IsChecked == false ? Unchecked : null;
-            if (h != null) h(this, new RoutedEventArgs { OriginalSource = this });
-        }
 
         protected override void OnClick()
         {
@@ -242,26 +233,11 @@ namespace System.Windows.Controls
 
         internal override IEnumerable<UIElement> VisualChildren { get { return base.VisualChildren.Concat(new[] { panel }); } }
     }
-
-    public class ListBox : ItemsControl
-    {
-        public int SelectedIndex { get; set; }
-        public object SelectedItem { get; set; }
-        public event SelectionChangedEventHandler SelectionChanged;
-    }
-
-    public class SelectionChangedEventArgs : RoutedEventArgs { }
-    public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e);
 }
 
 namespace System.Windows.Automation
 {
-    public static class AutomationProperties
-    {
-        public static readonly DependencyProperty NameProperty = DependencyProperty.RegisterAttached("Name", typeof(string), typeof(AutomationProperties), null);
-        public static void SetName(DependencyObject element, string value) { element.SetValue(NameProperty, value); }
-        public static string GetName(DependencyObject element) { return (string)element.GetValue(NameProperty); }
-    }
+    public static class AutomationProperties { }
 }
 
 namespace System.Windows.Automation.Peers

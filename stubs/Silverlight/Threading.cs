@@ -28,8 +28,6 @@ namespace System.Windows.Threading
             Now = TimeSpan.Zero;
         }
 
-        public bool CheckAccess() { return true; }
-
         public DispatcherOperation BeginInvoke(Action a)
         {
             queue.Enqueue(a);

@@ -13,7 +13,6 @@ namespace System.Windows
     public enum VerticalAlignment { Top, Center, Bottom, Stretch }
     public enum TextAlignment { Center, Left, Right, Justify }
     public enum TextWrapping { NoWrap, Wrap }
-    public enum FlowDirection { LeftToRight, RightToLeft }
 
     public struct Point
     {
@@ -253,16 +252,6 @@ namespace System.Windows
             return new Point(x, y);
         }
 
-        public GeneralTransform TransformToVisual(UIElement visual)
-        {
-            var a = PagePosition();
-            var b = visual == null ? new Point() : visual.PagePosition();
-            return new TranslateTransform { X = a.X - b.X, Y = a.Y - b.Y };
-        }
-
-        public void UpdateLayout() { }
-        public void InvalidateArrange() { }
-        public void InvalidateMeasure() { }
     }
 
     public abstract class FrameworkElement : UIElement
@@ -276,11 +265,6 @@ namespace System.Windows
         public static readonly DependencyProperty CursorProperty = DependencyProperty.Register("Cursor", typeof(Cursor), typeof(FrameworkElement), null);
         public static readonly DependencyProperty TagProperty = DependencyProperty.Register("Tag", typeof(object), typeof(FrameworkElement), null);
         public static readonly DependencyProperty StyleProperty = DependencyProperty.Register("Style", typeof(Style), typeof(FrameworkElement), new PropertyMetadata((d, e) => ((FrameworkElement)d).ApplyStyle((Style)e.NewValue)));
-        public static readonly DependencyProperty DataContextProperty = DependencyProperty.Register("DataContext", typeof(object), typeof(FrameworkElement), null);
-        public static readonly DependencyProperty MinWidthProperty = DependencyProperty.Register("MinWidth", typeof(double), typeof(FrameworkElement), null);
-        public static readonly DependencyProperty MinHeightProperty = DependencyProperty.Register("MinHeight", typeof(double), typeof(FrameworkElement), null);
-        public static readonly DependencyProperty MaxWidthProperty = DependencyProperty.Register("MaxWidth", typeof(double), typeof(FrameworkElement), new PropertyMetadata(double.PositiveInfinity));
-        public static readonly DependencyProperty MaxHeightProperty = DependencyProperty.Register("MaxHeight", typeof(double), typeof(FrameworkElement), new PropertyMetadata(double.PositiveInfinity));
 
         public double Width { get { return (double)GetValue(WidthProperty); } set { SetValue(WidthProperty, value); } }
         public double Height { get { return (double)GetValue(HeightProperty); } set { SetValue(HeightProperty, value); } }
@@ -291,11 +275,6 @@ namespace System.Windows
         public Cursor Cursor { get { return (Cursor)GetValue(CursorProperty); } set { SetValue(CursorProperty, value); } }
         public object Tag { get { return GetValue(TagProperty); } set { SetValue(TagProperty, value); } }
         public Style Style { get { return (Style)GetValue(StyleProperty); } set { SetValue(StyleProperty, value); } }
-        public object DataContext { get { return GetValue(DataContextProperty); } set { SetValue(DataContextProperty, value); } }
-        public double MinWidth { get { return (double)GetValue(MinWidthProperty); } set { SetValue(MinWidthProperty, value); } }
-        public double MinHeight { get { return (double)GetValue(MinHeightProperty); } set { SetValue(MinHeightProperty, value); } }
-        public double MaxWidth { get { return (double)GetValue(MaxWidthProperty); } set { SetValue(MaxWidthProperty, value); } }
-        public double MaxHeight { get { return (double)GetValue(MaxHeightProperty); } set { SetValue(MaxHeightProperty, value); } }
 
         private ResourceDictionary resources;
         public ResourceDictionary Resources
@@ -307,8 +286,6 @@ namespace System.Windows
         public DependencyObject Parent { get { return VisualParent; } }
 
         public event RoutedEventHandler Loaded;
-        public event SizeChangedEventHandler SizeChanged;
-        public event EventHandler LayoutUpdated;
 
         internal static void RaiseLoaded(UIElement root)
         {
@@ -322,12 +299,6 @@ namespace System.Windows
         public double ActualHeight { get { return double.IsNaN(Height) ? MeasureHeight() : Height; } }
         internal virtual double MeasureWidth() { return VisualChildren.OfType<FrameworkElement>().Select(c => c.ActualWidth).DefaultIfEmpty(0).Max(); }
         internal virtual double MeasureHeight() { return VisualChildren.OfType<FrameworkElement>().Select(c => c.ActualHeight).DefaultIfEmpty(0).Max(); }
-
-        internal override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
-        {
-            if ((e.Property == WidthProperty || e.Property == HeightProperty) && SizeChanged != null)
-                SizeChanged(this, new SizeChangedEventArgs { NewSize = new Size(ActualWidth, ActualHeight) });
-        }
 
         // ---- styles ----
         internal virtual void ApplyStyle(Style style)
@@ -383,12 +354,4 @@ namespace System.Windows
             return null;
         }
     }
-
-    public class SizeChangedEventArgs : RoutedEventArgs
-    {
-        public Size NewSize { get; internal set; }
-        public Size PreviousSize { get; internal set; }
-    }
-
-    public delegate void SizeChangedEventHandler(object sender, SizeChangedEventArgs e);
 }
