@@ -29,6 +29,7 @@ namespace System.Windows
             Dispatcher.Reset();
             FocusManager.Focused = null;
             UIElement.Captured = null;
+            Interop.Plugin.Hovered.Clear();
             Keyboard.Modifiers = ModifierKeys.None;
             Host = new SilverlightHost();
             Resources = new ResourceDictionary();

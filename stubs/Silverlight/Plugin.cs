@@ -1,7 +1,6 @@
 // Stand-in of the Silverlight plug-in's input and output: what it does with the learner's mouse and keys (the host
 // says where the pointer is and what it is over, as nothing is drawn to hit-test), and what the screen holds, as text.
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -11,8 +10,7 @@ namespace System.Windows.Interop
 {
     public static class Plugin
     {
-        private static List<UIElement> hovered = new List<UIElement>();
-        private static UIElement pressed;
+        internal static List<UIElement> Hovered = new List<UIElement>();
 
         private static UIElement Root { get { return Application.Current.RootVisual; } }
 
@@ -48,9 +46,9 @@ namespace System.Windows.Interop
             Mouse.Position = p;
             var chain = new List<UIElement>();
             for (var e = over; e != null; e = e.VisualParent) chain.Add(e);
-            foreach (var e in hovered.Except(chain).ToList()) e.InvokeHandlers("MouseLeave", e, new MouseEventArgs(p) { OriginalSource = e });
-            foreach (var e in Enumerable.Reverse(chain).Except(hovered).ToList()) e.InvokeHandlers("MouseEnter", e, new MouseEventArgs(p) { OriginalSource = e });
-            hovered = chain;
+            foreach (var e in Hovered.Except(chain).ToList()) e.InvokeHandlers("MouseLeave", e, new MouseEventArgs(p) { OriginalSource = e });
+            foreach (var e in Enumerable.Reverse(chain).Except(Hovered).ToList()) e.InvokeHandlers("MouseEnter", e, new MouseEventArgs(p) { OriginalSource = e });
+            Hovered = chain;
             Input(UIElement.Captured ?? over).RaiseRouted("MouseMove", new MouseEventArgs(p));
             Dispatcher.Run();
         }
@@ -58,7 +56,6 @@ namespace System.Windows.Interop
         public static void MouseDown(UIElement over, Point p)
         {
             MouseMove(over, p);
-            pressed = over;
             Input(over).RaiseRouted("MouseLeftButtonDown", new MouseButtonEventArgs(p));
             Dispatcher.Run();
         }
@@ -70,7 +67,6 @@ namespace System.Windows.Interop
             Input(target).RaiseRouted("MouseLeftButtonUp", new MouseButtonEventArgs(p));
             var captured = UIElement.Captured;
             if (captured != null) captured.ReleaseMouseCapture();
-            pressed = null;
             Dispatcher.Run();
         }
 
