@@ -1,5 +1,5 @@
-// Stand-in of Silverlight's control primitives (System.Windows.Controls.Primitives): ButtonBase with Click from the
-// mouse and from Enter/Space.
+// Stand-in of Silverlight's ButtonBase (System.Windows.Controls.Primitives), with Click from the mouse and from
+// Enter/Space; of its text runs (System.Windows.Documents); and of its shapes (System.Windows.Shapes).
 using System.Windows.Input;
 
 namespace System.Windows.Controls.Primitives

@@ -1,4 +1,4 @@
-// The host program: `activity=<namespace.class> course=<folder> [name=value ...]`, then one input line at a time
+// The host program (stand-in of the browser and the plug-in): `activity=<namespace.class> course=<folder> [name=value ...]`, then one input line at a time
 // from standard input (click NAME, key KEY, drag NAME X Y, wait SECONDS, show, quit); after each, what the screen holds.
 using System;
 using System.Collections.Generic;
