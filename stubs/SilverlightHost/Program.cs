@@ -1,5 +1,6 @@
-// The host program (stand-in of the browser and the plug-in): `activity=<namespace.class> course=<folder> [name=value ...]`, then one input line at a time
-// from standard input (click NAME, key KEY, drag NAME X Y, wait SECONDS, show, quit); after each, what the screen holds.
+// The host program (stand-in of the browser and the plug-in): `activity=<namespace.class> course=<folder>
+// [name=value ...]`, then one input line at a time from standard input (click NAME, key KEY, drag NAME X Y,
+// wait SECONDS, show, quit); after each, what the screen holds.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
