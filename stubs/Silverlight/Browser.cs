@@ -62,8 +62,8 @@ namespace System.Windows.Browser
         public static HtmlWindow Window { get { if (window == null) Reset(); return window; } }
         public static HtmlElement Plugin { get; private set; }
 
-        // Whether the browser lets the page open pop-ups (the host's setting).
-        public static bool IsPopupWindowAllowed { get; set; }
+        // Whether the browser lets the page open pop-ups: this page does.
+        public static bool IsPopupWindowAllowed { get; private set; }
 
         // Every pop-up, navigation and message box, in order.
         public static IList<string> Opened { get { return opened; } }

@@ -23,7 +23,7 @@ namespace System.Windows.Input
         public static ModifierKeys Modifiers { get; set; }
 
         // The Windows virtual-key code of a key, as Silverlight gives it in PlatformKeyCode on Windows.
-        public static int PlatformKeyCode(Key key)
+        internal static int PlatformKeyCode(Key key)
         {
             if (key >= Key.D0 && key <= Key.D9) return 48 + (key - Key.D0);
             if (key >= Key.A && key <= Key.Z) return 65 + (key - Key.A);

@@ -103,7 +103,7 @@ namespace System.Windows.Interop
         }
 
         // The controls that Tab reaches, in Tab order: by TabIndex, then as they stand in the tree.
-        public static IList<Control> TabOrder()
+        private static IList<Control> TabOrder()
         {
             return Elements().OfType<Control>().Where(c => c.CanFocus).Select((c, i) => new { c, i })
                 .OrderBy(x => x.c.TabIndex).ThenBy(x => x.i).Select(x => x.c).ToList();

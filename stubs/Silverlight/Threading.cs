@@ -20,7 +20,7 @@ namespace System.Windows.Threading
         private readonly List<IClock> clocks = new List<IClock>();
 
         // The virtual time since the program started.
-        public static TimeSpan Now { get; private set; }
+        internal static TimeSpan Now { get; private set; }
 
         internal static void Reset()
         {
