@@ -81,6 +81,17 @@ namespace LearningActivities.Tests
         }
 
         [Fact]
+        public void AnOverlayTextThatEndsInAListShowsItsItems()
+        {
+            var panel = new StackPanel { Width = 300 };
+            new ParseAndFormatClass().ParseAndFormatOverlayText("<p>Press Go to begin.</p><ul><li>set the hours worked</li><li>set the hourly rate</li></ul>", panel);
+            Assert.Equal("Press Go to begin.", ((TextBlock)panel.Children[0]).Text.Trim());
+            var list = ((StackPanel)panel.Children[1]).Children.OfType<TextBlock>().Last().Text;
+            Assert.Contains("• set the hours worked", list);
+            Assert.Contains("• set the hourly rate", list);
+        }
+
+        [Fact]
         public void TextThatIsNotWellFormedThrows()
         {
             Assert.ThrowsAny<System.Xml.XmlException>(() => Format("a & b"));

@@ -856,6 +856,23 @@ namespace ParseAndFormat
                     }
                 }
 
+                if (strXAMLTBlockNotes.Length > 120)
+                {
+                    strXAMLTBlockNotes = strXAMLTBlockNotes + "</TextBlock>";
+                    TextBlock tblkChild = XamlReader.Load(strXAMLTBlockNotes) as TextBlock;
+                    StackPanel stack = new StackPanel();
+                    TextBlock tblkChild2 = new TextBlock();
+                    tblkChild2.Width = (listOfElementNames.Count - 1) * swPresentationTextActualWidth / 11;
+                    tblkChild.TextWrapping = TextWrapping.Wrap;
+                    tblkChild.FontFamily = new FontFamily("Verdana");
+                    tblkChild.FontSize = 11;
+                    tblkChild.Width = swPresentationTextActualWidth - tblkChild2.Width;
+                    stack.Children.Add(tblkChild2);
+                    stack.Children.Add(tblkChild);
+                    stack.Orientation = Orientation.Vertical;
+                    stpContainer.Children.Add(stack);
+                }
+
                 if (strXAMLTBlockMainTemp.Length > 120)
                 {
                     strXAMLTBlockMainTemp = strXAMLTBlockMainTemp + "</TextBlock>";
