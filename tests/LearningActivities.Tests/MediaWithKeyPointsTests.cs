@@ -64,6 +64,10 @@ namespace LearningActivities.Tests
             Assert.Equal(Visibility.Collapsed, host.Find("timer").Visibility);
             Assert.Equal(0.4, host.Find("stopButton").Opacity, 6);
             Assert.Equal(Visibility.Visible, host.Find("playCanvas").Visibility);
+            // a stopped clip is not running: time passes and the timer stays hidden
+            host.Wait(1.5);
+            Assert.Equal(Visibility.Collapsed, host.Find("timer").Visibility);
+            Assert.Equal("Stopped", Text(host, "media_Status"));
             host.Click("btnMute_Canvas");
             Assert.True(host.Find<MediaElement>("media").IsMuted);
             Assert.Equal(Visibility.Visible, host.Find("mute").Visibility);
@@ -90,8 +94,8 @@ namespace LearningActivities.Tests
             host.Drag("HorizontalThumb", 290, 284);
             Assert.Equal(4.5, Seconds(host), 2);
             Assert.Equal("00:04", Text(host, "timer"));
-            // the last key point before 00:04 (its whole seconds) is the fourth
-            Assert.Equal(new[] { 4 }, Highlighted(host));
+            // the last key point at or before 00:04 (its whole seconds) is the fifth, "Seeking..."
+            Assert.Equal(new[] { 5 }, Highlighted(host));
             host.Key("Tab");
             Assert.Same(Seeker(host), FocusManager.GetFocusedElement());
             host.Key("Left");

@@ -657,7 +657,7 @@ namespace MediaWithKeyPoints
             for (int i = 0; i < timeArray.Count; i++)
             {
                 hLen = i;
-                if (ConvertToSecond(timeArray[i]) >= ConvertToSecond(TimeSpan.FromSeconds(sliderMediaPlayer.Value).ToString()))//converting to seconds
+                if (ConvertToSecond(timeArray[i]) > ConvertToSecond(TimeSpan.FromSeconds(sliderMediaPlayer.Value).ToString()))//converting to seconds
                 {
                     break;
                 }
@@ -1439,6 +1439,7 @@ namespace MediaWithKeyPoints
         {
             try
             {
+                movieRunning = false;
                 sliderMediaPlayer.Value = sliderMediaPlayer.Minimum;
 
                 stop_Highlight.Visibility = Visibility.Collapsed;
