@@ -14,6 +14,7 @@ namespace LearningActivities.Tests
         {
             { "Dog", "Mammals" }, { "Whale", "Mammals" }, { "Eagle", "Birds" }, { "Penguin", "Birds" }, { "Lizard", "Reptiles" }, { "Turtle", "Reptiles" },
         };
+        private static readonly Dictionary<string, string> Keys = new Dictionary<string, string> { { "Mammals", "1" }, { "Birds", "2" }, { "Reptiles", "3" } };
 
         private static Host Start()
         {
@@ -78,14 +79,13 @@ namespace LearningActivities.Tests
         public void KeysAndEnterSortIntoTheBaskets()
         {
             var host = Start();
-            var keys = new Dictionary<string, string> { { "Mammals", "1" }, { "Birds", "2" }, { "Reptiles", "3" } };
             string item = Front(host);
-            host.Key(keys[Basket[item]]);
+            host.Key(Keys[Basket[item]]);
             host.Wait(1.5);
             double afterKey = Progress(host);
             Assert.True(afterKey > 0);
             item = Front(host);
-            host.Find<Button>("busket" + keys[Basket[item]]).Focus();
+            host.Find<Button>("busket" + Keys[Basket[item]]).Focus();
             host.Key("Enter");
             host.Wait(1.5);
             Assert.True(Progress(host) > afterKey);
@@ -128,6 +128,11 @@ namespace LearningActivities.Tests
             Assert.True(Plugin(text));
             Assert.Contains("Congratulations!", text.Text);
             Assert.Contains("Your time:", host.Show());
+            // the game is over: a digit sorts nothing and throws nothing
+            string screen = host.Show();
+            host.Key("1");
+            host.Wait(1.5);
+            Assert.Equal(screen, host.Show());
         }
 
         [Fact]
@@ -139,6 +144,10 @@ namespace LearningActivities.Tests
             var mammals = host.Find<ItemsControl>("LstsampleAnswers1");
             Assert.True(Plugin(mammals));
             Assert.Equal(new[] { "Dog", "Whale" }, mammals.Items.Cast<string>().OrderBy(s => s));
+            // while the answers show, a digit sorts none of the hidden items
+            host.Key(Keys[Basket[Front(host)]]);
+            host.Wait(1.5);
+            Assert.Equal(0.0, Progress(host));
             host.Click("close");
             host.Wait(1);
             Assert.False(Plugin(mammals));

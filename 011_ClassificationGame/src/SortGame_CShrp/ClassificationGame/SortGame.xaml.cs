@@ -577,6 +577,7 @@ namespace LCDSApplication
               busket1.IsTabStop = false; busket2.IsTabStop = false; busket3.IsTabStop = false;
                 startup_Animation.Stop();
                 runTimer = false;
+                isDropperReady = false;
                 dropper_Container.Visibility = Visibility.Collapsed;
                 answer_Reset_Panel_Container.Visibility = Visibility.Collapsed;
                 answer.Visibility = Visibility.Collapsed;
@@ -844,6 +845,7 @@ namespace LCDSApplication
         }
         private void GameOver()
         {            
+            isDropperReady = false;
             gameOverSound.Stop();
             gameOverSound.Play();
             switch (busketArray.Count)
