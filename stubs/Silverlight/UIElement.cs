@@ -329,6 +329,7 @@ namespace System.Windows
 
         internal object FindInScope(string name)
         {
+            if (string.IsNullOrEmpty(name)) return null; // an empty name finds nothing, as in Silverlight
             var found = FindLive(this, name, true);
             if (found != null) return found;
             object o;

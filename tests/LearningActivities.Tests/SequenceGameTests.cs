@@ -123,6 +123,16 @@ namespace LearningActivities.Tests
         }
 
         [Fact]
+        public void ADigitWithNoStepChosenChangesNothing()
+        {
+            var host = Start();
+            string screen = host.Show();
+            host.Key("1");
+            host.Wait(1);
+            Assert.Equal(screen, host.Show());
+        }
+
+        [Fact]
         public void SubmitMarksTheSequenceRightOnlyWhenEverySlotHoldsItsItem()
         {
             var host = Started();
