@@ -194,7 +194,7 @@ namespace CaptionMedia
 
 			if (mediaToolTip == false)
 			{
-				this.playButton_gradientStop1.Color = Color.FromArgb(0xFF, 0x19, 0x4A, 0x42);
+				this.playButton_gradientStop1.Color = Color.FromArgb(0xFF, 0x19, 0x4A, 0x82);
 				this.playButton_gradientStop2.Color = Color.FromArgb(0xFF, 0x8c, 0xA5, 0xC1);
 			}
 		}

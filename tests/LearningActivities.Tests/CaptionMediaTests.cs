@@ -102,7 +102,7 @@ namespace LearningActivities.Tests
             Assert.Equal(Color.FromArgb(0xFF, 0x19, 0x4A, 0x82), Stop(host, "pauseButton_gradientStop1"));
             Assert.Equal(Color.FromArgb(0xFF, 0xFF, 0xCF, 0x6B), Stop(host, "playButton_gradientStop1"));
             host.Wait(5);
-            Assert.Equal(Color.FromArgb(0xFF, 0x19, 0x4A, 0x42), Stop(host, "playButton_gradientStop1"));
+            Assert.Equal(Color.FromArgb(0xFF, 0x19, 0x4A, 0x82), Stop(host, "playButton_gradientStop1"));
             Assert.Equal(Color.FromArgb(0xFF, 0x8C, 0xA5, 0xC1), Stop(host, "playButton_gradientStop2"));
         }
 
