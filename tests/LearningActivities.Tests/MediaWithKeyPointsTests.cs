@@ -172,6 +172,21 @@ namespace LearningActivities.Tests
         }
 
         [Fact]
+        public void TheTenthAndLaterKeyPointsAreFoundByTheirWholeNumber()
+        {
+            var host = Start("cc", "cc_eleven.xml");
+            host.Wait(0.2);
+            host.Click("KeyCanvas11");
+            Assert.Equal(5.0, Seconds(host), 2);
+            Assert.Equal(Highlight, ((SolidColorBrush)host.Find<Canvas>("KeyCanvas11").Background).Color);
+            Assert.Equal(Colors.White, ((SolidColorBrush)host.Find<Canvas>("KeyCanvas1").Background).Color);
+            for (int i = 0; i < 20 && !(FocusManager.GetFocusedElement() is Button b && b.Name == "btnKeyPoints_10"); i++) host.Key("Tab");
+            host.Key("Enter");
+            Assert.Equal(5.0, Seconds(host), 2);
+            Assert.Equal(Highlight, ((SolidColorBrush)host.Find<Canvas>("KeyCanvas10").Background).Color);
+        }
+
+        [Fact]
         public void DuringPlaybackTheKeyPointWhoseMarkerIsReachedIsHighlighted()
         {
             var host = Start();

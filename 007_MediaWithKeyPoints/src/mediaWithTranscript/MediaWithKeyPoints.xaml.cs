@@ -153,7 +153,7 @@ namespace MediaWithKeyPoints
 
                 if (mediaUrlPath != string.Empty)
                 {
-                    if(mediaUrlPath.Substring(mediaUrlPath.Length-3) == "wmv")
+                    if(mediaUrlPath.ToLower().EndsWith("wmv"))
                     {
                         //set media player source path
                         Uri mediaUri = new Uri(MediaPath, UriKind.RelativeOrAbsolute);
@@ -532,7 +532,7 @@ namespace MediaWithKeyPoints
             try
             {
                 Canvas cnKeyPoints = (Canvas)sender;
-                string cnName = cnKeyPoints.Name.Substring(cnKeyPoints.Name.Length - 1);
+                string cnName = cnKeyPoints.Name.Substring("KeyCanvas".Length);
                 KeypointsClick(cnName);
             }
             catch (Exception ex)
@@ -723,7 +723,7 @@ namespace MediaWithKeyPoints
         private void btnKeyPoints_Click(object sender, RoutedEventArgs e)
         {
             Button btn = (Button)sender;
-            string btnName = btn.Name.Substring(btn.Name.Length - 1);
+            string btnName = btn.Name.Substring("btnKeyPoints_".Length);
             KeypointsClick(btnName);
         }
 
@@ -731,7 +731,7 @@ namespace MediaWithKeyPoints
         {
             double scroVal = 0;
             Button btn = (Button)sender;
-            string btnName = btn.Name.Substring(btn.Name.Length - 1);
+            string btnName = btn.Name.Substring("btnKeyPoints_".Length);
 
             Rectangle rect = cnOuterKeyPoints.FindName("_rectangleHighlightKeyPoints" + btnName) as Rectangle;
             if (rect != null)
@@ -756,7 +756,7 @@ namespace MediaWithKeyPoints
         {
             double scroVal = 0;
             Button btn = (Button)sender;
-            string btnName = btn.Name.Substring(btn.Name.Length - 1);
+            string btnName = btn.Name.Substring("btnKeyPoints_".Length);
             Canvas cn = (Canvas)MediaPlayer.FindName("KeyCanvas" + btnName);
             Rectangle rect = new Rectangle();
             rect.Name = "_rectangleHighlightKeyPoints" + btnName;
@@ -990,7 +990,6 @@ namespace MediaWithKeyPoints
                                 break;
 
                             default:
-                                presName = "";
                                 break;
                         }
 
@@ -1600,10 +1599,10 @@ namespace MediaWithKeyPoints
         /// </summary>
         private string ReplaceWithTags(string textOutput)
         {
-            textOutput = textOutput.Replace("&amp;", "&");
             textOutput = textOutput.Replace("&gt;", ">");
             textOutput = textOutput.Replace("&lt;", "<");
             textOutput = textOutput.Replace("&quot;", "\"");
+            textOutput = textOutput.Replace("&amp;", "&");
             return textOutput;
         }
 
