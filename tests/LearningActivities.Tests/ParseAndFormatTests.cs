@@ -51,13 +51,13 @@ namespace LearningActivities.Tests
         }
 
         [Fact]
-        public void ButtonContentTakesTheBoldOrItalicTextOrElseTheRawText()
+        public void ButtonContentTakesTheWholeTextInTheBoldOrItalicFont()
         {
             var bold = new Button();
             new ParseAndFormatClass().ParseAndFormatButtonContent("<b>Start</b> now", bold);
-            Assert.Equal("Start", bold.Content);
+            Assert.Equal("Start now", bold.Content);
             Assert.Equal(FontWeights.Bold, bold.FontWeight);
-            Assert.Equal("Start", ToolTipService.GetToolTip(bold));
+            Assert.Equal("Start now", ToolTipService.GetToolTip(bold));
 
             var plain = new Button();
             new ParseAndFormatClass().ParseAndFormatButtonContent("Reset", plain);
@@ -69,7 +69,7 @@ namespace LearningActivities.Tests
         public void OverlayTextPutsHeadingsInShadedGridsAndTextAndListsInBlocks()
         {
             var panel = new StackPanel { Width = 300 };
-            new ParseAndFormatClass().ParseAndFormatOverlayText("<heading>How to play</heading><p>Drag <b>each</b> card.</p><ul><li>one</li></ul><p>Then submit.</p>", panel);
+            new ParseAndFormatClass().ParseAndFormatOverlayText("<heading>How to play</heading><p>Drag <b>each</b> card.</p><ul><li>one</li></ul><p>Then submit.</p><heading>Good luck</heading>", panel);
             var heading = (Grid)panel.Children[0];
             Assert.Equal("How to play", ((TextBlock)heading.Children[0]).Text.Trim());
             Assert.Equal(300.0, heading.Width);
@@ -78,6 +78,9 @@ namespace LearningActivities.Tests
             Assert.Equal(300.0, body.Width);
             var item = (StackPanel)panel.Children[2];
             Assert.Contains(item.Children.OfType<TextBlock>(), t => t.Text.Contains("•") && t.Text.Contains("one"));
+            Assert.Equal(new[] { 0.0, 300.0 }, item.Children.Select(c => ((TextBlock)c).Width));
+            Assert.Equal("Then submit.", ((TextBlock)panel.Children[3]).Text.Trim());
+            Assert.Equal("Good luck", ((TextBlock)((Grid)panel.Children[4]).Children[0]).Text.Trim());
         }
 
         [Fact]
@@ -87,6 +90,7 @@ namespace LearningActivities.Tests
             new ParseAndFormatClass().ParseAndFormatOverlayText("<p>Press Go to begin.</p><ul><li>set the hours worked</li><li>set the hourly rate</li></ul>", panel);
             Assert.Equal("Press Go to begin.", ((TextBlock)panel.Children[0]).Text.Trim());
             var list = ((StackPanel)panel.Children[1]).Children.OfType<TextBlock>().Last().Text;
+            Assert.Equal(new[] { 0.0, 300.0 }, ((StackPanel)panel.Children[1]).Children.Select(c => ((TextBlock)c).Width));
             Assert.Contains("• set the hours worked", list);
             Assert.Contains("• set the hourly rate", list);
         }

@@ -60,6 +60,7 @@ namespace ParseAndFormat
             textBlock.Inlines.Clear();
             textBlock.TextWrapping = TextWrapping.Wrap;
 
+            textBlock.MouseLeftButtonDown -= new System.Windows.Input.MouseButtonEventHandler(tblkUri_MouseLeftButtonDown);
             textBlock.MouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(tblkUri_MouseLeftButtonDown);
 
             using (StringReader stringReader = new StringReader("<div>" + text + "</div>"))
@@ -397,7 +398,7 @@ namespace ParseAndFormat
 		            doc.Descendants("root").Descendants(); 
                 foreach (var element in elements)
                 {
-                    ToolTipService.SetToolTip(button, element.Value);
+                    ToolTipService.SetToolTip(button, doc.Root.Value);
                     switch (element.NodeType)
                     {
                         case System.Xml.XmlNodeType.Text:
@@ -410,12 +411,12 @@ namespace ParseAndFormat
                                 case elementB: // Bold
                                 case elementSTRONG: // Bold
                                     button.FontWeight = FontWeights.Bold;
-                                    button.Content = element.Value;
+                                    button.Content = doc.Root.Value;
                                     break;
                                 case elementI: // Italics
                                 case elementEM: // Italics
                                     button.FontStyle = FontStyles.Italic;
-                                    button.Content = element.Value;
+                                    button.Content = doc.Root.Value;
                                     break;
                                 default:
                                     break;
@@ -718,7 +719,6 @@ namespace ParseAndFormat
                                         tblkChild.Inlines.Add(new LineBreak());
 
                                         stpContainer.Children.Add(tblkChild);
-                                        xamlTBlockMainHasContent = false;
                                         strXAMLTBlockMainTemp = strXAMLTBlock;
                                     }
                                 }
@@ -809,7 +809,7 @@ namespace ParseAndFormat
                                             TextBlock tblkChild = XamlReader.Load(strXAMLTBlockNotes) as TextBlock;
                                             StackPanel stack = new StackPanel();
                                             TextBlock tblkChild2 = new TextBlock();
-                                            tblkChild2.Width = (listOfElementNames.Count - 1) * swPresentationTextActualWidth / 11;
+                                            tblkChild2.Width = Math.Max(0, listOfElementNames.Count - 1) * swPresentationTextActualWidth / 11;
                                             tblkChild.TextWrapping = TextWrapping.Wrap;
                                             tblkChild.FontFamily = new FontFamily("Verdana");
                                             tblkChild.FontSize = 11;
@@ -862,7 +862,7 @@ namespace ParseAndFormat
                     TextBlock tblkChild = XamlReader.Load(strXAMLTBlockNotes) as TextBlock;
                     StackPanel stack = new StackPanel();
                     TextBlock tblkChild2 = new TextBlock();
-                    tblkChild2.Width = (listOfElementNames.Count - 1) * swPresentationTextActualWidth / 11;
+                    tblkChild2.Width = Math.Max(0, listOfElementNames.Count - 1) * swPresentationTextActualWidth / 11;
                     tblkChild.TextWrapping = TextWrapping.Wrap;
                     tblkChild.FontFamily = new FontFamily("Verdana");
                     tblkChild.FontSize = 11;
@@ -871,6 +871,21 @@ namespace ParseAndFormat
                     stack.Children.Add(tblkChild);
                     stack.Orientation = Orientation.Vertical;
                     stpContainer.Children.Add(stack);
+                }
+
+                if (xamlTBlockMainHasContent == true)
+                {
+                    strXAMLTBlockMain = strXAMLTBlockMain + "</TextBlock>";
+                    TextBlock tblkChild = XamlReader.Load(strXAMLTBlockMain) as TextBlock;
+                    gridChild = new Grid();
+
+                    tblkChild.TextWrapping = TextWrapping.Wrap;
+                    tblkChild.FontFamily = new FontFamily("Verdana");
+                    tblkChild.FontSize = 11;
+                    gridChild.Children.Add(tblkChild);
+                    gridChild.Width = swPresentationTextActualWidth;
+                    gridChild.Background = new SolidColorBrush(Color.FromArgb((byte)255, (byte)225, (byte)237, (byte)250));
+                    stpContainer.Children.Add(gridChild);
                 }
 
                 if (strXAMLTBlockMainTemp.Length > 120)
