@@ -107,6 +107,23 @@ namespace LearningActivities.Tests
         }
 
         [Fact]
+        public void FewerThanFourItemsWithAnEmptyFirstBasketLoadAndEndTheGame()
+        {
+            var host = Courses.Start("LCDSApplication.NewSortGame", "classification", new Dictionary<string, string> { { "game", "game_fewitems.xml" } });
+            host.Wait(1);
+            host.Click("StartButton");
+            host.Wait(1);
+            Assert.Equal(Visibility.Collapsed, host.Find("dropper4").Visibility);
+            for (int i = 0; i < 3; i++)
+            {
+                host.Key("2");
+                host.Wait(1.5);
+            }
+            Assert.True(Plugin(host.Find<TextBlock>("congratulation_Text")));
+            Assert.Equal(new[] { "3", "7", "9" }, host.Find<ItemsControl>("LstsampleAnswers2").Items.Cast<string>().OrderBy(s => s));
+        }
+
+        [Fact]
         public void TheClockRunsWhilePlaying()
         {
             var host = Start();

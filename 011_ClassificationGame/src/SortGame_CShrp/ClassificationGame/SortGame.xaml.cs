@@ -252,7 +252,7 @@ namespace LCDSApplication
                     }
                     break;
                 case 2:
-                    if (!string.IsNullOrWhiteSpace(answerArray[0]) && !string.IsNullOrWhiteSpace(answerArray[1]))
+                    if (!string.IsNullOrWhiteSpace(answerArray[0]) || !string.IsNullOrWhiteSpace(answerArray[1]))
                     {
                         LstsampleAnswers1.ItemsSource = answerArray[0].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
                         LstsampleAnswers2.ItemsSource = answerArray[1].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
@@ -265,7 +265,7 @@ namespace LCDSApplication
                     else
                     {
                         LstsampleAnswers1.ItemsSource = answerArray[0].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
-                        LstsampleAnswers2.ItemsSource = answerArray[2].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers2.ItemsSource = answerArray[1].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
                     }
                     break;
                 case 1:
@@ -372,10 +372,15 @@ namespace LCDSApplication
             {
                 index = dropperArray.Count;
             }
+            int loadedDroppers = index;
             for (; index > 0; index--)
             {
                 Canvas item = (Canvas)this.FindName("dropper" + index);               
                 LoadDropper(item);
+            }
+            for (index = 4; index > loadedDroppers; index--)
+            {
+                LoadDropper((Canvas)this.FindName("dropper" + index));
             }           
         }
 
@@ -886,7 +891,7 @@ namespace LCDSApplication
                     }
                     break;
                 case 2:
-                    if (!string.IsNullOrWhiteSpace(answerArray[0]) && !string.IsNullOrWhiteSpace(answerArray[1]))
+                    if (!string.IsNullOrWhiteSpace(answerArray[0]) || !string.IsNullOrWhiteSpace(answerArray[1]))
                     {
                         LstsampleAnswers1.ItemsSource = answerArray[0].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
                         LstsampleAnswers2.ItemsSource = answerArray[1].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
@@ -899,7 +904,7 @@ namespace LCDSApplication
                     else
                     {
                         LstsampleAnswers1.ItemsSource = answerArray[0].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
-                        LstsampleAnswers2.ItemsSource = answerArray[2].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers2.ItemsSource = answerArray[1].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
                     }
                     break;
                 case 1:
@@ -1099,16 +1104,16 @@ namespace LCDSApplication
             scrSampleAnswer1.ScrollToVerticalOffset(0);
             scrSampleAnswer2.ScrollToVerticalOffset(0);
             scrSampleAnswer3.ScrollToVerticalOffset(0);
+            runningNumber = 10;
             LoadData(gameDocument);            
             minute = 0; second = 0; millisecond = 0;
             millisecond_Timer.Text = "00";
             minute_Timer.Text = "00:00";
-            runningNumber = 10;
             progressBar.Width = 0;
             for (int index = 1; index < 5; index++)
             {
                 Canvas dropper = (Canvas)this.FindName("dropper" + index + "");
-                dropper.Visibility = Visibility.Visible;
+                dropper.Visibility = deletedDropperPosition.Contains(dropper.Name) ? Visibility.Collapsed : Visibility.Visible;
             }
             dropper_Container.Visibility = Visibility.Visible;
             answer_Reset_Panel_Container.Visibility = Visibility.Visible;
@@ -1151,7 +1156,7 @@ namespace LCDSApplication
             }
             if (e.Key.Equals(Key.NumPad2) || e.Key.Equals(Key.D2))
             {
-                if (busketArray.Count == 3)
+                if (busket2.IsEnabled)
                 {
                     busket2.Focus();
                     BusketSelected("busket2");
@@ -1256,7 +1261,7 @@ namespace LCDSApplication
             for (int index = 1; index <= 4; index++)
             {
                 Canvas dropper = (Canvas)this.FindName("dropper" + index + "");
-                dropper.Visibility = Visibility.Visible;
+                dropper.Visibility = deletedDropperPosition.Contains(dropper.Name) ? Visibility.Collapsed : Visibility.Visible;
             }
             start.Cursor = Cursors.Arrow;
             startup_Animation.Begin();
