@@ -147,5 +147,21 @@ namespace LearningActivities.Tests
             Assert.Equal("10", Text(host, "sliderUnitValueSmall_1"));
             Assert.Equal("0.00", Text(host, "resultValue_small"));
         }
+
+        [Fact]
+        public void ANegativeValueAfterAMinusCountsAndDecimalPlacesFollowTheCulture()
+        {
+            Assert.Equal("6", Text(Start("game_minus.xml"), "resultValue_small"));
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            try
+            {
+                System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                Assert.Equal("0,00", Text(Start("game_invalid.xml"), "resultValue_small"));
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.IO;
@@ -785,20 +786,20 @@ namespace Slider
 
                     if (sliderUnitValueBig_1.Text.Contains("."))
                     {
-                        sliderEquationWithValues = sliderEquationWithValues.Replace("a", string.Format("{0:0.0}", sldBigA.Value));
+                        sliderEquationWithValues = sliderEquationWithValues.Replace("a", string.Format("({0:0.0})", sldBigA.Value));
                     }
                     else
                     {
-                        sliderEquationWithValues = sliderEquationWithValues.Replace("a", string.Format("{0:0}", sldBigA.Value));
+                        sliderEquationWithValues = sliderEquationWithValues.Replace("a", string.Format("({0:0})", sldBigA.Value));
                     }
 
                     if (sliderUnitValueBig_2.Text.Contains("."))
                     {
-                        sliderEquationWithValues = sliderEquationWithValues.Replace("b", string.Format("{0:0.0}", sldBigB.Value));
+                        sliderEquationWithValues = sliderEquationWithValues.Replace("b", string.Format("({0:0.0})", sldBigB.Value));
                     }
                     else
                     {
-                        sliderEquationWithValues = sliderEquationWithValues.Replace("b", string.Format("{0:0}", sldBigB.Value));
+                        sliderEquationWithValues = sliderEquationWithValues.Replace("b", string.Format("({0:0})", sldBigB.Value));
                     }
 
                     if (sliderEquationWithValues.Contains("c"))
@@ -807,11 +808,11 @@ namespace Slider
                         {
                             if (sliderUnitValueBig_3.Text.Contains("."))
                             {
-                                sliderEquationWithValues = sliderEquationWithValues.Replace("c", string.Format("{0:0.0}", sldBigC.Value));
+                                sliderEquationWithValues = sliderEquationWithValues.Replace("c", string.Format("({0:0.0})", sldBigC.Value));
                             }
                             else
                             {
-                                sliderEquationWithValues = sliderEquationWithValues.Replace("c", string.Format("{0:0}", sldBigC.Value));
+                                sliderEquationWithValues = sliderEquationWithValues.Replace("c", string.Format("({0:0})", sldBigC.Value));
                             }
                         }
                     }
@@ -822,11 +823,11 @@ namespace Slider
                         {
                             if (sliderUnitValueBig_4.Text.Contains("."))
                             {
-                                sliderEquationWithValues = sliderEquationWithValues.Replace("d", string.Format("{0:0.0}", sldBigD.Value));
+                                sliderEquationWithValues = sliderEquationWithValues.Replace("d", string.Format("({0:0.0})", sldBigD.Value));
                             }
                             else
                             {
-                                sliderEquationWithValues = sliderEquationWithValues.Replace("d", string.Format("{0:0}", sldBigD.Value));
+                                sliderEquationWithValues = sliderEquationWithValues.Replace("d", string.Format("({0:0})", sldBigD.Value));
                             }
                         }
                     }
@@ -840,20 +841,20 @@ namespace Slider
 
                     if (sliderUnitValueSmall_1.Text.Contains("."))
                     {
-                        sliderEquationWithValues = sliderEquationWithValues.Replace("a", string.Format("{0:0.0}", sldSmallA.Value));
+                        sliderEquationWithValues = sliderEquationWithValues.Replace("a", string.Format("({0:0.0})", sldSmallA.Value));
                     }
                     else
                     {
-                        sliderEquationWithValues = sliderEquationWithValues.Replace("a", string.Format("{0:0}", sldSmallA.Value));
+                        sliderEquationWithValues = sliderEquationWithValues.Replace("a", string.Format("({0:0})", sldSmallA.Value));
                     }
 
                     if (sliderUnitValueSmall_2.Text.Contains("."))
                     {
-                        sliderEquationWithValues = sliderEquationWithValues.Replace("b", string.Format("{0:0.0}", sldSmallB.Value));
+                        sliderEquationWithValues = sliderEquationWithValues.Replace("b", string.Format("({0:0.0})", sldSmallB.Value));
                     }
                     else
                     {
-                        sliderEquationWithValues = sliderEquationWithValues.Replace("b", string.Format("{0:0}", sldSmallB.Value));
+                        sliderEquationWithValues = sliderEquationWithValues.Replace("b", string.Format("({0:0})", sldSmallB.Value));
                     }
                 }
             }
@@ -970,9 +971,9 @@ namespace Slider
                     else
                     {
                         result = resultValue.ToString("N" + decPlaces);
-                        while (result.Contains(","))
+                        while (result.Contains(NumberFormatInfo.CurrentInfo.NumberGroupSeparator))
                         {
-                            result = result.Remove(result.IndexOf(","), 1);
+                            result = result.Remove(result.IndexOf(NumberFormatInfo.CurrentInfo.NumberGroupSeparator), NumberFormatInfo.CurrentInfo.NumberGroupSeparator.Length);
                         }
                     }
                 }
