@@ -111,7 +111,7 @@ namespace SequenceGame
                 for (i = pArrayToShuffle.Length - 1; i >= 0; i--)
                 {
                     // Randomly generate an index
-                    randomIndex = Convert.ToInt32(rand.Next((totalItems - 1)));
+                    randomIndex = Convert.ToInt32(rand.Next((i + 1)));
 
                     // Exchange the items at i and randomIndex
                     temp = pArrayToShuffle[i];
@@ -820,10 +820,10 @@ namespace SequenceGame
             /// <returns>New string with values replaced.</returns>
             private string ReplaceWithTags(string textOutput)
             {
-                textOutput = textOutput.Replace("&amp;", "&");
                 textOutput = textOutput.Replace("&gt;", ">");
                 textOutput = textOutput.Replace("&lt;", "<");
                 textOutput = textOutput.Replace("&quot;", "\"");
+                textOutput = textOutput.Replace("&amp;", "&");
                 return textOutput;
             }
             
@@ -837,7 +837,7 @@ namespace SequenceGame
                     StringReader sr = new System.IO.StringReader(gameDocument.ToString());
                     XmlReader objXmlReader = XmlReader.Create(sr);
                     //this is a check for script file savvy inputs, where no question text is provided   
-                    if(!string.IsNullOrEmpty(gameDocument.Descendants("question").First().Value))
+                    if(!string.IsNullOrEmpty((string)gameDocument.Descendants("question").FirstOrDefault()))
                     {
                         while (objXmlReader.Read())
                         {
