@@ -1373,10 +1373,10 @@ namespace TileFlip
 
         private string ReplaceWithTags(string textOutput)
         {
-            textOutput = textOutput.Replace("&amp;", "&");
             textOutput = textOutput.Replace("&gt;", ">");
             textOutput = textOutput.Replace("&lt;", "<");
             textOutput = textOutput.Replace("&quot;", "\"");
+            textOutput = textOutput.Replace("&amp;", "&");
             return textOutput;
         }
 
@@ -1582,6 +1582,8 @@ namespace TileFlip
                             if (flag_Enter)
                             {
                                 submitTextButton[colButtonNumber].IsEnabled = false;
+                                submitTextButton[colButtonNumber].Visibility = Visibility.Collapsed;
+                                submitButtonRect[colButtonNumber].Visibility = Visibility.Collapsed;
                                 correctSelectionSound.Stop();
                                 correctSelectionSound.Play();
 
