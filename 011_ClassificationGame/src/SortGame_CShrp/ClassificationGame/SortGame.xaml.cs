@@ -1018,10 +1018,10 @@ namespace LCDSApplication
         }
         private string ReplaceWithTags(string textOutput)
         {          
-                textOutput = textOutput.Replace("&amp;", "&");
                 textOutput = textOutput.Replace("&gt;", ">");
                 textOutput = textOutput.Replace("&lt;", "<");
                 textOutput = textOutput.Replace("&quot;", "\"");
+                textOutput = textOutput.Replace("&amp;", "&");
             return textOutput;
         }
 
