@@ -322,10 +322,10 @@ namespace CaptionMedia
 
 		private string ReplaceWithTags(string textOutput)
 		{
-			textOutput = textOutput.Replace("&amp;", "&");
 			textOutput = textOutput.Replace("&gt;", ">");
 			textOutput = textOutput.Replace("&lt;", "<");
 			textOutput = textOutput.Replace("&quot;", "\"");
+			textOutput = textOutput.Replace("&amp;", "&");
 			return textOutput;
 		}
 
@@ -363,7 +363,7 @@ namespace CaptionMedia
 			}
 
 			var t2 = from x in this.gameDocument.Descendants("media").Descendants("alt") select x;
-			if (t2 != null)
+			if (t2.Any())
 			{
 				if (t2.First().Value != "")
 				{

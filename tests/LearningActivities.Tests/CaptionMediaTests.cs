@@ -50,6 +50,19 @@ namespace LearningActivities.Tests
         }
 
         [Fact]
+        public void NoAltGivesTheModuleTipTitleToo()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "captionmedia-noalt");
+            Directory.CreateDirectory(folder);
+            File.Copy(Path.Combine(Courses.Folder("captionmedia"), "gstrings.xml"), Path.Combine(folder, "gstrings.xml"), true);
+            File.WriteAllText(Path.Combine(folder, "game.xml"), "<topic><media uri=\"images/tip_icon.png\" /><audio uri=\"audio/module_tip.mp3\"><transcript>Tip</transcript></audio></topic>");
+            var host = Host.Start("CaptionMedia.captionMedia", folder);
+            host.Wait(1);
+            Assert.Contains("TextBlock text_title: \"Module Tip\"", host.Show());
+            Assert.DoesNotContain("text_list", host.Show());
+        }
+
+        [Fact]
         public void PlayStartsTheAudioAndPausePausesIt()
         {
             var host = Start();
