@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -147,6 +148,31 @@ namespace LearningActivities.Tests
         }
 
         [Fact]
+        public void AKeyMovePlacesItsOwnItemWhenThePointerOrAnotherKeyComesDuringIt()
+        {
+            var host = StartGame();
+            host.Key("Tab");
+            host.Key("1");
+            host.Wait(0.3);
+            host.Click("dragger3_text");
+            host.Wait(1);
+            Assert.Equal(Item(host, 0) + "\n", Box(host, 0));
+            Assert.Equal(Visibility.Collapsed, host.Find("dragger0_ctrl").Visibility);
+            Assert.Equal(Visibility.Visible, host.Find("dragger3_ctrl").Visibility);
+
+            Assert.Same(host.Find("dragger1_ctrl"), Focused());
+            host.Key("2");
+            host.Wait(0.3);
+            host.Key("Tab");
+            host.Key("3");
+            host.Wait(1);
+            Assert.Equal(Item(host, 1) + "\n", Box(host, 1));
+            Assert.Equal("", Box(host, 2));
+            Assert.Equal(Visibility.Collapsed, host.Find("dragger1_ctrl").Visibility);
+            Assert.Equal(Visibility.Visible, host.Find("dragger2_ctrl").Visibility);
+        }
+
+        [Fact]
         public void WithTwoBoxesKeyThreeDoesNothing()
         {
             var host = Start("game_2boxes.xml");
@@ -209,6 +235,23 @@ namespace LearningActivities.Tests
                 Assert.Equal(string.Concat(expected.Select(t => t + "\n")), Box(host, k - 1));
             }
             for (int i = 0; i < 7; i++) Assert.Equal(Visibility.Collapsed, host.Find("dragger" + i + "_canvas").Visibility);
+            host.Click("btnSubmit");
+            Assert.Equal("Correct - well done!", Status(host));
+        }
+
+        [Fact]
+        public void ALongTwoLineItemIsKeptAsItsCardShowsIt()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "draganddrop-long");
+            Directory.CreateDirectory(folder);
+            File.Copy(Path.Combine(Courses.Folder("draganddrop"), "gstrings.xml"), Path.Combine(folder, "gstrings.xml"), true);
+            File.WriteAllText(Path.Combine(folder, "game.xml"), File.ReadAllText(Path.Combine(Courses.Folder("draganddrop"), "game.xml")).Replace(
+                "<item>Bat</item>", "<item>\n            Bats are the only mammals that can truly fly\n            using wings made of skin stretched between long fingers\n</item>"));
+            var host = Host.Start("DragAndDrop.DragandDrop", folder);
+            host.Wait(1);
+            host.Click("StartButton");
+            host.Click("btnShowAnswer");
+            Assert.Contains("Bats are the only mammals that can truly fly\nusing wings mad\n", Box(host, 0));
             host.Click("btnSubmit");
             Assert.Equal("Correct - well done!", Status(host));
         }

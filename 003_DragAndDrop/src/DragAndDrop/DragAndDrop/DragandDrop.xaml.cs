@@ -83,6 +83,7 @@ namespace DragAndDrop
         bool isMouseCaptured;
         int incrementCounter;
         int keyPressed;
+        String movingDragger = String.Empty;
         int MaxCharLength = 60;
         double mouseVerticalPosition;
         double mouseHorizontalPosition;
@@ -1123,10 +1124,10 @@ namespace DragAndDrop
 
         private String ReplaceWithTags(String textOutput)
         {
-            textOutput = textOutput.Replace("&amp;", "&");
             textOutput = textOutput.Replace("&gt;", ">");
             textOutput = textOutput.Replace("&lt;", "<");
             textOutput = textOutput.Replace("&quot;", "\"");
+            textOutput = textOutput.Replace("&amp;", "&");
 
             return textOutput;
         }
@@ -1196,6 +1197,7 @@ namespace DragAndDrop
                                             splitString = arrStr[1] + "\n" + arrStr[2];
                                             splitString = splitString.TrimStart(' ');
                                             splitString=splitString.Replace("            ","");
+                                            if (splitString.Length > MaxCharLength) splitString = splitString.Remove(MaxCharLength, splitString.Length - MaxCharLength);
                                             CorrectAnswerCat1.Add(splitString);
                                             splitString=null;
                                         arrStr = null;
@@ -1247,6 +1249,7 @@ namespace DragAndDrop
                                             splitString = (arrStr[1]+"\n"+arrStr[2]);
                                             splitString = splitString.TrimStart(' ');
                                             splitString=splitString.Replace("            ","");
+                                            if (splitString.Length > MaxCharLength) splitString = splitString.Remove(MaxCharLength, splitString.Length - MaxCharLength);
                                              CorrectAnswerCat2.Add(splitString);
                                              splitString=null;
                                        arrStr = null;
@@ -1298,6 +1301,7 @@ namespace DragAndDrop
                                              splitString = (arrStr[1]+"\n"+arrStr[2]);
                                             splitString = splitString.TrimStart(' ');
                                             splitString=splitString.Replace("            ","");
+                                            if (splitString.Length > MaxCharLength) splitString = splitString.Remove(MaxCharLength, splitString.Length - MaxCharLength);
                                              CorrectAnswerCat3.Add(splitString);
                                              splitString=null;
                                        arrStr = null;
@@ -1609,7 +1613,7 @@ namespace DragAndDrop
                     draggerbtn = (Button)FindName("btnSubmit");
                     draggerbtn.Focus();
                 }
-                Canvas.SetZIndex(((ContentControl)dragContentControl), (Int16.Parse(draggerName)));
+                Canvas.SetZIndex(((ContentControl)FindName("dragger" + draggerName + "_ctrl")), (Int16.Parse(draggerName)));
                 textBlock = null;
                 dragH = null;
                 rightCanvasBox = null;
@@ -1822,6 +1826,8 @@ namespace DragAndDrop
                     dragRectangle.Opacity = .00001;
                     dragCanvas = (Canvas)FindName("dragarrow_" + i);
                     dragCanvas.Opacity = 1.0;
+                    dragRectangle = (Rectangle)FindName("dragbox_" + i + "_Copy1");
+                    dragRectangle.Opacity = 1.0;
 
                 }
                 dragContentControl = (ContentControl)FindName("dragger0_ctrl");
@@ -2050,9 +2056,10 @@ namespace DragAndDrop
             if (e.PlatformKeyCode == 49 || e.PlatformKeyCode == 50 || e.PlatformKeyCode == 97 || e.PlatformKeyCode == 98
                 || (isThirdDropper && e.PlatformKeyCode == 51) || (isThirdDropper && e.PlatformKeyCode == 99))//  1/2/3/num 1/num 2/num 3
             {
-
+                if (sbMovingRectangle != null && sbMovingRectangle.GetCurrentState() == ClockState.Active) return;
                 sbMovingRectangle = new Storyboard();
                 text = ((ContentControl)sender).Name.Substring(7, 1);
+                movingDragger = text;
                 dragContentControl = (ContentControl)FindName(((ContentControl)sender).Name);
                 Canvas.SetZIndex(((ContentControl)dragContentControl), 100);
 
@@ -2100,6 +2107,7 @@ namespace DragAndDrop
         {
             ((Storyboard)sender).Stop();
             TextBlock tbkMoving = new TextBlock();
+            text = movingDragger;
             incrementCounter = Convert.ToInt16(text);
             incrementCounter++;
             dragContentControl = (ContentControl)FindName("dragger" + text + "_ctrl");
