@@ -122,7 +122,7 @@ namespace LCDSApplication
             btnYesTabIndex = btnYesTabIndex + 2;
             btnNoTabIndex = btnNoTabIndex + 2;
             bool flag = false;
-            string numberString = ((Button)sender).Name.Substring(((Button)sender).Name.Length - 1);
+            string numberString = ((Button)sender).Name.Substring(((Button)sender).Name.IndexOf('_') + 1);
             int number = int.Parse(numberString);
             for (int i = 0; i < yesClicked.Count; i++)
             {
@@ -174,7 +174,7 @@ namespace LCDSApplication
         private void btnYes_GotFocus(object sender, RoutedEventArgs e)
         {
             Button yesButton = (Button)cnQuestion.FindName(((Button)sender).Name);
-            string numberString = ((Button)sender).Name.Substring(((Button)sender).Name.Length - 1);
+            string numberString = ((Button)sender).Name.Substring(((Button)sender).Name.IndexOf('_') + 1);
             Canvas questionPanel = (Canvas)cnQuestion.FindName("questionPanel_" + numberString);
             if (yesButton != null)
             {
@@ -194,7 +194,7 @@ namespace LCDSApplication
 
         private void btnYes_LostFocus(object sender, RoutedEventArgs e)
         {
-            string numberString = ((Button)sender).Name.Substring(((Button)sender).Name.Length - 1);
+            string numberString = ((Button)sender).Name.Substring(((Button)sender).Name.IndexOf('_') + 1);
             /*removing rectangle which is created on focus*/
             Rectangle highlightRectangle = (Rectangle)cnQuestion.FindName("rectangleYesHighlight_"+numberString);
             if (highlightRectangle != null)
@@ -210,7 +210,7 @@ namespace LCDSApplication
             btnNoTabIndex = btnNoTabIndex + 2;
             btnYesTabIndex = btnYesTabIndex + 2;
             bool flag = false;
-            string numberString = ((Button)sender).Name.Substring(((Button)sender).Name.Length - 1);
+            string numberString = ((Button)sender).Name.Substring(((Button)sender).Name.IndexOf('_') + 1);
             int number = int.Parse(numberString);
             for (int i = 0; i < noClicked.Count; i++)
             {
@@ -262,7 +262,7 @@ namespace LCDSApplication
         private void btnNo_GotFocus(object sender, RoutedEventArgs e)
         {
             Button noButton = (Button)cnQuestion.FindName(((Button)sender).Name);
-            string numberString = ((Button)sender).Name.Substring(((Button)sender).Name.Length - 1);
+            string numberString = ((Button)sender).Name.Substring(((Button)sender).Name.IndexOf('_') + 1);
             Canvas questionPanel = (Canvas)cnQuestion.FindName("questionPanel_" + numberString);
             if (noButton != null)
             {
@@ -281,7 +281,7 @@ namespace LCDSApplication
 
         private void btnNo_LostFocus(object sender, RoutedEventArgs e)
         {
-            string numberString = ((Button)sender).Name.Substring(((Button)sender).Name.Length - 1);
+            string numberString = ((Button)sender).Name.Substring(((Button)sender).Name.IndexOf('_') + 1);
             /*removing rectangle which is created on focus*/
             Rectangle highlightRectangle = (Rectangle)cnQuestion.FindName("rectangleNoHighlight_" + numberString);
             if (highlightRectangle != null)
@@ -427,7 +427,7 @@ namespace LCDSApplication
         {
             string isValidElement = string.Empty;
             string senderNameType = ((Button)sender).Name;
-            senderNameType = senderNameType.Substring(0, senderNameType.Length - 1);
+            senderNameType = senderNameType.Substring(0, senderNameType.IndexOf('_') + 1);
             Button yesButton = (Button)cnQuestion.FindName("btnYes_" + questionNumber);
             Button noButton = (Button)cnQuestion.FindName("btnNo_" + questionNumber);
             yesButton.Cursor = Cursors.Arrow;
@@ -629,18 +629,18 @@ namespace LCDSApplication
             if (currentSelectedObj != null && prevoiusSelectedObj != null)
             {
                 string senderNameType = ((Button)prevoiusSelectedObj).Name;
-                senderNameType = senderNameType.Substring(0, senderNameType.Length - 1);
+                senderNameType = senderNameType.Substring(0, senderNameType.IndexOf('_') + 1);
 
                 string senderNameType1 = ((Button)currentSelectedObj).Name;
-                senderNameType1 = senderNameType1.Substring(0, senderNameType1.Length - 1);
+                senderNameType1 = senderNameType1.Substring(0, senderNameType1.IndexOf('_') + 1);
 
                 Button btn1 = (Button)cnQuestion.FindName(((Button)prevoiusSelectedObj).Name);
                 Button btn2 = (Button)cnQuestion.FindName(((Button)currentSelectedObj).Name);
 
-                string senderNumberType = ((Button)prevoiusSelectedObj).Name.Substring(((Button)prevoiusSelectedObj).Name.Length - 1);
+                string senderNumberType = ((Button)prevoiusSelectedObj).Name.Substring(((Button)prevoiusSelectedObj).Name.IndexOf('_') + 1);
                 Canvas questionCanvasPanel = (Canvas)cnQuestion.FindName("questionPanel_" + senderNumberType);
 
-                string senderNumberType1 = ((Button)currentSelectedObj).Name.Substring(((Button)currentSelectedObj).Name.Length - 1);
+                string senderNumberType1 = ((Button)currentSelectedObj).Name.Substring(((Button)currentSelectedObj).Name.IndexOf('_') + 1);
                 Canvas questionCanvasPanel1 = (Canvas)cnQuestion.FindName("questionPanel_" + senderNumberType1);
 
 
@@ -862,10 +862,10 @@ namespace LCDSApplication
         /*replacing the html content with tags*/
         private string ReplaceWithTags(string textOutput)
         {
-            textOutput = textOutput.Replace("&amp;", "&");
             textOutput = textOutput.Replace("&gt;", ">");
             textOutput = textOutput.Replace("&lt;", "<");
             textOutput = textOutput.Replace("&quot;", "\"");
+            textOutput = textOutput.Replace("&amp;", "&");
             return textOutput;
         }
 
@@ -950,7 +950,7 @@ namespace LCDSApplication
            if ((Canvas.GetTop(decisionPanel)+decisionPanel.Height)>=Canvas.GetTop(cnResetButton))
             {
                 Canvas.SetTop(cnResetButton, Canvas.GetTop(decisionPanel) + decisionPanel.Height + 50);
-                if ((Canvas.GetTop(cnResetButton) + cnResetButton.Height + 5) >= 765)
+                if ((Canvas.GetTop(cnResetButton) + cnResetButton.Height + 5) >= canvasHeight)
                 {
                     cnQuestion.Height = Canvas.GetTop(cnResetButton) + cnResetButton.Height + 5;
                     scrollCanvas.VerticalScrollBarVisibility = ScrollBarVisibility.Visible;
@@ -963,7 +963,7 @@ namespace LCDSApplication
             else if ((Canvas.GetTop(decisionPanel) + decisionPanel.Height) > cnQuestion.Height)
             {
                 Canvas.SetTop(cnResetButton, Canvas.GetTop(decisionPanel) + decisionPanel.Height);
-                if ((Canvas.GetTop(cnResetButton) + cnResetButton.Height + 5) >= 765)
+                if ((Canvas.GetTop(cnResetButton) + cnResetButton.Height + 5) >= canvasHeight)
                 {
                     cnQuestion.Height = Canvas.GetTop(cnResetButton) + cnResetButton.Height + 5;
                     scrollCanvas.VerticalScrollBarVisibility = ScrollBarVisibility.Visible;
@@ -1002,7 +1002,7 @@ namespace LCDSApplication
             if ((textTop + textBlock.Height) >= Canvas.GetTop(cnResetButton))
             {
                 Canvas.SetTop(cnResetButton, (textTop + textBlock.Height) + 10);
-                if ((Canvas.GetTop(cnResetButton) + cnResetButton.Height + 5) >= 765)
+                if ((Canvas.GetTop(cnResetButton) + cnResetButton.Height + 5) >= canvasHeight)
                 {
                     cnQuestion.Height = Canvas.GetTop(cnResetButton) + cnResetButton.Height + 5;
                     scrollCanvas.VerticalScrollBarVisibility = ScrollBarVisibility.Visible;
