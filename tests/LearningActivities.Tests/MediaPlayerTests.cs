@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;
@@ -138,6 +139,49 @@ namespace LearningActivities.Tests
             var host = Host.Start("MediaPlayer.MainPage", folder, new Dictionary<string, string> { { "TemplateType", "animation000" }, { "media", "intro.mp4" } });
             Assert.Contains("toggleButton_video_cc: \"CC\" [disabled]", host.Show());
             Assert.Equal(MediaElementState.Playing, Media(host).CurrentState);
+        }
+
+        private static Host StartWithCaptions(string folderName, string cc)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), folderName);
+            Directory.CreateDirectory(folder);
+            foreach (string file in Directory.GetFiles(Courses.Folder("mediaplayer")))
+                File.Copy(file, Path.Combine(folder, Path.GetFileName(file)), true);
+            File.WriteAllText(Path.Combine(folder, "cc.xml"), cc);
+            return Host.Start("MediaPlayer.MainPage", folder, new Dictionary<string, string> { { "TemplateType", "animation000" }, { "media", "intro.mp4" } });
+        }
+
+        [Fact]
+        public void ACaptionFileThatCannotBeReadIsReported()
+        {
+            var host = StartWithCaptions("mediaplayer-badcaptions", "<Markers><Marker Time=\"5\" Value=\"x\" /></Markers>");
+            Assert.Contains(host.Opened, o => o.StartsWith("message "));
+        }
+
+        [Fact]
+        public void CaptionTimesCountTheirHoursAndReadAlikeInEveryCulture()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            // the caption lists are static: each player started in this process adds to them
+            MediaPlayer.MainPage.ccList_time.Clear();
+            MediaPlayer.MainPage.ccList_value.Clear();
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                var host = StartWithCaptions("mediaplayer-hours",
+                    "<Markers><Marker Time=\"00:00:00.500\" Value=\"Welcome\" /><Marker Time=\"01:00:00.000\" Value=\"An hour in\" /></Markers>");
+                host.Click("CC");
+                host.Wait(1);
+                Assert.Equal("Welcome", Caption(host));
+                host.Wait(3);
+                Assert.Equal("Welcome", Caption(host));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+                MediaPlayer.MainPage.ccList_time.Clear();
+                MediaPlayer.MainPage.ccList_value.Clear();
+            }
         }
 
         [Fact]

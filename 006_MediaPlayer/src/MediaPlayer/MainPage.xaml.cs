@@ -234,7 +234,7 @@ namespace MediaPlayer
                 mediaElement_video.Play();
 
             }
-            catch (Exception exception) { }
+            catch (Exception exception) { MessageBox.Show(exception.Message); }
         }
         private void SetMediaControls()
         {
@@ -402,7 +402,7 @@ namespace MediaPlayer
             videoCurrPlaying = false;
             slider_videoScrubber.Value = 0;
             textBlock_videoTimeDisplay.Text = "00:00";
-            timerHide = null;
+            timerHide.Stop();
         }
 
         void mediaElement_video_CurrentStateChanged(object sender, RoutedEventArgs e)
@@ -554,9 +554,10 @@ namespace MediaPlayer
                             string[] array = ccText.Split(new char[] { ':' });
                             if (array.Length > 0)
                             {
+                                string value1 = array[0]; // hours
                                 string value2 = array[1]; // minutes
                                 string value3 = array[2]; // seconds
-                                double ccTimeVal = double.Parse(value3) + (double.Parse(value2) * 60); // converting to seconds fot comparison
+                                double ccTimeVal = double.Parse(value3, System.Globalization.CultureInfo.InvariantCulture) + (double.Parse(value2, System.Globalization.CultureInfo.InvariantCulture) * 60) + (double.Parse(value1, System.Globalization.CultureInfo.InvariantCulture) * 3600); // converting to seconds fot comparison
                                 ccList_time.Add(ccTimeVal);
                             }
                             ccList_value.Add(ccReader.GetAttribute(1));
