@@ -264,6 +264,7 @@ namespace AdventureActivity
                                 }
                                 else
                                 {
+                                    imageAdventure.Visibility = Visibility.Collapsed;
                                     dividerLine.SetValue(Canvas.LeftProperty, 668.00);
                                     textareaWidth = 668;
                                 }
@@ -430,10 +431,10 @@ namespace AdventureActivity
         
         private string ReplaceWithTags(string textOutput)
         {
-            textOutput = textOutput.Replace("&amp;", "&");
             textOutput = textOutput.Replace("&gt;", ">");
             textOutput = textOutput.Replace("&lt;", "<");
             textOutput = textOutput.Replace("&quot;", @"""");            
+            textOutput = textOutput.Replace("&amp;", "&");
             return textOutput;
         }
 
@@ -715,7 +716,7 @@ namespace AdventureActivity
             double width = source.PixelWidth;
             double height = source.PixelHeight;
 
-            if (width > 385 && height > 216)    // if Image is larger-> shrink to fit
+            if (width > 385 || height > 216)    // if Image is larger-> shrink to fit
             {
                 imageAdventure.Stretch = System.Windows.Media.Stretch.Fill;
             }
