@@ -222,7 +222,7 @@ namespace FlashCard
                 {
                     formattedString = "\n\n" + formattedString;
                 }
-                else if (formattedString.Length > 68 && formattedString.Length < 100)
+                else if (formattedString.Length >= 68 && formattedString.Length < 100)
                 {
                     formattedString = "\n" + formattedString;
                 }
