@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -52,11 +51,8 @@ namespace LearningActivities.Tests
         [Fact]
         public void NoAltGivesTheModuleTipTitleToo()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "captionmedia-noalt");
-            Directory.CreateDirectory(folder);
-            File.Copy(Path.Combine(Courses.Folder("captionmedia"), "gstrings.xml"), Path.Combine(folder, "gstrings.xml"), true);
-            File.WriteAllText(Path.Combine(folder, "game.xml"), "<topic><media uri=\"images/tip_icon.png\" /><audio uri=\"audio/module_tip.mp3\"><transcript>Tip</transcript></audio></topic>");
-            var host = Host.Start("CaptionMedia.captionMedia", folder);
+            var host = Host.Start("CaptionMedia.captionMedia", Courses.CopyWith("captionmedia", "game.xml",
+                "<topic><media uri=\"images/tip_icon.png\" /><audio uri=\"audio/module_tip.mp3\"><transcript>Tip</transcript></audio></topic>"));
             host.Wait(1);
             Assert.Contains("TextBlock text_title: \"Module Tip\"", host.Show());
             Assert.DoesNotContain("text_list", host.Show());
@@ -181,10 +177,7 @@ namespace LearningActivities.Tests
         [Fact]
         public void AGameWithoutItsAudioFailsToStart()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "captionmedia-noaudio");
-            Directory.CreateDirectory(folder);
-            File.Copy(Path.Combine(Courses.Folder("captionmedia"), "gstrings.xml"), Path.Combine(folder, "gstrings.xml"), true);
-            File.WriteAllText(Path.Combine(folder, "game.xml"), "<topic><media uri=\"images/tip_icon.png\"><alt></alt></media></topic>");
+            string folder = Courses.CopyWith("captionmedia", "game.xml", "<topic><media uri=\"images/tip_icon.png\"><alt></alt></media></topic>");
             Assert.Throws<InvalidOperationException>(() => Host.Start("CaptionMedia.captionMedia", folder));
         }
     }

@@ -22,5 +22,16 @@ namespace LearningActivities.Tests
         {
             return Host.Start(activity, Folder(course), initParams);
         }
+
+        // A copy of the course's files in which one file holds the given text; its folder.
+        public static string CopyWith(string course, string file, string text)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "course-" + course);
+            Directory.CreateDirectory(folder);
+            foreach (string each in Directory.GetFiles(Folder(course)))
+                File.Copy(each, Path.Combine(folder, Path.GetFileName(each)), true);
+            File.WriteAllText(Path.Combine(folder, file), text);
+            return folder;
+        }
     }
 }

@@ -242,12 +242,9 @@ namespace LearningActivities.Tests
         [Fact]
         public void ALongTwoLineItemIsKeptAsItsCardShowsIt()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "draganddrop-long");
-            Directory.CreateDirectory(folder);
-            File.Copy(Path.Combine(Courses.Folder("draganddrop"), "gstrings.xml"), Path.Combine(folder, "gstrings.xml"), true);
-            File.WriteAllText(Path.Combine(folder, "game.xml"), File.ReadAllText(Path.Combine(Courses.Folder("draganddrop"), "game.xml")).Replace(
-                "<item>Bat</item>", "<item>\n            Bats are the only mammals that can truly fly\n            using wings made of skin stretched between long fingers\n</item>"));
-            var host = Host.Start("DragAndDrop.DragandDrop", folder);
+            var host = Host.Start("DragAndDrop.DragandDrop", Courses.CopyWith("draganddrop", "game.xml",
+                File.ReadAllText(Path.Combine(Courses.Folder("draganddrop"), "game.xml")).Replace(
+                "<item>Bat</item>", "<item>\n            Bats are the only mammals that can truly fly\n            using wings made of skin stretched between long fingers\n</item>")));
             host.Wait(1);
             host.Click("StartButton");
             host.Click("btnShowAnswer");

@@ -1,11 +1,9 @@
-using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using SilverlightHost;
 using Xunit;
-using Path = System.IO.Path;
 
 namespace LearningActivities.Tests
 {
@@ -86,15 +84,11 @@ namespace LearningActivities.Tests
         [Fact]
         public void TheTenthQuestionIsMarkedAndAnsweredLikeTheFirst()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "jobaid-ten");
-            Directory.CreateDirectory(folder);
-            File.Copy(Path.Combine(Courses.Folder("jobaid"), "gstrings.xml"), Path.Combine(folder, "gstrings.xml"), true);
             string items = "";
             for (int i = 1; i <= 10; i++)
                 items += "<item name=\"" + i + "\"><text><p>Question " + i + "?</p></text>"
                     + (i < 10 ? "<yes correct=\"true\" ref=\"" + (i + 1) + "\"/>" : "<yes correct=\"false\">All ten passed.</yes>") + "<no/></item>";
-            File.WriteAllText(Path.Combine(folder, "game.xml"), "<activity><list>" + items + "</list></activity>");
-            var host = Host.Start("LCDSApplication.MainPage", folder);
+            var host = Host.Start("LCDSApplication.MainPage", Courses.CopyWith("jobaid", "game.xml", "<activity><list>" + items + "</list></activity>"));
             for (int i = 1; i < 10; i++) host.Click("btnYes_" + i);
             Assert.True(Has(host, "rectangleYesHighlight_10"));
             host.Click("btnYes_10");

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -128,33 +127,24 @@ namespace LearningActivities.Tests
             Assert.Equal("", Caption(host));
         }
 
+        private static Host StartWithCaptions(string cc)
+        {
+            return Host.Start("MediaPlayer.MainPage", Courses.CopyWith("mediaplayer", "cc.xml", cc),
+                new Dictionary<string, string> { { "TemplateType", "animation000" }, { "media", "intro.mp4" } });
+        }
+
         [Fact]
         public void CaptionsOtherThanMarkersDisableTheCaptionButton()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "mediaplayer-captions");
-            Directory.CreateDirectory(folder);
-            foreach (string file in Directory.GetFiles(Courses.Folder("mediaplayer")))
-                File.Copy(file, Path.Combine(folder, Path.GetFileName(file)), true);
-            File.WriteAllText(Path.Combine(folder, "cc.xml"), "<captions><Marker Time=\"00:00:01\" Value=\"x\" /></captions>");
-            var host = Host.Start("MediaPlayer.MainPage", folder, new Dictionary<string, string> { { "TemplateType", "animation000" }, { "media", "intro.mp4" } });
+            var host = StartWithCaptions("<captions><Marker Time=\"00:00:01\" Value=\"x\" /></captions>");
             Assert.Contains("toggleButton_video_cc: \"CC\" [disabled]", host.Show());
             Assert.Equal(MediaElementState.Playing, Media(host).CurrentState);
-        }
-
-        private static Host StartWithCaptions(string folderName, string cc)
-        {
-            string folder = Path.Combine(Path.GetTempPath(), folderName);
-            Directory.CreateDirectory(folder);
-            foreach (string file in Directory.GetFiles(Courses.Folder("mediaplayer")))
-                File.Copy(file, Path.Combine(folder, Path.GetFileName(file)), true);
-            File.WriteAllText(Path.Combine(folder, "cc.xml"), cc);
-            return Host.Start("MediaPlayer.MainPage", folder, new Dictionary<string, string> { { "TemplateType", "animation000" }, { "media", "intro.mp4" } });
         }
 
         [Fact]
         public void ACaptionFileThatCannotBeReadIsReported()
         {
-            var host = StartWithCaptions("mediaplayer-badcaptions", "<Markers><Marker Time=\"5\" Value=\"x\" /></Markers>");
+            var host = StartWithCaptions("<Markers><Marker Time=\"5\" Value=\"x\" /></Markers>");
             Assert.Contains(host.Opened, o => o.StartsWith("message "));
         }
 
@@ -168,7 +158,7 @@ namespace LearningActivities.Tests
             try
             {
                 CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-                var host = StartWithCaptions("mediaplayer-hours",
+                var host = StartWithCaptions(
                     "<Markers><Marker Time=\"00:00:00.500\" Value=\"Welcome\" /><Marker Time=\"01:00:00.000\" Value=\"An hour in\" /></Markers>");
                 host.Click("CC");
                 host.Wait(1);
