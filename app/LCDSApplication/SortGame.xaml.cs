@@ -394,11 +394,11 @@ namespace LCDSApplication
                 if (!string.IsNullOrEmpty(busketArray[busketIndex - 1]))
                 {
                     answerArray.Add(string.Empty);
-                    foreach (var answer in item.Elements())
+                    foreach (var child in item.Elements())
                     {
-                        if (answer.Name == "answer")
+                        if (child.Name == "answer")
                         {
-                            string droppertext = answer.Value;
+                            string droppertext = child.Value;
                             if (!string.IsNullOrEmpty(droppertext))
                             {
                                 dropperArray.Add(droppertext + runningNumber.ToString());
@@ -614,8 +614,8 @@ namespace LCDSApplication
                     correctBusketSelection.Stop();
                     remainingDropper_Animation.Stop();
                     wrongBusketSelection.Stop();
-                    TextBlock droper_text = (TextBlock)this.FindName(dropperPosition[0] + "_Text1");
-                    if (categoryCollection[droper_text.Text] == BusketName)
+                    TextBlock dropperKey_Text = (TextBlock)this.FindName(dropperPosition[0] + "_Text1");
+                    if (categoryCollection[dropperKey_Text.Text] == BusketName)
                     {
                         correctBusketSelectionSound.Stop();
                         correctBusketSelectionSound.Play();
@@ -780,16 +780,16 @@ namespace LCDSApplication
                 if (droppercount > 0)
                 {
                     Random random = new Random();
-                    int lucky = random.Next(droppercount);
-                    if (dropperArray[lucky] != "")
+                    int randomIndex = random.Next(droppercount);
+                    if (dropperArray[randomIndex] != "")
                     {
                         TextBlock dropperText = (TextBlock)this.FindName(Dropper.Name + "_Text");
                         TextBlock dropperText1 = (TextBlock)this.FindName(Dropper.Name + "_Text1");
-                        string droper_Text = dropperArray[Convert.ToInt32(lucky)];
-                        dropperText.Text = droper_Text.Substring(0, droper_Text.Length - 2);
-                        dropperText1.Text = droper_Text;
+                        string dropperKey = dropperArray[Convert.ToInt32(randomIndex)];
+                        dropperText.Text = dropperKey.Substring(0, dropperKey.Length - 2);
+                        dropperText1.Text = dropperKey;
                     }
-                    dropperArray.RemoveAt(lucky);
+                    dropperArray.RemoveAt(randomIndex);
                 }
                 else
                 {
@@ -833,17 +833,17 @@ namespace LCDSApplication
         }
         private void check_For_GameOver()
         {
-            bool visible = true;
+            bool allCollapsed = true;
             for (int index = 1; index < 5; index++)
             {
                 Canvas dropper = (Canvas)this.FindName("dropper" + index + "");
                 if (!dropper.Visibility.Equals(System.Windows.Visibility.Collapsed))
                 {
-                    visible = false;
+                    allCollapsed = false;
                     break;
                 }
             }
-            if (visible)
+            if (allCollapsed)
             {
                 GameOver();
             }
@@ -996,10 +996,10 @@ namespace LCDSApplication
                     {
                         if (gameReader.Name == "question")
                         {
-                            string gameKeypathText = gameReader.ReadInnerXml();
-                            if (!string.IsNullOrEmpty(gameKeypathText))
+                            string questionText = gameReader.ReadInnerXml();
+                            if (!string.IsNullOrEmpty(questionText))
                             {
-                                formatClass.ParseAndFormatOverlayText(gameKeypathText, stpContainer);
+                                formatClass.ParseAndFormatOverlayText(questionText, stpContainer);
                             }
                         }
                     }
