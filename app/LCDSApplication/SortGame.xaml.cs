@@ -48,7 +48,7 @@ namespace LCDSApplication
         List<string> Busket1 = new List<string>();
         string coursePath = string.Empty;
         int runningNumber = 10;
-        string[] ParameterArray = { "#~&" };
+        string[] answerSeparator = { "#~&" };
         double progressBar_Increment_Value;
         protected const string elementLI = "LI";
         protected const string elementUL = "UL";
@@ -219,67 +219,67 @@ namespace LCDSApplication
                 case 3:
                     if (!string.IsNullOrEmpty(busketArray[0]) && !string.IsNullOrEmpty(busketArray[1]) && !string.IsNullOrEmpty(busketArray[2]))
                     {
-                        LstsampleAnswers1.ItemsSource = answerArray[0].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
-                        LstsampleAnswers2.ItemsSource = answerArray[1].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
-                        LstsampleAnswers3.ItemsSource = answerArray[2].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers1.ItemsSource = answerArray[0].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers2.ItemsSource = answerArray[1].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers3.ItemsSource = answerArray[2].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
                     }
                     else if (!string.IsNullOrEmpty(busketArray[0]) && !string.IsNullOrEmpty(busketArray[1]))
                     {
-                        LstsampleAnswers1.ItemsSource = answerArray[0].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
-                        LstsampleAnswers2.ItemsSource = answerArray[1].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers1.ItemsSource = answerArray[0].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers2.ItemsSource = answerArray[1].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
                     }
                     else if (!string.IsNullOrEmpty(busketArray[1]) && !string.IsNullOrEmpty(busketArray[2]))
                     {
-                        LstsampleAnswers1.ItemsSource = answerArray[1].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
-                        LstsampleAnswers2.ItemsSource = answerArray[2].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers1.ItemsSource = answerArray[1].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers2.ItemsSource = answerArray[2].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
                     }
                     else if (!string.IsNullOrEmpty(busketArray[0]) && !string.IsNullOrEmpty(busketArray[2]))
                     {
-                        LstsampleAnswers1.ItemsSource = answerArray[0].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
-                        LstsampleAnswers2.ItemsSource = answerArray[2].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers1.ItemsSource = answerArray[0].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers2.ItemsSource = answerArray[2].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
                     }
                     else if (!string.IsNullOrWhiteSpace(busketArray[0]))
                     {
-                        LstsampleAnswers1.ItemsSource = answerArray[0].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers1.ItemsSource = answerArray[0].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
                     }
                     else if (!string.IsNullOrWhiteSpace(busketArray[1]))
                     {
-                        LstsampleAnswers1.ItemsSource = answerArray[1].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers1.ItemsSource = answerArray[1].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
                     }
                     else
                     {
-                        LstsampleAnswers1.ItemsSource = answerArray[2].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers1.ItemsSource = answerArray[2].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
                     }
                     break;
                 case 2:
                     if (!string.IsNullOrWhiteSpace(answerArray[0]) || !string.IsNullOrWhiteSpace(answerArray[1]))
                     {
-                        LstsampleAnswers1.ItemsSource = answerArray[0].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
-                        LstsampleAnswers2.ItemsSource = answerArray[1].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers1.ItemsSource = answerArray[0].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers2.ItemsSource = answerArray[1].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
                     }
                     else if (!string.IsNullOrWhiteSpace(answerArray[1]) && !string.IsNullOrWhiteSpace(answerArray[2]))
                     {
-                        LstsampleAnswers1.ItemsSource = answerArray[1].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
-                        LstsampleAnswers2.ItemsSource = answerArray[2].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers1.ItemsSource = answerArray[1].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers2.ItemsSource = answerArray[2].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
                     }
                     else
                     {
-                        LstsampleAnswers1.ItemsSource = answerArray[0].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
-                        LstsampleAnswers2.ItemsSource = answerArray[1].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers1.ItemsSource = answerArray[0].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers2.ItemsSource = answerArray[1].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
                     }
                     break;
                 case 1:
                     if (!string.IsNullOrWhiteSpace(answerArray[0]))
                     {
-                        LstsampleAnswers1.ItemsSource = answerArray[0].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers1.ItemsSource = answerArray[0].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
                     }
                     else if (!string.IsNullOrWhiteSpace(answerArray[1]))
                     {
-                        LstsampleAnswers1.ItemsSource = answerArray[1].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers1.ItemsSource = answerArray[1].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
                     }
                     else
                     {
-                        LstsampleAnswers1.ItemsSource = answerArray[2].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers1.ItemsSource = answerArray[2].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
                     }
                     break;
                 case 0:
@@ -858,67 +858,67 @@ namespace LCDSApplication
                 case 3:
                     if (!string.IsNullOrEmpty(busketArray[0]) && !string.IsNullOrEmpty(busketArray[1]) && !string.IsNullOrEmpty(busketArray[2]))
                     {
-                        LstsampleAnswers1.ItemsSource = answerArray[0].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
-                        LstsampleAnswers2.ItemsSource = answerArray[1].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
-                        LstsampleAnswers3.ItemsSource = answerArray[2].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers1.ItemsSource = answerArray[0].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers2.ItemsSource = answerArray[1].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers3.ItemsSource = answerArray[2].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
                     }
                     else if (!string.IsNullOrEmpty(busketArray[0]) && !string.IsNullOrEmpty(busketArray[1]))
                     {
-                        LstsampleAnswers1.ItemsSource = answerArray[0].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
-                        LstsampleAnswers2.ItemsSource = answerArray[1].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers1.ItemsSource = answerArray[0].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers2.ItemsSource = answerArray[1].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
                     }
                     else if (!string.IsNullOrEmpty(busketArray[1]) && !string.IsNullOrEmpty(busketArray[2]))
                     {
-                        LstsampleAnswers1.ItemsSource = answerArray[1].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
-                        LstsampleAnswers2.ItemsSource = answerArray[2].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers1.ItemsSource = answerArray[1].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers2.ItemsSource = answerArray[2].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
                     }
                     else if (!string.IsNullOrEmpty(busketArray[0]) && !string.IsNullOrEmpty(busketArray[2]))
                     {
-                        LstsampleAnswers1.ItemsSource = answerArray[0].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
-                        LstsampleAnswers2.ItemsSource = answerArray[2].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers1.ItemsSource = answerArray[0].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers2.ItemsSource = answerArray[2].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
                     }
                     else if (!string.IsNullOrWhiteSpace(busketArray[0]))
                     {
-                        LstsampleAnswers1.ItemsSource = answerArray[0].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers1.ItemsSource = answerArray[0].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
                     }
                     else if (!string.IsNullOrWhiteSpace(busketArray[1]))
                     {
-                        LstsampleAnswers1.ItemsSource = answerArray[1].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers1.ItemsSource = answerArray[1].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
                     }
                     else
                     {
-                        LstsampleAnswers1.ItemsSource = answerArray[2].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers1.ItemsSource = answerArray[2].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
                     }
                     break;
                 case 2:
                     if (!string.IsNullOrWhiteSpace(answerArray[0]) || !string.IsNullOrWhiteSpace(answerArray[1]))
                     {
-                        LstsampleAnswers1.ItemsSource = answerArray[0].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
-                        LstsampleAnswers2.ItemsSource = answerArray[1].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers1.ItemsSource = answerArray[0].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers2.ItemsSource = answerArray[1].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
                     }
                     else if (!string.IsNullOrWhiteSpace(answerArray[1]) && !string.IsNullOrWhiteSpace(answerArray[2]))
                     {
-                        LstsampleAnswers1.ItemsSource = answerArray[1].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
-                        LstsampleAnswers2.ItemsSource = answerArray[2].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers1.ItemsSource = answerArray[1].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers2.ItemsSource = answerArray[2].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
                     }
                     else
                     {
-                        LstsampleAnswers1.ItemsSource = answerArray[0].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
-                        LstsampleAnswers2.ItemsSource = answerArray[1].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers1.ItemsSource = answerArray[0].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers2.ItemsSource = answerArray[1].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
                     }
                     break;
                 case 1:
                     if (!string.IsNullOrWhiteSpace(answerArray[0]))
                     {
-                        LstsampleAnswers1.ItemsSource = answerArray[0].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers1.ItemsSource = answerArray[0].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
                     }
                     else if (!string.IsNullOrWhiteSpace(answerArray[1]))
                     {
-                        LstsampleAnswers1.ItemsSource = answerArray[1].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers1.ItemsSource = answerArray[1].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
                     }
                     else
                     {
-                        LstsampleAnswers1.ItemsSource = answerArray[2].Split(ParameterArray, StringSplitOptions.None).ToList<string>();
+                        LstsampleAnswers1.ItemsSource = answerArray[2].Split(answerSeparator, StringSplitOptions.None).ToList<string>();
                     }
                     break;
                 case 0:
