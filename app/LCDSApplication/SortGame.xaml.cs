@@ -287,7 +287,7 @@ namespace LCDSApplication
             }
             if (dropperArray.Count > 0)
             {
-                progressBar_Increment_Value = (95.00 / Convert.ToDouble(dropperArray.Count));
+                progressBar_Increment_Value = 95.00 / dropperArray.Count;
             }
             switch (busketArray.Count)
             {
@@ -555,7 +555,7 @@ namespace LCDSApplication
                     {
                         millisecond = 0;
                     }
-                    if (Convert.ToString(millisecond + "").Length == 1)
+                    if (Convert.ToString(millisecond).Length == 1)
                     {
                         if (runTimer == true)
                         {
@@ -785,7 +785,7 @@ namespace LCDSApplication
                     {
                         TextBlock dropperText = (TextBlock)this.FindName(Dropper.Name + "_Text");
                         TextBlock dropperText1 = (TextBlock)this.FindName(Dropper.Name + "_Text1");
-                        string dropperKey = dropperArray[Convert.ToInt32(randomIndex)];
+                        string dropperKey = dropperArray[randomIndex];
                         dropperText.Text = dropperKey.Substring(0, dropperKey.Length - 2);
                         dropperText1.Text = dropperKey;
                     }
@@ -836,7 +836,7 @@ namespace LCDSApplication
             bool allCollapsed = true;
             for (int index = 1; index < 5; index++)
             {
-                Canvas dropper = (Canvas)this.FindName("dropper" + index + "");
+                Canvas dropper = (Canvas)this.FindName("dropper" + index);
                 if (!dropper.Visibility.Equals(System.Windows.Visibility.Collapsed))
                 {
                     allCollapsed = false;
@@ -1112,7 +1112,7 @@ namespace LCDSApplication
             progressBar.Width = 0;
             for (int index = 1; index < 5; index++)
             {
-                Canvas dropper = (Canvas)this.FindName("dropper" + index + "");
+                Canvas dropper = (Canvas)this.FindName("dropper" + index);
                 dropper.Visibility = deletedDropperPosition.Contains(dropper.Name) ? Visibility.Collapsed : Visibility.Visible;
             }
             dropper_Container.Visibility = Visibility.Visible;
@@ -1260,7 +1260,7 @@ namespace LCDSApplication
             reset.Visibility = Visibility.Visible;
             for (int index = 1; index <= 4; index++)
             {
-                Canvas dropper = (Canvas)this.FindName("dropper" + index + "");
+                Canvas dropper = (Canvas)this.FindName("dropper" + index);
                 dropper.Visibility = deletedDropperPosition.Contains(dropper.Name) ? Visibility.Collapsed : Visibility.Visible;
             }
             start.Cursor = Cursors.Arrow;
