@@ -375,8 +375,7 @@ namespace LCDSApplication
             int loadedDroppers = index;
             for (; index > 0; index--)
             {
-                Canvas item = (Canvas)this.FindName("dropper" + index);               
-                LoadDropper(item);
+                LoadDropper((Canvas)this.FindName("dropper" + index));
             }
             for (index = 4; index > loadedDroppers; index--)
             {
@@ -493,8 +492,7 @@ namespace LCDSApplication
             {
                 if (element.HasAttributes)
                 {
-                    string busketText = element.Value;
-                    busketArray.Add(busketText);
+                    busketArray.Add(element.Value);
                 }
             }
         }
@@ -779,8 +777,7 @@ namespace LCDSApplication
                 int droppercount = dropperArray.Count;
                 if (droppercount > 0)
                 {
-                    Random random = new Random();
-                    int randomIndex = random.Next(droppercount);
+                    int randomIndex = new Random().Next(droppercount);
                     if (dropperArray[randomIndex] != "")
                     {
                         TextBlock dropperText = (TextBlock)this.FindName(Dropper.Name + "_Text");
