@@ -47,7 +47,7 @@ namespace MediaWithKeyPoints
         List<string> timeArray = new List<string>();
         List<string> valueArray = new List<string>();
 
-        private XDocument mediaDocument;
+        private XDocument gameDocument;
         private XDocument ccDocument;
         private XDocument gstringsDoc;
         private XmlReader ccXMLReader;
@@ -59,7 +59,7 @@ namespace MediaWithKeyPoints
         double sliderMaximumValue;
         double topPosition;
         Brush canvasBrush;
-        int cnLeftVal;
+        int progressCheckCount;
 
         Rectangle recSeekerLostFocus = new Rectangle();
         Rectangle recSeekerGotFocus = new Rectangle();
@@ -138,7 +138,7 @@ namespace MediaWithKeyPoints
         {
             try
             {
-                cnLeftVal = 0;
+                progressCheckCount = 0;
                 //parse the StringValues file
                 gstringsDoc = XDocument.Load(gstringsDocReader);
 
@@ -146,10 +146,10 @@ namespace MediaWithKeyPoints
                 LoadGlobalStringValues(gstringsDoc);
 
                 //parse the game defination file
-                mediaDocument = XDocument.Load(gameDocumentReader);
+                gameDocument = XDocument.Load(gameDocumentReader);
 
                 //load media URL
-                string mediaUrlPath = LoadMediaURL(mediaDocument);
+                string mediaUrlPath = LoadMediaURL(gameDocument);
 
                 if (mediaUrlPath != string.Empty)
                 {
@@ -632,9 +632,9 @@ namespace MediaWithKeyPoints
         /// </summary>
         private void HorizontalThumb_MouseMove(object sender, MouseEventArgs e)
         {
-            Thumb tmp = sender as Thumb;
+            Thumb thumb = sender as Thumb;
 
-            if (tmp.IsDragging == true)
+            if (thumb.IsDragging == true)
             {
                 media.Position = TimeSpan.FromSeconds(sliderMediaPlayer.Value);
                 timer.Text = string.Format("{0:00}:{1:00}", media.Position.Minutes, media.Position.Seconds);
@@ -647,7 +647,7 @@ namespace MediaWithKeyPoints
 
         private void SynchronizeKeyPoint()
         {
-            int hLen = 0;
+            int keyPointNumber = 0;
             for (int i = 0; i < timeArray.Count; i++)
             {
                 Canvas cn = (Canvas)MediaPlayer.FindName("KeyCanvas" + (i + 1).ToString());
@@ -656,25 +656,25 @@ namespace MediaWithKeyPoints
 
             for (int i = 0; i < timeArray.Count; i++)
             {
-                hLen = i;
+                keyPointNumber = i;
                 if (ConvertToSecond(timeArray[i]) > ConvertToSecond(TimeSpan.FromSeconds(sliderMediaPlayer.Value).ToString()))//converting to seconds
                 {
                     break;
                 }
                 else
                 {
-                    hLen = timeArray.Count;
+                    keyPointNumber = timeArray.Count;
                 }
             }
-            if (hLen != 0)
+            if (keyPointNumber != 0)
             {
-                Canvas cn = (Canvas)MediaPlayer.FindName("KeyCanvas" + hLen.ToString());
+                Canvas cn = (Canvas)MediaPlayer.FindName("KeyCanvas" + keyPointNumber.ToString());
                 cn.Background = new SolidColorBrush(Color.FromArgb(255, 218, 224, 198));
             }
 
             if (scrollKeyPointCanvas.VerticalScrollBarVisibility == ScrollBarVisibility.Visible)
             {
-                var val = ((cnOuterKeyPoints.Height / valueArray.Count) * (hLen - 2));
+                var val = ((cnOuterKeyPoints.Height / valueArray.Count) * (keyPointNumber - 2));
                 scrollKeyPointCanvas.ScrollToVerticalOffset(val);
             }
         }
@@ -889,10 +889,10 @@ namespace MediaWithKeyPoints
             //retrieve movie name from the defination xml file.
             try
             {
-                IEnumerable<XElement> text =
+                IEnumerable<XElement> mediaData =
                 from x in gameDocument.Descendants("topic").Descendants("activity").Descendants("media")
                 select x;
-                foreach (XElement x in text)
+                foreach (XElement x in mediaData)
                 {
                     movieURL = x.Attribute("uri").Value;
                 }
@@ -935,35 +935,35 @@ namespace MediaWithKeyPoints
         /// <summary>
         /// This function parses the metadata xml file and extracts all the KeyPoints.
         /// </summary>
-        /// <param name="gameDocument">MetaData.XML file passed to be parsed.</param>
-        private void LoadMarkerData(XDocument gameDocument)
+        /// <param name="markerDocument">MetaData.XML file passed to be parsed.</param>
+        private void LoadMarkerData(XDocument markerDocument)
         {
-            string gameDocumentRootType = gameDocument.Root.Name.ToString();
+            string rootType = markerDocument.Root.Name.ToString();
             string presName = string.Empty;
-            string spkrName = string.Empty;
+            string spkrNameAndTitle = string.Empty;
             string company = string.Empty;
             string presSubject = string.Empty;
+            string spkrName = string.Empty;
             string spkrTitle = string.Empty;
-            string spkrPrace = string.Empty;
-            string hour = string.Empty;
+            string formattedTime = string.Empty;
             try
             {
-                IEnumerable<XElement> text = from x in gameDocument.Descendants()
+                IEnumerable<XElement> text = from x in markerDocument.Descendants()
                                              select x;
-                if (gameDocumentRootType.ToLower() == "jobfile")
+                if (rootType.ToLower() == "jobfile")
                 {
-                    text = from x in gameDocument.Descendants("Markers").Descendants()
+                    text = from x in markerDocument.Descendants("Markers").Descendants()
                            select x;
                 }
-                else if (gameDocumentRootType.ToLower() == "markers")
+                else if (rootType.ToLower() == "markers")
                 {
-                    text = from x in gameDocument.Descendants("Markers").Descendants()
+                    text = from x in markerDocument.Descendants("Markers").Descendants()
                            select x;
                 }
-                else if (gameDocumentRootType.ToLower() == "docroot")
+                else if (rootType.ToLower() == "docroot")
                 {
                     //to retrieve header information
-                    text = from x in gameDocument.Descendants("MediaData").Descendants()
+                    text = from x in markerDocument.Descendants("MediaData").Descendants()
                            select x;
                     foreach (XElement node in text)
                     {
@@ -974,11 +974,11 @@ namespace MediaWithKeyPoints
                                 break;
 
                             case "speakername":
-                                spkrTitle = node.Value;
+                                spkrName = node.Value;
                                 break;
 
                             case "speakertitle":
-                                spkrPrace = node.Value;
+                                spkrTitle = node.Value;
                                 break;
 
                             case "company":
@@ -993,19 +993,19 @@ namespace MediaWithKeyPoints
                                 break;
                         }
 
-                        spkrName = spkrTitle + " " + spkrPrace;
+                        spkrNameAndTitle = spkrName + " " + spkrTitle;
                     }
 
-                    text = from x in gameDocument.Descendants("markerNodes").Descendants()
+                    text = from x in markerDocument.Descendants("markerNodes").Descendants()
                            select x;
                 }
 
                 //Method to Load all the meta data
-                LoadMetaData(presName, spkrName, company, presSubject);
+                LoadMetaData(presName, spkrNameAndTitle, company, presSubject);
 
                 foreach (XElement node in text)
                 {
-                    if (gameDocumentRootType.ToLower() == "docroot")
+                    if (rootType.ToLower() == "docroot")
                     {
                         //Add key points time and values to array.
                         timeArray.Add(node.Attribute("time").Value);
@@ -1023,7 +1023,7 @@ namespace MediaWithKeyPoints
                 for (int i = 0; i < timeArray.Count; i++)
                 {
                     var seconds = 0.0;
-                    if (gameDocumentRootType.ToLower() == "docroot")
+                    if (rootType.ToLower() == "docroot")
                     {
                         //convert time value to seconds
                         seconds = Convert.ToDouble(timeArray[i]);
@@ -1033,12 +1033,12 @@ namespace MediaWithKeyPoints
                         //convert time value to seconds
                         seconds = ConvertToSecond(timeArray[i]);
                     }
-                    hour = FormatTime(seconds);
-                    if (hour.Length == 5)
+                    formattedTime = FormatTime(seconds);
+                    if (formattedTime.Length == 5)
                     {
-                        hour = "00:" + hour;
+                        formattedTime = "00:" + formattedTime;
                     }
-                    timeArray[i] = hour;
+                    timeArray[i] = formattedTime;
                 }
             }
             catch (Exception ex)
@@ -1081,7 +1081,7 @@ namespace MediaWithKeyPoints
                     timer.Text = string.Format("{0:00}:{1:00}", media.Position.Minutes, media.Position.Seconds);
 
                     SetTimeout(1000, () => CheckProgress());
-                    cnLeftVal++;
+                    progressCheckCount++;
                 }
 
             }
@@ -1190,9 +1190,9 @@ namespace MediaWithKeyPoints
         /// To generate clickable key points which  navigate the highlighted point as well as relatively time hardlock in 
         /// media player on the keypoints clicked.
         /// </summary>
-        /// <param name="count">To set the height and top position of the keypoint canvas.</param>
-        /// <param name="MarkerName">Specifies the KeyPoints sentences.</param>
-        private void GenerateKeyPointsCanvas(int count, string MarkerName)
+        /// <param name="index">To set the height and top position of the keypoint canvas.</param>
+        /// <param name="markerText">Specifies the KeyPoints sentences.</param>
+        private void GenerateKeyPointsCanvas(int index, string markerText)
         {
             try
             {
@@ -1203,7 +1203,7 @@ namespace MediaWithKeyPoints
                 if (xmlFileUri != string.Empty)
                 {
                     //To create and manage bullet Characterters.
-                    cnBullet.Name = "bulletCharacter" + (count + 1).ToString();
+                    cnBullet.Name = "bulletCharacter" + (index + 1).ToString();
                     Canvas.SetLeft(cnBullet, 10);
                     Canvas.SetTop(cnBullet, topPosition - 80);
                     cnBullet.Background = new SolidColorBrush(Colors.White);
@@ -1226,7 +1226,7 @@ namespace MediaWithKeyPoints
 
                 //To create Canvas dynamically with the generated name, which holds the KeyPoints.
                 Canvas cn = new Canvas();
-                cn.Name = "KeyCanvas" + (count + 1).ToString();
+                cn.Name = "KeyCanvas" + (index + 1).ToString();
                 cn.Width = 310;
 
                 //To create button to handle Mouse events, which triggered through individual canvases.
@@ -1243,9 +1243,9 @@ namespace MediaWithKeyPoints
                     Canvas.SetTop(cn, topPosition - 80);
                     Canvas.SetLeft(cn, 20);
                     //To create button dynamically with the generated name, for overriding the properties of button.
-                    btn.Name = "btnKeyPoints_" + (count + 1).ToString();
+                    btn.Name = "btnKeyPoints_" + (index + 1).ToString();
                     btn.Width = 310;
-                    if (count == 0)
+                    if (index == 0)
                     {
                         Canvas.SetTop(btn, 20);
                     }
@@ -1258,7 +1258,7 @@ namespace MediaWithKeyPoints
                     btn.BorderThickness = new Thickness(0, 0, 0, 0);
                     btn.Height = 0;
                     btn.IsTabStop = true;
-                    btn.Content = MarkerName;
+                    btn.Content = markerText;
                     //To handle Tab key events.
                     btn.GotFocus += new RoutedEventHandler(btnKeyPoints_GotFocus);
                     btn.LostFocus += new RoutedEventHandler(btnKeyPoints_LostFocus);
@@ -1276,14 +1276,14 @@ namespace MediaWithKeyPoints
                 //To Create Textblock programatically with the generated name
                 //  and reduce the height and width of ToolBlock in relation with Parent canvas.
                 TextBlock tbMarkerText = new TextBlock();
-                tbMarkerText.Name = "markerName" + (count + 1).ToString();
+                tbMarkerText.Name = "markerName" + (index + 1).ToString();
                 Canvas.SetLeft(tbMarkerText, 5);
                 Canvas.SetTop(tbMarkerText, 5);
                 tbMarkerText.Width = 300;
                 tbMarkerText.FontFamily = new FontFamily("Verdana");
                 tbMarkerText.FontSize = 12;
                 tbMarkerText.TextWrapping = TextWrapping.Wrap;
-                parseFormat.ParseAndFormatTextBlock(MarkerName, tbMarkerText);
+                parseFormat.ParseAndFormatTextBlock(markerText, tbMarkerText);
 
                 cn.Children.Add(tbMarkerText);
                 cnOuterKeyPoints.Children.Add(cn);
@@ -1292,7 +1292,7 @@ namespace MediaWithKeyPoints
 
 
                 //To Adjust the Height of Keypoints canvas according to The content length.
-                if (count == 0)
+                if (index == 0)
                 {
                     cn.Height = tbMarkerText.ActualHeight + 13;
                 }
@@ -1496,7 +1496,7 @@ namespace MediaWithKeyPoints
         /// </summary>
         private void KeypointsClick(string strMarkerCountValue)
         {
-            Canvas cn2 = (Canvas)MediaPlayer.FindName("KeyCanvas" + strMarkerCountValue);
+            Canvas cnClicked = (Canvas)MediaPlayer.FindName("KeyCanvas" + strMarkerCountValue);
             TextBlock txtBlock = (TextBlock)MediaPlayer.FindName("markerName" + strMarkerCountValue);
 
             for (int cnIndex = 0; cnIndex < timeArray.Count; cnIndex++)
@@ -1509,8 +1509,8 @@ namespace MediaWithKeyPoints
             //Highlight key point on which mouse is over.
             if (txtBlock != null)
             {
-                cn2.Background = new SolidColorBrush(Color.FromArgb(255, 218, 224, 198));
-                canvasBrush = cn2.Background;
+                cnClicked.Background = new SolidColorBrush(Color.FromArgb(255, 218, 224, 198));
+                canvasBrush = cnClicked.Background;
             }
 
             //highlight the time equvallently to clicked key point.
@@ -1527,9 +1527,9 @@ namespace MediaWithKeyPoints
             try
             {
                 //get the number of minute, second and etc after the time is split to second using colon as a delimiter
-                string[] getSecond = new string[] { };
-                getSecond = time.Split(':');
-                second = Convert.ToDouble(getSecond[0]) * 3600 + Convert.ToDouble(getSecond[1]) * 60 + Math.Floor(Convert.ToDouble(getSecond[2]));
+                string[] timeParts = new string[] { };
+                timeParts = time.Split(':');
+                second = Convert.ToDouble(timeParts[0]) * 3600 + Convert.ToDouble(timeParts[1]) * 60 + Math.Floor(Convert.ToDouble(timeParts[2]));
             }
             catch (Exception ex)
             {
