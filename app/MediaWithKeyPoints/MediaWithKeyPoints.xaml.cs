@@ -180,8 +180,7 @@ namespace MediaWithKeyPoints
                     //To adjust Text Value inside Canvas
                     if (totalTimeEnds > MediaPlayer.Width)
                     {
-                        double tottime = Canvas.GetLeft(totalTimeText) - (totalTimeEnds - (MediaPlayer.Width - 5));
-                        Canvas.SetLeft(totalTimeText, tottime);
+                        Canvas.SetLeft(totalTimeText, Canvas.GetLeft(totalTimeText) - (totalTimeEnds - (MediaPlayer.Width - 5)));
                     }
 
                     // Set media status
@@ -231,7 +230,7 @@ namespace MediaWithKeyPoints
 
                 for (int i = 0; i < valueArray.Count; i++)
                 {
-                    GenerateKeyPointsCanvas(i, valueArray[i].ToString());
+                    GenerateKeyPointsCanvas(i, valueArray[i]);
                 }
 
                 if (topPosition >= cnOuterKeyPoints.Height)
@@ -570,7 +569,6 @@ namespace MediaWithKeyPoints
             try
             {
                 Canvas cn = sender as Canvas;
-                string cnName = cn.Name.Substring(cn.Name.Length - 1);
                 canvasBrush = cn.Background;
                 cn.Background = new SolidColorBrush(Color.FromArgb(255, 246, 236, 224));
             }
@@ -674,8 +672,7 @@ namespace MediaWithKeyPoints
 
             if (scrollKeyPointCanvas.VerticalScrollBarVisibility == ScrollBarVisibility.Visible)
             {
-                var val = ((cnOuterKeyPoints.Height / valueArray.Count) * (keyPointNumber - 2));
-                scrollKeyPointCanvas.ScrollToVerticalOffset(val);
+                scrollKeyPointCanvas.ScrollToVerticalOffset((cnOuterKeyPoints.Height / valueArray.Count) * (keyPointNumber - 2));
             }
         }
 
@@ -1211,8 +1208,7 @@ namespace MediaWithKeyPoints
 
                     //To create bulletText
                     TextBlock tbBullet = new TextBlock();
-                    FontFamily fm = new FontFamily("Verdana");
-                    tbBullet.FontFamily = fm;
+                    tbBullet.FontFamily = new FontFamily("Verdana");
 
                     Canvas.SetTop(tbBullet, 4);
                     tbBullet.FontSize = 14;
@@ -1446,9 +1442,7 @@ namespace MediaWithKeyPoints
 
                 stopButton.Opacity = 0.4;
                 media.Stop();
-                TimeSpan ts = new TimeSpan();
-                ts = new TimeSpan(0, 0, 0, 0);
-                media.Position = ts;
+                media.Position = new TimeSpan(0, 0, 0, 0);
                 media.Pause();
                 play_Highlight.Visibility = Visibility.Collapsed;
                 media_Status.Text = media_stoppedText;
@@ -1527,8 +1521,7 @@ namespace MediaWithKeyPoints
             try
             {
                 //get the number of minute, second and etc after the time is split to second using colon as a delimiter
-                string[] timeParts = new string[] { };
-                timeParts = time.Split(':');
+                string[] timeParts = time.Split(':');
                 second = Convert.ToDouble(timeParts[0]) * 3600 + Convert.ToDouble(timeParts[1]) * 60 + Math.Floor(Convert.ToDouble(timeParts[2]));
             }
             catch (Exception ex)
@@ -1548,7 +1541,6 @@ namespace MediaWithKeyPoints
             string minutes = string.Empty;
             string sec = string.Empty;
             string hour = string.Empty;
-            string strhour = string.Empty;
             try
             {
                 if (Math.Floor(seconds / 3600) == 0)
@@ -1563,8 +1555,7 @@ namespace MediaWithKeyPoints
                     {
                         sec = "0" + sec;
                     }
-                    strhour = minutes + ":" + sec;
-                    return strhour;
+                    return minutes + ":" + sec;
                 }
                 else
                 {
@@ -1583,8 +1574,7 @@ namespace MediaWithKeyPoints
                     {
                         sec = "0" + sec;
                     }
-                    strhour = hour + ":" + minutes + ":" + sec;
-                    return strhour;
+                    return hour + ":" + minutes + ":" + sec;
                 }
             }
             catch (Exception ex)
