@@ -315,8 +315,7 @@ namespace AdventureActivity
                                     {
                                         if ((node.NodeType == XmlNodeType.Element) && (node.Name == "answer"))
                                         {
-                                            string answer_text = node.Value;
-                                            content_answer_choices.Add(answer_text);
+                                            content_answer_choices.Add(node.Value);
 
                                             Canvas canvas = (Canvas)this.FindName("bullet_choiceButton" + (answer_count + 1));
                                             canvas.Visibility = Visibility.Visible;
@@ -499,8 +498,7 @@ namespace AdventureActivity
         private void choiceButton_Click(object sender, RoutedEventArgs e)
         {
             HyperlinkButton choice = (HyperlinkButton)sender;
-            int number = Convert.ToInt16(choice.Name.Substring(12, 1));
-            choice_index = number;
+            choice_index = Convert.ToInt16(choice.Name.Substring(12, 1));
             scrTextArea.ScrollToVerticalOffset(0);
             refreshChoice(gameDocument);
         }
