@@ -193,7 +193,7 @@ namespace AdventureActivity
                                         ref_value = node.Attribute("ref").Value;
                                         if (ref_value == "")
                                         {
-                                            ref_value = 1.ToString();
+                                            ref_value = "1";
                                         }
                                     }
                                     choice_start_value++;
