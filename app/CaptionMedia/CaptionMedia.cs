@@ -339,7 +339,7 @@ namespace CaptionMedia
 			var items = from x in this.gameDocument.Descendants("media") select x;
 			if (items != null)
 			{
-				gstring_media_path = items.First().Attribute("uri").Value.ToString();
+				gstring_media_path = items.First().Attribute("uri").Value;
 				string uri = CoursePath + gstring_media_path;
 				var img = new BitmapImage(new Uri(uri));
 				if (img != null)
@@ -351,7 +351,7 @@ namespace CaptionMedia
 			var audioItems = from x in this.gameDocument.Descendants("audio") select x;
 			if (audioItems != null)
 			{
-				string uri = CoursePath + audioItems.First().Attribute("uri").Value.ToString();
+				string uri = CoursePath + audioItems.First().Attribute("uri").Value;
 				myAudio.Source = new Uri(uri);
 			}
 
