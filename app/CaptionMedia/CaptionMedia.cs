@@ -355,19 +355,19 @@ namespace CaptionMedia
 				myAudio.Source = new Uri(uri);
 			}
 
-			var t = from x in this.gameDocument.Descendants("audio").Descendants("transcript") select x;
-			if (t != null)
+			var transcriptItems = from x in this.gameDocument.Descendants("audio").Descendants("transcript") select x;
+			if (transcriptItems != null)
 			{
-				formatClass.ParseAndFormatTextBlock(t.First().Value, text_transcript);
-				btnTranscript.Content = t.First().Value;
+				formatClass.ParseAndFormatTextBlock(transcriptItems.First().Value, text_transcript);
+				btnTranscript.Content = transcriptItems.First().Value;
 			}
 
-			var t2 = from x in this.gameDocument.Descendants("media").Descendants("alt") select x;
-			if (t2.Any())
+			var altItems = from x in this.gameDocument.Descendants("media").Descendants("alt") select x;
+			if (altItems.Any())
 			{
-				if (t2.First().Value != "")
+				if (altItems.First().Value != "")
 				{
-					text_list.Text = t2.First().Value;
+					text_list.Text = altItems.First().Value;
 					altTextNotNull = true;
 				}
 				else
