@@ -251,7 +251,7 @@ namespace CaptionMedia
 
 		private void btnPlayPause_Click(object sender, RoutedEventArgs e)
 		{
-			Play_Pause_KeyDown();
+			TogglePlayPause();
 		}
 
 		private void Timer_GameCanvas_Completed(object sender, EventArgs e)
@@ -386,7 +386,7 @@ namespace CaptionMedia
 			this.gameCanvas.Visibility = Visibility.Visible;
 		}
 
-		private void Play_Pause_KeyDown()
+		private void TogglePlayPause()
 		{
 			if (this.playButton.Visibility == Visibility.Visible)
 			{
