@@ -168,8 +168,7 @@ namespace DragAndDrop
 
         private void SetToolTip()
         {
-            Button draggerbtn = new Button();
-            draggerbtn = (Button)FindName("btnReset");
+            Button draggerbtn = (Button)FindName("btnReset");
             draggerbtn.Content = txtReset;
             draggerbtn = (Button)FindName("btnShowAnswer");
             draggerbtn.Content = txtShowAnswer;
@@ -798,7 +797,7 @@ namespace DragAndDrop
         {
             SolidColorBrush scb = new SolidColorBrush(Color.FromArgb(255, 255, 255, 255));
             SolidColorBrush scb1d7296 = new SolidColorBrush();
-            scb1d7296.Color = Color.FromArgb(Convert.ToByte("255"), Convert.ToByte("1"), Convert.ToByte("50"), Convert.ToByte("155"));
+            scb1d7296.Color = Color.FromArgb(255, 1, 50, 155);
             double draggerLeft = 23;
             Object lastTop = null;
 
@@ -837,8 +836,8 @@ namespace DragAndDrop
             GradientStop gs = new GradientStop();
             GradientStop gs1 = new GradientStop();
 
-            gs.Color = Color.FromArgb(Convert.ToByte("255"), Convert.ToByte("252"), Convert.ToByte("255"), Convert.ToByte("255"));
-            gs1.Color = Color.FromArgb(Convert.ToByte("255"), Convert.ToByte("212"), Convert.ToByte("229"), Convert.ToByte("245"));
+            gs.Color = Color.FromArgb(255, 252, 255, 255);
+            gs1.Color = Color.FromArgb(255, 212, 229, 245);
 
             gs.Offset = .25; gs1.Offset = 1;
             lgb.GradientStops.Add(gs);
@@ -846,7 +845,7 @@ namespace DragAndDrop
 
             SolidColorBrush scb = new SolidColorBrush(Color.FromArgb(255, 240, 248, 255));
             SolidColorBrush scb1d7296 = new SolidColorBrush();
-            scb1d7296.Color = Color.FromArgb(Convert.ToByte("255"), Convert.ToByte("1"), Convert.ToByte("50"), Convert.ToByte("155"));
+            scb1d7296.Color = Color.FromArgb(255, 1, 50, 155);
             SolidColorBrush scb1d7296_1 = new SolidColorBrush(Color.FromArgb(255, 74, 101, 159));
             SolidColorBrush scbd7e5ff = new SolidColorBrush(Color.FromArgb(255, 118, 154, 233));
 
@@ -1439,22 +1438,18 @@ namespace DragAndDrop
             currentDragger = ((ContentControl)sender).Name;
             dragContentControl = sender as ContentControl;
 
-            String draggerName = String.Empty;
-            draggerName = dragContentControl.Name.Substring(7, 1);
+            String draggerName = dragContentControl.Name.Substring(7, 1);
             mouseVerticalPosition = e.GetPosition(null).Y;
             mouseHorizontalPosition = e.GetPosition(null).X;
             origX = dragContentControl.GetValue(Canvas.LeftProperty);
             origY = dragContentControl.GetValue(Canvas.TopProperty);
             isMouseCaptured = true;
-            Canvas.SetZIndex(((ContentControl)dragContentControl), 100);
-            Canvas dragarrow = new Canvas();
-            dragarrow = (Canvas)FindName("dragarrow_" + draggerName);
+            Canvas.SetZIndex(dragContentControl, 100);
+            Canvas dragarrow = (Canvas)FindName("dragarrow_" + draggerName);
             dragarrow.Opacity = .5;
-            Rectangle dragRect = new Rectangle();
-            dragRect = (Rectangle)FindName("dragbox_" + draggerName + "_Copy1");
+            Rectangle dragRect = (Rectangle)FindName("dragbox_" + draggerName + "_Copy1");
             dragRect.Opacity = .5;
-            Rectangle canvasBg = new Rectangle();
-            canvasBg = (Rectangle)FindName("dragger" + draggerName + "_canvasBg");
+            Rectangle canvasBg = (Rectangle)FindName("dragger" + draggerName + "_canvasBg");
             canvasBg.Opacity = .15;
             dragContentControl.CaptureMouse();
             if (draggerName != String.Empty)
@@ -1476,7 +1471,7 @@ namespace DragAndDrop
                     (Convert.ToDouble(dragContentControl.GetValue(Canvas.TopProperty)) > 1) &&
                     ((Convert.ToDouble(dragContentControl.GetValue(Canvas.TopProperty)) + dragContentControl.Height) < 373))
                 {
-                    Canvas.SetZIndex(((ContentControl)dragContentControl), 100);
+                    Canvas.SetZIndex(dragContentControl, 100);
                     double newY, newX, desiredV, desiredH;
 
                     newY = (e.GetPosition(null).Y) - (mouseVerticalPosition);
@@ -1514,7 +1509,7 @@ namespace DragAndDrop
                 {
                     thirdCanvasBox = (Canvas)FindName("dropBox2");
                 }
-                Canvas.SetZIndex(((ContentControl)dragContentControl), 100);
+                Canvas.SetZIndex(dragContentControl, 100);
                 isMouseCaptured = false;
                 draggerName = dragContentControl.Name.Substring(7, 1);
                 dragContentControl = sender as ContentControl;
@@ -1807,7 +1802,7 @@ namespace DragAndDrop
 
                     dragContentControl = (ContentControl)FindName("dragger" + i + "_ctrl");
                     dragContentControl.Visibility = Visibility.Visible;
-                    Canvas.SetZIndex(((ContentControl)dragContentControl), (i + 1));
+                    Canvas.SetZIndex(dragContentControl, (i + 1));
 
                     dragCanvas = (Canvas)FindName("dragger" + i + "_canvas");
                     dragCanvas.Opacity = 1.0;
@@ -1928,7 +1923,7 @@ namespace DragAndDrop
             if (sender.GetType().Name == "Canvas" && ((Canvas)sender).Name != focussedDraggerNameCanvas)
             {
                 dragCanvas = sender as Canvas;
-                text = ((Canvas)dragCanvas).Name.Substring(7, 1);
+                text = dragCanvas.Name.Substring(7, 1);
                 dragCanvas.Cursor = Cursors.Hand;
                 dragRectangle = ((Rectangle)FindName("dragger" + text + "_canvasBg"));
                 dragRectangle.Opacity = .75;
@@ -1950,8 +1945,8 @@ namespace DragAndDrop
             GradientStop gs1 = new GradientStop();
             linearBrush.StartPoint = new Point(0.5, 0);
             linearBrush.EndPoint = new Point(.5, 1);
-            gs.Color = Color.FromArgb(Convert.ToByte("255"), Convert.ToByte("255"), Convert.ToByte("255"), Convert.ToByte("255"));
-            gs1.Color = Color.FromArgb(Convert.ToByte("255"), Convert.ToByte("240"), Convert.ToByte("217"), Convert.ToByte("195"));
+            gs.Color = Color.FromArgb(255, 255, 255, 255);
+            gs1.Color = Color.FromArgb(255, 240, 217, 195);
 
             gs.Offset = 0.0;
             gs1.Offset = 1.0;
@@ -1961,7 +1956,7 @@ namespace DragAndDrop
             if (sender.GetType().Name == "Canvas" && ((Canvas)sender).Name != focussedDraggerNameCanvas)
             {
                 dragCanvas = sender as Canvas;
-                text = ((Canvas)dragCanvas).Name.Substring(7, 1);
+                text = dragCanvas.Name.Substring(7, 1);
                 dragCanvas.Cursor = Cursors.Arrow;
                 tblkDragger = ((TextBlock)FindName("dragger" + text + "_text"));
                 tblkDragger.Foreground = new SolidColorBrush(Colors.Black);
@@ -1991,12 +1986,12 @@ namespace DragAndDrop
             lgb.GradientStops.Add(gs1);
 
             SolidColorBrush scb = new SolidColorBrush();
-            scb.Color = Color.FromArgb(Convert.ToByte("255"), Convert.ToByte("1"), Convert.ToByte("50"), Convert.ToByte("155"));
+            scb.Color = Color.FromArgb(255, 1, 50, 155);
 
             if (sender.GetType().Name == "ContentControl")
             {
                 dragContentControl = sender as ContentControl;
-                text = ((ContentControl)dragContentControl).Name.Substring(7, 1);
+                text = dragContentControl.Name.Substring(7, 1);
                 dragContentControl.Cursor = Cursors.Hand;
                 dragRectangle = ((Rectangle)FindName("dragger" + text + "_canvasBg"));
                 dragRectangle.Opacity = .75;
@@ -2020,8 +2015,8 @@ namespace DragAndDrop
             GradientStop gs1 = new GradientStop();
             linearBrush.StartPoint = new Point(0.5, 0);
             linearBrush.EndPoint = new Point(.5, 1);
-            gs.Color = Color.FromArgb(Convert.ToByte("255"), Convert.ToByte("255"), Convert.ToByte("255"), Convert.ToByte("255"));
-            gs1.Color = Color.FromArgb(Convert.ToByte("255"), Convert.ToByte("188"), Convert.ToByte("215"), Convert.ToByte("237"));
+            gs.Color = Color.FromArgb(255, 255, 255, 255);
+            gs1.Color = Color.FromArgb(255, 188, 215, 237);
 
             gs.Offset = 0.0;
             gs1.Offset = 1.0;
@@ -2031,7 +2026,7 @@ namespace DragAndDrop
             if (sender.GetType().Name == "ContentControl")
             {
                 dragContentControl = sender as ContentControl;
-                text = ((ContentControl)dragContentControl).Name.Substring(7, 1);
+                text = dragContentControl.Name.Substring(7, 1);
                 dragContentControl.Cursor = Cursors.Arrow;
                 tblkDragger = ((TextBlock)FindName("dragger" + text + "_text"));
                 tblkDragger.Foreground = new SolidColorBrush(Colors.Black);
@@ -2061,7 +2056,7 @@ namespace DragAndDrop
                 text = ((ContentControl)sender).Name.Substring(7, 1);
                 movingDragger = text;
                 dragContentControl = (ContentControl)FindName(((ContentControl)sender).Name);
-                Canvas.SetZIndex(((ContentControl)dragContentControl), 100);
+                Canvas.SetZIndex(dragContentControl, 100);
 
                 DoubleAnimation doubleAniMovingRectangle1 = new DoubleAnimation();
                 DoubleAnimation doubleAniMovingRectangle2 = new DoubleAnimation();
