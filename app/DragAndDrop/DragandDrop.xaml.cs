@@ -78,10 +78,10 @@ namespace DragAndDrop
         bool answerCorrect1 = false;
         bool answerCorrect2 = false;
         bool answerCorrect3 = false;
-        bool allAnimComplete = false;
+        bool allPlaced = false;
         bool isThirdDropper = false;
         bool isMouseCaptured;
-        int incrementCounter;
+        int nextDragger;
         int keyPressed;
         String movingDragger = String.Empty;
         int MaxCharLength = 60;
@@ -142,7 +142,7 @@ namespace DragAndDrop
 
             LoadGlobalStringValues(gstringsDoc);
             LoadGameCanvas();
-            CountDroppper();
+            CountDroppers();
             GetCorrectAnswers();
             LoadDroppers();
             ShuffleDraggers();
@@ -725,7 +725,7 @@ namespace DragAndDrop
         {
             SolidColorBrush scb1d7296 = new SolidColorBrush(Color.FromArgb(0xff, 0x4a, 0x65, 0x9f));
 
-            double draggerRight = 42.782;
+            double placeHolderTop = 42.782;
 
             String data = "M233.82378,50.095202 L233.81988,42.929968 239.34798,46.638283 z";
             String xaml = "http://schemas.microsoft.com/winfx/2006/xaml/presentation";
@@ -738,7 +738,7 @@ namespace DragAndDrop
                 extraRight.Height = 7.058;
                 extraRight.Opacity = .5;
                 extraRight.SetValue(Canvas.LeftProperty, 208.414);
-                extraRight.SetValue(Canvas.TopProperty, draggerRight);
+                extraRight.SetValue(Canvas.TopProperty, placeHolderTop);
 
                 Rectangle rect1 = new Rectangle();
                 rect1.Opacity = .6;
@@ -785,7 +785,7 @@ namespace DragAndDrop
                 rect3 = null;
                 draggerTriangle = null;
 
-                draggerRight += 39.0;
+                placeHolderTop += 39.0;
             }
 
             scb1d7296 = null;
@@ -798,12 +798,12 @@ namespace DragAndDrop
             SolidColorBrush scb = new SolidColorBrush(Color.FromArgb(255, 255, 255, 255));
             SolidColorBrush scb1d7296 = new SolidColorBrush();
             scb1d7296.Color = Color.FromArgb(255, 1, 50, 155);
-            double draggerLeft = 23;
+            double draggerTop = 23;
             Object lastTop = null;
 
             for (int i = 0; i < 9 && i < Draggers.Count(); i++)
             {
-                lastTop = draggerLeft;
+                lastTop = draggerTop;
                 Rectangle rect = new Rectangle();
                 rect.Opacity = .5;
                 rect.Name = ("dragbox_" + i);
@@ -816,20 +816,20 @@ namespace DragAndDrop
                 rect.SetValue(Canvas.LeftProperty, 14.0);
                 rect.SetValue(Canvas.TopProperty, lastTop);
 
-                draggerLeft += 39.0;
+                draggerTop += 39.0;
                 gameCanvas.Children.Add(rect);
                 rect = null;
 
             }
             if (lastTop != null) lastTop = null;
-            if (draggerLeft != 0) draggerLeft = 0;
+            if (draggerTop != 0) draggerTop = 0;
             scb = null;
             scb1d7296 = null;
         }
 
         private void LoadDraggersRect()
         {
-            double draggerLeft = 23;
+            double draggerTop = 23;
             LinearGradientBrush lgb = new LinearGradientBrush();
             lgb.StartPoint = new Point(0.5, 0);
             lgb.EndPoint = new Point(.5, 1);
@@ -861,7 +861,7 @@ namespace DragAndDrop
                 dragger.Width = 234.0;
                 dragger.Height = 30.555;
                 dragger.SetValue(Canvas.LeftProperty, 14.0);
-                dragger.SetValue(Canvas.TopProperty, draggerLeft);
+                dragger.SetValue(Canvas.TopProperty, draggerTop);
 
                 Canvas extraRight = new Canvas();
                 extraRight.Name = ("dragarrow_" + i);
@@ -955,11 +955,11 @@ namespace DragAndDrop
                 dragButton.Height = 30.555;
                 dragButton.TabIndex = i + 1;
                 dragButton.SetValue(Canvas.LeftProperty, 14.0);
-                dragButton.SetValue(Canvas.TopProperty, draggerLeft);
+                dragButton.SetValue(Canvas.TopProperty, draggerTop);
                 dragButton.Content = dragger;
                 gameCanvas.Children.Add(dragButton);
 
-                draggerLeft += 39.0;
+                draggerTop += 39.0;
 
                 dragger = null;
                 extraRight = null;
@@ -980,7 +980,7 @@ namespace DragAndDrop
             data = null;
             xaml = null;
 
-            draggerLeft = 0;
+            draggerTop = 0;
         }
 
         private void LoadGlobalStringValues(XDocument xDoc)
@@ -1098,7 +1098,7 @@ namespace DragAndDrop
             }
         }
 
-        private void CountDroppper()
+        private void CountDroppers()
         {
             int i = 2;
 
@@ -1499,12 +1499,12 @@ namespace DragAndDrop
             {
                 TextBlock textBlock = new TextBlock();
                 dragContentControl = sender as ContentControl;
-                Canvas leftCanvasBox = new Canvas();
-                Canvas rightCanvasBox = new Canvas();
+                Canvas firstCanvasBox = new Canvas();
+                Canvas secondCanvasBox = new Canvas();
                 Canvas thirdCanvasBox = new Canvas();
-                leftCanvasBox = (Canvas)FindName("dropBox0");
+                firstCanvasBox = (Canvas)FindName("dropBox0");
 
-                rightCanvasBox = (Canvas)FindName("dropBox1");
+                secondCanvasBox = (Canvas)FindName("dropBox1");
                 if (isThirdDropper)
                 {
                     thirdCanvasBox = (Canvas)FindName("dropBox2");
@@ -1518,23 +1518,23 @@ namespace DragAndDrop
                 dragHpos = Convert.ToDouble(dragH) + dragContentControl.Width;
                 dragVpos = Convert.ToDouble(dragV) + dragContentControl.Height / 3;
 
-                bool leftDragResult = false;
-                bool rightDragResult = false;
+                bool firstDragResult = false;
+                bool secondDragResult = false;
                 bool thirdDragResult = false;
-                bool allAnimComplete = false;
+                bool allPlaced = false;
 
 
-                if ((dragHpos - (Convert.ToDouble(leftCanvasBox.GetValue(Canvas.LeftProperty)))) > dragContentControl.Width / 4)
+                if ((dragHpos - (Convert.ToDouble(firstCanvasBox.GetValue(Canvas.LeftProperty)))) > dragContentControl.Width / 4)
                 {
-                    if ((dragVpos > (Convert.ToDouble(leftCanvasBox.GetValue(Canvas.TopProperty)))) &&
-                        dragVpos < (Convert.ToDouble(leftCanvasBox.GetValue(Canvas.TopProperty)) + leftCanvasBox.Height))
+                    if ((dragVpos > (Convert.ToDouble(firstCanvasBox.GetValue(Canvas.TopProperty)))) &&
+                        dragVpos < (Convert.ToDouble(firstCanvasBox.GetValue(Canvas.TopProperty)) + firstCanvasBox.Height))
                     {
-                        leftDragResult = true;
+                        firstDragResult = true;
                     }
-                    if ((dragVpos > (Convert.ToDouble(rightCanvasBox.GetValue(Canvas.TopProperty)))) &&
-                            (dragVpos < (Convert.ToDouble(rightCanvasBox.GetValue(Canvas.TopProperty)) + rightCanvasBox.Height)))
+                    if ((dragVpos > (Convert.ToDouble(secondCanvasBox.GetValue(Canvas.TopProperty)))) &&
+                            (dragVpos < (Convert.ToDouble(secondCanvasBox.GetValue(Canvas.TopProperty)) + secondCanvasBox.Height)))
                     {
-                        rightDragResult = true;
+                        secondDragResult = true;
                     }
                     if (isThirdDropper)
                     {
@@ -1549,7 +1549,7 @@ namespace DragAndDrop
                 tblkDragger = ((TextBlock)FindName("dragger" + draggerName + "_text"));
                 text = tblkDragger.Text;
 
-                if (leftDragResult == true)
+                if (firstDragResult == true)
                 {
 
                     textBlock = (TextBlock)FindName("dropbox0_text");
@@ -1559,7 +1559,7 @@ namespace DragAndDrop
                     dragContentControl.Visibility = Visibility.Collapsed;
 
                 }
-                else if (rightDragResult == true)
+                else if (secondDragResult == true)
                 {
                     textBlock = (TextBlock)FindName("dropbox1_text");
                     CandidateAnswerCat2.Add(text);
@@ -1594,16 +1594,16 @@ namespace DragAndDrop
                     dragContentControl = (ContentControl)FindName("dragger" + i + "_ctrl");
                     if (dragContentControl.Visibility == Visibility.Collapsed)
                     {
-                        allAnimComplete = true;
+                        allPlaced = true;
                     }
                     else
                     {
-                        allAnimComplete = false;
+                        allPlaced = false;
                         dragContentControl.Focus();
                         break;
                     }
                 }
-                if (allAnimComplete)
+                if (allPlaced)
                 {
                     draggerbtn = (Button)FindName("btnSubmit");
                     draggerbtn.Focus();
@@ -1611,7 +1611,7 @@ namespace DragAndDrop
                 Canvas.SetZIndex(((ContentControl)FindName("dragger" + draggerName + "_ctrl")), (Int16.Parse(draggerName)));
                 textBlock = null;
                 dragH = null;
-                rightCanvasBox = null;
+                secondCanvasBox = null;
                 thirdCanvasBox = null;
                 dragContentControl = null;
                 dragV = null;
@@ -1622,7 +1622,7 @@ namespace DragAndDrop
                 text = null;
                 tblkDragger = null;
                 draggerName = null;
-                leftCanvasBox = null;
+                firstCanvasBox = null;
             }
 
         }
@@ -2103,8 +2103,8 @@ namespace DragAndDrop
             ((Storyboard)sender).Stop();
             TextBlock tbkMoving = new TextBlock();
             text = movingDragger;
-            incrementCounter = Convert.ToInt16(text);
-            incrementCounter++;
+            nextDragger = Convert.ToInt16(text);
+            nextDragger++;
             dragContentControl = (ContentControl)FindName("dragger" + text + "_ctrl");
             tblkDragger = ((TextBlock)FindName("dragger" + text + "_text"));
 
@@ -2133,9 +2133,9 @@ namespace DragAndDrop
             if (dragContentControl != null)
             {
                 dragContentControl.Visibility = Visibility.Collapsed;
-                if ((incrementCounter < 9 && incrementCounter < Draggers.Count()))
+                if ((nextDragger < 9 && nextDragger < Draggers.Count()))
                 {
-                    dragContentControl = (ContentControl)FindName("dragger" + incrementCounter + "_ctrl");
+                    dragContentControl = (ContentControl)FindName("dragger" + nextDragger + "_ctrl");
                     dragContentControl.Focus();
                 }
             }
@@ -2147,17 +2147,17 @@ namespace DragAndDrop
                     dragContentControl = (ContentControl)FindName("dragger" + i + "_ctrl");
                     if (dragContentControl.Visibility == Visibility.Collapsed)
                     {
-                        allAnimComplete = true;
+                        allPlaced = true;
                     }
                     else
                     {
-                        allAnimComplete = false;
+                        allPlaced = false;
                         dragContentControl.Focus();
                         break;
                     }
                 }
             }
-            if (allAnimComplete)
+            if (allPlaced)
             {
                 draggerbtn = (Button)FindName("btnSubmit");
                 if (draggerbtn != null)
