@@ -315,7 +315,7 @@ namespace DragAndDrop
             textblockDrop = null;
 
             Rectangle rec = new Rectangle();
-            SolidColorBrush opaqueWhite = new SolidColorBrush(Color.FromArgb(255, 90, 151, 202));
+            SolidColorBrush blue = new SolidColorBrush(Color.FromArgb(255, 90, 151, 202));
             rec.Width = 356.833;
             rec.Height = 26.549;
 
@@ -323,19 +323,19 @@ namespace DragAndDrop
             rec.SetValue(Canvas.TopProperty, 321.116);
             rec.RadiusX = 0.0; rec.RadiusY = 0.0;
 
-            rec.Fill = opaqueWhite;
+            rec.Fill = blue;
             rec.Opacity = 0.75;
             gameCanvas.Children.Add(rec);
             rec = null;
-            opaqueWhite = null;
+            blue = null;
 
-            SolidColorBrush yellow = new SolidColorBrush(Color.FromArgb(255, 240, 248, 255));
+            SolidColorBrush aliceBlue = new SolidColorBrush(Color.FromArgb(255, 240, 248, 255));
 
             String data5 = "M257.54495,372.44206 L257.57844,349.49447 615.55563,349.58146 C615.55563,349.58146 615.6437,363.15781 615.6437,366.03432 615.6437,368.91082 615.19567,372.50541 611.24065,372.50541 607.28563,372.50541 257.54495,372.44206 257.54495,372.44206 z";
             Path footer = (Path)XamlReader.Load("<Path xmlns=" + '"' + xaml + '"' + " Data=" + '"' + data5 + '"' + " />");
             footer.Width = 358.0;
             footer.Height = 24.006;
-            footer.Fill = yellow;
+            footer.Fill = aliceBlue;
             footer.Stretch = Stretch.Fill;
             footer.Stroke = scb1;
             footer.SetValue(Canvas.LeftProperty, 258.0);
@@ -506,8 +506,8 @@ namespace DragAndDrop
                     Rectangle tri1 = new Rectangle();
                     tri1.Opacity = .6;
                     tri1.Width = 7.0; tri1.Height = 7.0;
-                    SolidColorBrush scb1d7296 = new SolidColorBrush(Color.FromArgb(0xff, 0x4a, 0x65, 0x9f));
-                    tri1.Fill = scb1d7296;
+                    SolidColorBrush scb4a659f = new SolidColorBrush(Color.FromArgb(0xff, 0x4a, 0x65, 0x9f));
+                    tri1.Fill = scb4a659f;
                     tri1.RadiusX = 0.0;
                     tri1.RadiusY = 0.0;
 
@@ -518,7 +518,7 @@ namespace DragAndDrop
                     Rectangle tri2 = new Rectangle();
                     tri2.Opacity = .3;
                     tri2.Width = 7.0; tri2.Height = 7.0;
-                    tri2.Fill = scb1d7296;
+                    tri2.Fill = scb4a659f;
                     tri2.RadiusX = 0.0;
                     tri2.RadiusY = 0.0;
                     tri2.RenderTransformOrigin = new System.Windows.Point(.5, .5);
@@ -528,7 +528,7 @@ namespace DragAndDrop
                     Rectangle tri3 = new Rectangle();
                     tri3.Opacity = .15;
                     tri3.Width = 7.0; tri3.Height = 7.0;
-                    tri3.Fill = scb1d7296;
+                    tri3.Fill = scb4a659f;
                     tri3.RadiusX = 0.0;
                     tri3.RadiusY = 0.0;
 
@@ -681,8 +681,8 @@ namespace DragAndDrop
                     Rectangle tri1 = new Rectangle();
                     tri1.Opacity = .6;
                     tri1.Width = 7.0; tri1.Height = 7.0;
-                    SolidColorBrush scb1d7296 = new SolidColorBrush(Color.FromArgb(0xff, 0x4a, 0x65, 0x9f));
-                    tri1.Fill = scb1d7296;
+                    SolidColorBrush scb4a659f = new SolidColorBrush(Color.FromArgb(0xff, 0x4a, 0x65, 0x9f));
+                    tri1.Fill = scb4a659f;
                     tri1.RadiusX = 0.0;
                     tri1.RadiusY = 0.0;
 
@@ -693,7 +693,7 @@ namespace DragAndDrop
                     Rectangle tri2 = new Rectangle();
                     tri2.Opacity = .3;
                     tri2.Width = 7.0; tri2.Height = 7.0;
-                    tri2.Fill = scb1d7296;
+                    tri2.Fill = scb4a659f;
                     tri2.RadiusX = 0.0;
                     tri2.RadiusY = 0.0;
                     tri2.RenderTransformOrigin = new System.Windows.Point(.5, .5);
@@ -703,7 +703,7 @@ namespace DragAndDrop
                     Rectangle tri3 = new Rectangle();
                     tri3.Opacity = .15;
                     tri3.Width = 7.0; tri3.Height = 7.0;
-                    tri3.Fill = scb1d7296;
+                    tri3.Fill = scb4a659f;
                     tri3.RadiusX = 0.0;
                     tri3.RadiusY = 0.0;
                     tri3.RenderTransformOrigin = new System.Windows.Point(.5, .5);
@@ -723,7 +723,7 @@ namespace DragAndDrop
 
         private void LoadDraggerPlaceHolders()
         {
-            SolidColorBrush scb1d7296 = new SolidColorBrush(Color.FromArgb(0xff, 0x4a, 0x65, 0x9f));
+            SolidColorBrush scb4a659f = new SolidColorBrush(Color.FromArgb(0xff, 0x4a, 0x65, 0x9f));
 
             double placeHolderTop = 42.782;
 
@@ -747,7 +747,7 @@ namespace DragAndDrop
                 rect1.RadiusX = 0.0;
                 rect1.SetValue(Canvas.LeftProperty, 16.669);
                 rect1.SetValue(Canvas.TopProperty, 0.058);
-                rect1.Fill = scb1d7296;
+                rect1.Fill = scb4a659f;
 
                 Rectangle rect2 = new Rectangle();
                 rect2.Opacity = .3;
@@ -756,7 +756,7 @@ namespace DragAndDrop
                 rect2.RadiusX = 0.0;
                 rect2.SetValue(Canvas.LeftProperty, 8.353);
                 rect2.SetValue(Canvas.TopProperty, 0.058);
-                rect2.Fill = scb1d7296;
+                rect2.Fill = scb4a659f;
 
                 Rectangle rect3 = new Rectangle();
                 rect3.Opacity = .15;
@@ -764,13 +764,13 @@ namespace DragAndDrop
                  rect3.RadiusY = 0.0;
                 rect3.RadiusX = 0.0;
                 rect3.SetValue(Canvas.TopProperty, 0.058);
-                rect3.Fill = scb1d7296;
+                rect3.Fill = scb4a659f;
 
                 Path draggerTriangle = (Path)XamlReader.Load("<Path xmlns=" + '"' + xaml + '"' + " Data=" + '"' + data + '"' + " />");
                 draggerTriangle.Width = 5.929;
                 draggerTriangle.Height = 7.0;
                 draggerTriangle.Stretch = Stretch.Fill;
-                draggerTriangle.Fill = scb1d7296;
+                draggerTriangle.Fill = scb4a659f;
                 draggerTriangle.SetValue(Canvas.LeftProperty, 25.029);
 
                 extraRight.Children.Add(rect1);
@@ -788,7 +788,7 @@ namespace DragAndDrop
                 placeHolderTop += 39.0;
             }
 
-            scb1d7296 = null;
+            scb4a659f = null;
             data = null;
             xaml = null;
         }
@@ -796,8 +796,8 @@ namespace DragAndDrop
         private void LoadRectangles()
         {
             SolidColorBrush scb = new SolidColorBrush(Color.FromArgb(255, 255, 255, 255));
-            SolidColorBrush scb1d7296 = new SolidColorBrush();
-            scb1d7296.Color = Color.FromArgb(255, 1, 50, 155);
+            SolidColorBrush scb01329b = new SolidColorBrush();
+            scb01329b.Color = Color.FromArgb(255, 1, 50, 155);
             double draggerTop = 23;
             Object lastTop = null;
 
@@ -811,7 +811,7 @@ namespace DragAndDrop
                 rect.Width = 233.0; rect.Height = 30.0;
 
                 rect.Fill = scb;
-                rect.Stroke = scb1d7296;
+                rect.Stroke = scb01329b;
                 rect.RadiusX = 4.56; rect.RadiusY = 4.56;
                 rect.SetValue(Canvas.LeftProperty, 14.0);
                 rect.SetValue(Canvas.TopProperty, lastTop);
@@ -824,7 +824,7 @@ namespace DragAndDrop
             if (lastTop != null) lastTop = null;
             if (draggerTop != 0) draggerTop = 0;
             scb = null;
-            scb1d7296 = null;
+            scb01329b = null;
         }
 
         private void LoadDraggersRect()
@@ -844,10 +844,10 @@ namespace DragAndDrop
             lgb.GradientStops.Add(gs1);
 
             SolidColorBrush scb = new SolidColorBrush(Color.FromArgb(255, 240, 248, 255));
-            SolidColorBrush scb1d7296 = new SolidColorBrush();
-            scb1d7296.Color = Color.FromArgb(255, 1, 50, 155);
-            SolidColorBrush scb1d7296_1 = new SolidColorBrush(Color.FromArgb(255, 74, 101, 159));
-            SolidColorBrush scbd7e5ff = new SolidColorBrush(Color.FromArgb(255, 118, 154, 233));
+            SolidColorBrush scb01329b = new SolidColorBrush();
+            scb01329b.Color = Color.FromArgb(255, 1, 50, 155);
+            SolidColorBrush scb4a659f = new SolidColorBrush(Color.FromArgb(255, 74, 101, 159));
+            SolidColorBrush scb769ae9 = new SolidColorBrush(Color.FromArgb(255, 118, 154, 233));
 
             String data = "M233.82378,50.095202 L233.81988,42.929968 239.34798,46.638283 z";
             String xaml = "http://schemas.microsoft.com/winfx/2006/xaml/presentation";
@@ -877,7 +877,7 @@ namespace DragAndDrop
                  rect1.RadiusY = 0.0;
                 rect1.SetValue(Canvas.LeftProperty, 16.669);
                 rect1.SetValue(Canvas.TopProperty, 0.058);
-                rect1.Fill = scb1d7296_1;
+                rect1.Fill = scb4a659f;
 
                 Rectangle rect2 = new Rectangle();
                 rect2.Opacity = .3;
@@ -886,7 +886,7 @@ namespace DragAndDrop
                  rect2.RadiusY = 0.0;
                 rect2.SetValue(Canvas.LeftProperty, 8.353);
                 rect2.SetValue(Canvas.TopProperty, 0.058);
-                rect2.Fill = scb1d7296_1;
+                rect2.Fill = scb4a659f;
 
                 Rectangle rect3 = new Rectangle();
                 rect3.Opacity = .15;
@@ -894,12 +894,12 @@ namespace DragAndDrop
                  rect3.RadiusX = 0.0;
                  rect3.RadiusY = 0.0;
                 rect3.SetValue(Canvas.TopProperty, 0.058);
-                rect3.Fill = scb1d7296_1;
+                rect3.Fill = scb4a659f;
 
                 Path triangle = (Path)XamlReader.Load("<Path xmlns=" + '"' + xaml + '"' + " Data=" + '"' + data + '"' + " />");
                 triangle.Width = 5.929;
                 triangle.Height = 7.0;
-                triangle.Fill = scb1d7296_1;
+                triangle.Fill = scb4a659f;
                 triangle.SetValue(Canvas.LeftProperty, 25.029);
                 triangle.Stretch = Stretch.Fill;
 
@@ -917,7 +917,7 @@ namespace DragAndDrop
                 draggersRect.Width = 233.0; draggersRect.Height = 30.0;
 
                 draggersRect.Fill = lgb;
-                draggersRect.Stroke = scb1d7296;
+                draggersRect.Stroke = scb01329b;
                 draggersRect.StrokeThickness = 1.0;
                 draggersRect.RadiusX = 4.56; draggersRect.RadiusY = 4.56;
                 dragger.Children.Add(draggersRect);
@@ -927,7 +927,7 @@ namespace DragAndDrop
                 draggersCanvasBg.Width = 234.0; draggersCanvasBg.Height = 30.0;
                 draggersCanvasBg.Opacity = .00001;
                 draggersCanvasBg.RadiusX = 2.5; draggersCanvasBg.RadiusY = 2.5;
-                draggersCanvasBg.Stroke = scbd7e5ff;
+                draggersCanvasBg.Stroke = scb769ae9;
                 dragger.Children.Add(draggersCanvasBg);
 
                 TextBlock dragText = new TextBlock();
@@ -974,9 +974,9 @@ namespace DragAndDrop
             }
 
             scb = null;
-            scb1d7296 = null;
-            scbd7e5ff = null;
-            scb1d7296_1 = null;
+            scb01329b = null;
+            scb769ae9 = null;
+            scb4a659f = null;
             data = null;
             xaml = null;
 
