@@ -183,20 +183,20 @@ namespace DragAndDrop
         private void LoadGameShadow()
         {
             SolidColorBrush scb = new SolidColorBrush(Color.FromArgb(255, 77, 77, 77));
-            Rectangle recOffset = new Rectangle();
-            recOffset.Width = 640.0;
-            recOffset.Height = 380.0;
-            recOffset.RadiusX = 0.0;
-            recOffset.RadiusY = 0.0;
-            recOffset.Name = ("gameShadow");
-            recOffset.Opacity = 0.4;
-            recOffset.SetValue(Canvas.ZIndexProperty, 3);
-            recOffset.SetValue(Canvas.LeftProperty, 0.0);
-            recOffset.SetValue(Canvas.TopProperty, 0.0);
-            recOffset.StrokeThickness = 1.0;
-            recOffset.Fill = scb;
-            gameCanvas.Children.Add(recOffset);
-            recOffset = null;
+            Rectangle gameShadow = new Rectangle();
+            gameShadow.Width = 640.0;
+            gameShadow.Height = 380.0;
+            gameShadow.RadiusX = 0.0;
+            gameShadow.RadiusY = 0.0;
+            gameShadow.Name = ("gameShadow");
+            gameShadow.Opacity = 0.4;
+            gameShadow.SetValue(Canvas.ZIndexProperty, 3);
+            gameShadow.SetValue(Canvas.LeftProperty, 0.0);
+            gameShadow.SetValue(Canvas.TopProperty, 0.0);
+            gameShadow.StrokeThickness = 1.0;
+            gameShadow.Fill = scb;
+            gameCanvas.Children.Add(gameShadow);
+            gameShadow = null;
             scb = null;
         }
 
@@ -207,17 +207,17 @@ namespace DragAndDrop
             SolidColorBrush scb = new SolidColorBrush(Color.FromArgb(255, 255, 255, 255));
             String data = "M1.2480777,7.0308788 C1.1940711,3.8614263 3.1541357,1.5704299 6.8825752,1.5704299 11.421519,1.5704299 257.16708,1.5700277 257.16708,1.5700277 L257.16726,372.5111 C257.16726,372.5111 9.0606202,372.50569 6.4416721,372.5112 4.6101916,372.51505 1.2527013,371.3272 1.2216552,367.10626 1.1739878,360.62554 1.2480777,7.0308788 1.2480777,7.0308788 z";
             String xaml = "http://schemas.microsoft.com/winfx/2006/xaml/presentation";
-            Path leftShadow = (Path)XamlReader.Load("<Path xmlns=" + '"' + xaml + '"' + " Data=" + '"' + data + '"' + " />");
-            leftShadow.Name = ("leftbox_bg");
-            leftShadow.Width = 256.943;
-            leftShadow.Height = 371.914;
-            leftShadow.Opacity = 1.0;
-            leftShadow.Stretch = Stretch.Fill;
-            leftShadow.SetValue(Canvas.LeftProperty, 1.055);
-            leftShadow.SetValue(Canvas.TopProperty, 1.072);
-            leftShadow.Fill = scb;
-            gameCanvas.Children.Add(leftShadow);
-            leftShadow = null;
+            Path leftBoxBg = (Path)XamlReader.Load("<Path xmlns=" + '"' + xaml + '"' + " Data=" + '"' + data + '"' + " />");
+            leftBoxBg.Name = ("leftbox_bg");
+            leftBoxBg.Width = 256.943;
+            leftBoxBg.Height = 371.914;
+            leftBoxBg.Opacity = 1.0;
+            leftBoxBg.Stretch = Stretch.Fill;
+            leftBoxBg.SetValue(Canvas.LeftProperty, 1.055);
+            leftBoxBg.SetValue(Canvas.TopProperty, 1.072);
+            leftBoxBg.Fill = scb;
+            gameCanvas.Children.Add(leftBoxBg);
+            leftBoxBg = null;
             data = null;
             scb = null;
 
@@ -2101,7 +2101,7 @@ namespace DragAndDrop
         void sbMovingRectangle_Completed(object sender, EventArgs e)
         {
             ((Storyboard)sender).Stop();
-            TextBlock tbkMoving = new TextBlock();
+            TextBlock dropBoxText = new TextBlock();
             text = movingDragger;
             nextDragger = Convert.ToInt16(text);
             nextDragger++;
@@ -2112,20 +2112,20 @@ namespace DragAndDrop
             {
                 if (keyPressed == 49 || keyPressed == 97)
                 {
-                    tbkMoving = (TextBlock)FindName("dropbox0_text");
-                    tbkMoving.Text = (tbkMoving.Text +tblkDragger.Text) + "\n";
+                    dropBoxText = (TextBlock)FindName("dropbox0_text");
+                    dropBoxText.Text = (dropBoxText.Text +tblkDragger.Text) + "\n";
                     CandidateAnswerCat1.Add(tblkDragger.Text);
                 }
                 else if (keyPressed == 50 || keyPressed == 98)
                 {
-                    tbkMoving = (TextBlock)FindName("dropbox1_text");
-                    tbkMoving.Text = (tbkMoving.Text +tblkDragger.Text) + "\n";
+                    dropBoxText = (TextBlock)FindName("dropbox1_text");
+                    dropBoxText.Text = (dropBoxText.Text +tblkDragger.Text) + "\n";
                     CandidateAnswerCat2.Add(tblkDragger.Text);
                 }
                 else if ((keyPressed == 51 || keyPressed == 99)&&isThirdDropper)
                 {
-                    tbkMoving = (TextBlock)FindName("dropbox2_text");
-                    tbkMoving.Text = (tbkMoving.Text +tblkDragger.Text) + "\n";
+                    dropBoxText = (TextBlock)FindName("dropbox2_text");
+                    dropBoxText.Text = (dropBoxText.Text +tblkDragger.Text) + "\n";
                     CandidateAnswerCat3.Add(tblkDragger.Text);
                 }
             }
@@ -2139,7 +2139,7 @@ namespace DragAndDrop
                     dragContentControl.Focus();
                 }
             }
-            tbkMoving = null;
+            dropBoxText = null;
             if (dragContentControl != null)
             {
                 for (int i = 0; i < 9 && i < Draggers.Count(); i++)
