@@ -536,14 +536,14 @@ namespace SequenceGame
                 if (isMouseCaptured)
                 {
                     myCanvas.SetValue(Canvas.ZIndexProperty, 100);
-                    double deltaX = (e.GetPosition(null).Y - mouseVerticalPosition);
-                    double deltaY = (e.GetPosition(null).X - mouseHorizontalPosition);
+                    double deltaY = (e.GetPosition(null).Y - mouseVerticalPosition);
+                    double deltaX = (e.GetPosition(null).X - mouseHorizontalPosition);
 
-                    double newX = deltaX + Convert.ToDouble(myCanvas.GetValue(Canvas.TopProperty));
-                    double newY = deltaY + Convert.ToDouble(myCanvas.GetValue(Canvas.LeftProperty));
+                    double newTop = deltaY + Convert.ToDouble(myCanvas.GetValue(Canvas.TopProperty));
+                    double newLeft = deltaX + Convert.ToDouble(myCanvas.GetValue(Canvas.LeftProperty));
 
-                    myCanvas.SetValue(Canvas.TopProperty, newX);
-                    myCanvas.SetValue(Canvas.LeftProperty, newY);
+                    myCanvas.SetValue(Canvas.TopProperty, newTop);
+                    myCanvas.SetValue(Canvas.LeftProperty, newLeft);
 
                     mouseVerticalPosition = e.GetPosition(null).Y;
                     mouseHorizontalPosition = e.GetPosition(null).X;
@@ -669,10 +669,10 @@ namespace SequenceGame
             /// </summary>
             private void CreateContainerPath()
             {
-                double aux = 0.0;
+                double containerHeight = 0.0;
 
-                if (totalItems > 3) aux = (totalItems * 40.0) + 30.0;
-                else aux = 150.0;
+                if (totalItems > 3) containerHeight = (totalItems * 40.0) + 30.0;
+                else containerHeight = 150.0;
 
                 GradientStopCollection gsCollection = new GradientStopCollection();
                 GradientStop gs1 = new GradientStop();
@@ -690,7 +690,7 @@ namespace SequenceGame
                 gsLinearGradient.StartPoint = new Point(0.5, 0.972);
                 gsLinearGradient.EndPoint = new Point(0.5, 0.028);
 
-                string data = @"M10,2  L261,2 L261," + aux.ToString() + " L2," + aux.ToString() + " L2,15";
+                string data = @"M10,2  L261,2 L261," + containerHeight.ToString() + " L2," + containerHeight.ToString() + " L2,15";
                 string xamlns = @"http://schemas.microsoft.com/winfx/2006/xaml/presentation";
                 System.Windows.Shapes.Path pathElement = (System.Windows.Shapes.Path)XamlReader.Load("<Path xmlns=" + '"' + xamlns + '"' + " Data=" + '"' + data + '"' + " />");
 
@@ -698,13 +698,13 @@ namespace SequenceGame
                 pathElement.SetValue(Canvas.ZIndexProperty, 0);
                 pathElement.StrokeThickness = 1.0;
                 pathElement.Width = 261;
-                pathElement.Height = aux;
+                pathElement.Height = containerHeight;
                 pathElement.SetValue(Canvas.LeftProperty, 0.0);
                 pathElement.SetValue(Canvas.TopProperty, 0.0);
                 pathElement.Fill = gsLinearGradient;
                 Container.Children.Add(pathElement);
 
-                data = @"M10,0  L250,0 C250,0 260,0.1 260,4  L260," + aux.ToString() + " L0," + aux.ToString() + " L0,15";
+                data = @"M10,0  L250,0 C250,0 260,0.1 260,4  L260," + containerHeight.ToString() + " L0," + containerHeight.ToString() + " L0,15";
                 System.Windows.Shapes.Path pathElement2 = (System.Windows.Shapes.Path)XamlReader.Load("<Path xmlns=" + '"' + xamlns + '"' + " Data=" + '"' + data + '"' + " />");
                 pathElement2.Stroke = new SolidColorBrush(Color.FromArgb(255, 1, 50, 155));
 
@@ -712,19 +712,19 @@ namespace SequenceGame
                 pathElement2.SetValue(Canvas.ZIndexProperty, 0);
                 pathElement2.StrokeThickness = 1.0;
                 pathElement2.Width = 259;
-                pathElement2.Height = aux;
+                pathElement2.Height = containerHeight;
                 pathElement2.SetValue(Canvas.LeftProperty, 300.0);
                 pathElement2.SetValue(Canvas.TopProperty, 1.0);
                 pathElement2.Fill = gsLinearGradient;
                 Container.Children.Add(pathElement2);
 
-                resultRectangle.SetValue(Canvas.TopProperty, aux + 5.0);
-                resultText.SetValue(Canvas.TopProperty, aux + 5.0);
-                btnReset.SetValue(Canvas.TopProperty, aux + 45.0);
-                btnShowAnswer.SetValue(Canvas.TopProperty, aux + 45.0);
-                btnSubmit.SetValue(Canvas.TopProperty, aux + 45.0);
-                outerRectangle.Height = aux + 75.0;
-                gameShadow.Height = aux + 75.0;
+                resultRectangle.SetValue(Canvas.TopProperty, containerHeight + 5.0);
+                resultText.SetValue(Canvas.TopProperty, containerHeight + 5.0);
+                btnReset.SetValue(Canvas.TopProperty, containerHeight + 45.0);
+                btnShowAnswer.SetValue(Canvas.TopProperty, containerHeight + 45.0);
+                btnSubmit.SetValue(Canvas.TopProperty, containerHeight + 45.0);
+                outerRectangle.Height = containerHeight + 75.0;
+                gameShadow.Height = containerHeight + 75.0;
             }
 
             /// <summary>
@@ -977,8 +977,8 @@ namespace SequenceGame
             private void UserControl_KeyDown(object sender, KeyEventArgs e)
             {
                 //96 - 48+return key 105 - 57+returnkey numeric keyboard ASCII
-                int diffD = 97 + totalItems, diffN = 49 + totalItems;
-                if (e.PlatformKeyCode > 96 && e.PlatformKeyCode < diffD || (e.PlatformKeyCode > 48 && e.PlatformKeyCode < diffN))//Prepare animation for move
+                int numPadEnd = 97 + totalItems, digitEnd = 49 + totalItems;
+                if (e.PlatformKeyCode > 96 && e.PlatformKeyCode < numPadEnd || (e.PlatformKeyCode > 48 && e.PlatformKeyCode < digitEnd))//Prepare animation for move
                 {
                     if (MoveAnimation.GetCurrentState() == ClockState.Stopped)
                     {
