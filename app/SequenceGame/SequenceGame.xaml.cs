@@ -111,7 +111,7 @@ namespace SequenceGame
                 for (i = pArrayToShuffle.Length - 1; i >= 0; i--)
                 {
                     // Randomly generate an index
-                    randomIndex = Convert.ToInt32(rand.Next((i + 1)));
+                    randomIndex = rand.Next(i + 1);
 
                     // Exchange the items at i and randomIndex
                     temp = pArrayToShuffle[i];
@@ -194,7 +194,7 @@ namespace SequenceGame
                     basecanvas.Width = 233;
                     basecanvas.Height = 30;
                     Canvas.SetLeft(basecanvas, 14.0);
-                    Canvas.SetTop(basecanvas, Convert.ToDouble(((i - 1) * 39) + 29)); //set the separation between items to 39
+                    Canvas.SetTop(basecanvas, ((i - 1) * 39) + 29); //set the separation between items to 39
                     Canvas.SetZIndex(basecanvas, (i * 10));
 
                     highlightRectangle = new Rectangle();
@@ -311,7 +311,7 @@ namespace SequenceGame
 
                 //Place the rectangle on the surface
                 Canvas.SetLeft(pRectangle, pType == "source" ? 14 : 314);
-                Canvas.SetTop(pRectangle, Convert.ToDouble(((pIndex - 1) * 39) + 29));//set the separation between items to 39
+                Canvas.SetTop(pRectangle, ((pIndex - 1) * 39) + 29);//set the separation between items to 39
                 Canvas.SetZIndex(pRectangle, 1);//Z index of the items set to 1
 
                 // Make the border 1 pixel thick.
@@ -920,7 +920,7 @@ namespace SequenceGame
                 {
                     Canvas projectItem = Container.FindName(i.ToString()) as Canvas;
                     Canvas.SetLeft(projectItem, 14.0);
-                    Canvas.SetTop(projectItem, Convert.ToDouble((i - 1) * 39 + 29));
+                    Canvas.SetTop(projectItem, (i - 1) * 39 + 29);
                     sourceAllocArray[i - 1] = i;
                     destAllocArray[i - 1] = 0;
                     (projectItem.FindName("access" + i) as Button).TabIndex = i;
