@@ -160,9 +160,9 @@ namespace Slider
                         sliderComponentBig_4.Visibility = Visibility.Visible;
                     }
 
-                    Canvas newMainCanvas = new Canvas();
-                    newMainCanvas = (Canvas)FindName("sliderCanvasSmall");
-                    Page.Children.Remove(newMainCanvas);
+                    Canvas smallCanvas = new Canvas();
+                    smallCanvas = (Canvas)FindName("sliderCanvasSmall");
+                    Page.Children.Remove(smallCanvas);
                     break;
 
                 case "small":
@@ -174,9 +174,9 @@ namespace Slider
                     sliderComponentSmall_1.Visibility = Visibility.Visible;
                     sliderComponentSmall_2.Visibility = Visibility.Visible;
 
-                    Canvas newSubCanvas = new Canvas();
-                    newSubCanvas = (Canvas)FindName("sliderCanvasBig");
-                    Page.Children.Remove(newSubCanvas);
+                    Canvas bigCanvas = new Canvas();
+                    bigCanvas = (Canvas)FindName("sliderCanvasBig");
+                    Page.Children.Remove(bigCanvas);
                     break;
             }
         }
@@ -235,30 +235,30 @@ namespace Slider
                 }
             }
 
-            var xDocItems = from x in xDoc.Descendants("activity").Descendants("list").Descendants("group").Descendants("list").Descendants().Descendants()
+            var sliderValues = from x in xDoc.Descendants("activity").Descendants("list").Descendants("group").Descendants("list").Descendants().Descendants()
                             select x.Value;
 
-            int item2Counter = 0;
-            foreach (var itemBlock2 in xDocItems)
+            int valueCounter = 0;
+            foreach (var sliderValue in sliderValues)
             {
-                if (item2Counter <= 7)
+                if (valueCounter <= 7)
                 {
-                    sldArrayA.Add(itemBlock2);
+                    sldArrayA.Add(sliderValue);
                 }
-                else if (item2Counter > 7 && item2Counter <= 15)
+                else if (valueCounter > 7 && valueCounter <= 15)
                 {
-                    sldArrayB.Add(itemBlock2);
+                    sldArrayB.Add(sliderValue);
                 }
-                else if (item2Counter > 15 && item2Counter <= 23)
+                else if (valueCounter > 15 && valueCounter <= 23)
                 {
-                    sldArrayC.Add(itemBlock2);
+                    sldArrayC.Add(sliderValue);
                 }
-                else if (item2Counter > 23)
+                else if (valueCounter > 23)
                 {
-                    sldArrayD.Add(itemBlock2);
+                    sldArrayD.Add(sliderValue);
                 }
 
-                item2Counter++;
+                valueCounter++;
             }
 
             switch (sliderType.ToLower())
