@@ -32,7 +32,7 @@ namespace Slider
         private double resultValue = 0;
         private double resultFloorCielDiff = 0;
         private string sliderEquationWithValues;
-        private double angle = 00.0;
+        private double angle = 0.0;
         private string units;
         private List<string> sldArrayA = new List<string>();
         private List<string> sldArrayB = new List<string>();
@@ -160,8 +160,7 @@ namespace Slider
                         sliderComponentBig_4.Visibility = Visibility.Visible;
                     }
 
-                    Canvas smallCanvas = new Canvas();
-                    smallCanvas = (Canvas)FindName("sliderCanvasSmall");
+                    Canvas smallCanvas = (Canvas)FindName("sliderCanvasSmall");
                     Page.Children.Remove(smallCanvas);
                     break;
 
@@ -174,8 +173,7 @@ namespace Slider
                     sliderComponentSmall_1.Visibility = Visibility.Visible;
                     sliderComponentSmall_2.Visibility = Visibility.Visible;
 
-                    Canvas bigCanvas = new Canvas();
-                    bigCanvas = (Canvas)FindName("sliderCanvasBig");
+                    Canvas bigCanvas = (Canvas)FindName("sliderCanvasBig");
                     Page.Children.Remove(bigCanvas);
                     break;
             }
@@ -864,7 +862,6 @@ namespace Slider
 
         private double TryEvaluate(string expression)
         {
-            double result;
             string rearrangeExp = expression;
             bool canCompute = false;
 
@@ -910,8 +907,7 @@ namespace Slider
 
             if (expression == null || expression.Trim().Length == 0)
             {
-                result = 0;
-                return result;
+                return 0;
             }
             if (canCompute)
             {
@@ -919,15 +915,12 @@ namespace Slider
                 {
                     try
                     {
-                        object r = HtmlPage.Window.Eval(expression);
-                        result = Convert.ToDouble(r);
-                        return result;
+                        return Convert.ToDouble(HtmlPage.Window.Eval(expression));
                     }
                     catch (Exception) { }
                 }
             }
-            result = 0;
-            return result;
+            return 0;
         }
 
         private void PopulateResults()
@@ -1388,11 +1381,9 @@ namespace Slider
         
         private void StartButton_Click(object sender, RoutedEventArgs e)
         {
-            Canvas StartScreen = new Canvas();
-            Rectangle gameShadow = new Rectangle();
-            StartScreen = (Canvas)FindName("StartScreen");
+            Canvas StartScreen = (Canvas)FindName("StartScreen");
             StartScreen.Visibility = Visibility.Collapsed;
-            gameShadow = (Rectangle)FindName("gameShadow");
+            Rectangle gameShadow = (Rectangle)FindName("gameShadow");
             gameShadow.Visibility = Visibility.Collapsed;
             
             sldBigA.IsEnabled = true;
