@@ -1505,61 +1505,61 @@ namespace TileFlip
         {
             collapseTabBorders();
 
-            bool flag_Enter = true;
-            int rowButtonNumber = 0;
-            int colButtonNumber = 0;
+            bool flag_AllTrue = true;
+            int lineNumber = 0;
+            int buttonIndex = 0;
 
             if (buttonName.StartsWith("row"))
             {
-                colButtonNumber = Convert.ToInt32(buttonName.Substring(9, 1)) - 1;
+                buttonIndex = Convert.ToInt32(buttonName.Substring(9, 1)) - 1;
             }
             else if (buttonName.StartsWith("col"))
             {
-                colButtonNumber = Convert.ToInt32(buttonName.Substring(9, 1)) + 2;
+                buttonIndex = Convert.ToInt32(buttonName.Substring(9, 1)) + 2;
             }
 
-            if (submitButton[colButtonNumber].Visibility == Visibility.Visible)
+            if (submitButton[buttonIndex].Visibility == Visibility.Visible)
             {
                 num_TurnsLeft--;
                 turns_Left.Text = num_TurnsLeft.ToString();
-                switch (maskCollection[colButtonNumber].Name.Substring(0, 9))
+                switch (maskCollection[buttonIndex].Name.Substring(0, 9))
                 {
                     case "rowButton":
                         {
-                            flag_Enter = true;
-                            rowButtonNumber = colButtonNumber + 1;
+                            flag_AllTrue = true;
+                            lineNumber = buttonIndex + 1;
                             for (int i = 0; i < 3; i++)
                             {
-                                if (!tileStatusCollection[(rowButtonNumber + (rowButtonNumber - 1) * 2 + i - 1)])
+                                if (!tileStatusCollection[(lineNumber + (lineNumber - 1) * 2 + i - 1)])
                                 {
-                                    flapMask[(rowButtonNumber + (rowButtonNumber - 1) * 2 + i - 1)].Opacity = 0.3;
-                                    flag_Enter = false;
+                                    flapMask[(lineNumber + (lineNumber - 1) * 2 + i - 1)].Opacity = 0.3;
+                                    flag_AllTrue = false;
                                 }
                             }
 
-                            if (flag_Enter)
+                            if (flag_AllTrue)
                             {
-                                submitTextButton[colButtonNumber].IsEnabled = false;
-                                submitTextButton[colButtonNumber].Visibility = Visibility.Collapsed;
-                                submitButtonRect[colButtonNumber].Visibility = Visibility.Collapsed;
+                                submitTextButton[buttonIndex].IsEnabled = false;
+                                submitTextButton[buttonIndex].Visibility = Visibility.Collapsed;
+                                submitButtonRect[buttonIndex].Visibility = Visibility.Collapsed;
                                 correctSelectionSound.Stop();
                                 correctSelectionSound.Play();
 
                                 for (int i = 0; i < 3; i++)
                                 {
-                                    flapButton[(rowButtonNumber + (rowButtonNumber - 1) * 2 + i - 1)].IsEnabled = false;
+                                    flapButton[(lineNumber + (lineNumber - 1) * 2 + i - 1)].IsEnabled = false;
 
-                                    flap[(rowButtonNumber + (rowButtonNumber - 1) * 2 + i - 1)].Visibility = Visibility.Collapsed;
-                                    flapMask[(rowButtonNumber + (rowButtonNumber - 1) * 2 + i - 1)].Visibility = Visibility.Collapsed;
-                                    flapButton[(rowButtonNumber + (rowButtonNumber - 1) * 2 + i - 1)].Visibility = Visibility.Collapsed;
-                                    flapText[(rowButtonNumber + (rowButtonNumber - 1) * 2 + i - 1)].Visibility = Visibility.Collapsed;
-                                    submitButton[colButtonNumber].Visibility = Visibility.Collapsed;
-                                    maskCollection[colButtonNumber].Visibility = Visibility.Collapsed;
-                                    Canvas.SetZIndex(submitButtonBack[colButtonNumber], 1);
-                                    submitButtonBack[colButtonNumber].Opacity = 1;
+                                    flap[(lineNumber + (lineNumber - 1) * 2 + i - 1)].Visibility = Visibility.Collapsed;
+                                    flapMask[(lineNumber + (lineNumber - 1) * 2 + i - 1)].Visibility = Visibility.Collapsed;
+                                    flapButton[(lineNumber + (lineNumber - 1) * 2 + i - 1)].Visibility = Visibility.Collapsed;
+                                    flapText[(lineNumber + (lineNumber - 1) * 2 + i - 1)].Visibility = Visibility.Collapsed;
+                                    submitButton[buttonIndex].Visibility = Visibility.Collapsed;
+                                    maskCollection[buttonIndex].Visibility = Visibility.Collapsed;
+                                    Canvas.SetZIndex(submitButtonBack[buttonIndex], 1);
+                                    submitButtonBack[buttonIndex].Opacity = 1;
                                 }
                             }
-                            else if (!flag_Enter)
+                            else if (!flag_AllTrue)
                             {
                                 wrongSelectionSound.Stop();
                                 wrongSelectionSound.Play();
@@ -1569,39 +1569,39 @@ namespace TileFlip
                         }
                     case "colButton":
                         {
-                            flag_Enter = true;
-                            rowButtonNumber = colButtonNumber - 2;
+                            flag_AllTrue = true;
+                            lineNumber = buttonIndex - 2;
                             for (int i = 0; i < 3; i++)
                             {
-                                if (!tileStatusCollection[(rowButtonNumber + i * 3 - 1)])
+                                if (!tileStatusCollection[(lineNumber + i * 3 - 1)])
                                 {
-                                    flapMask[(rowButtonNumber + i * 3 - 1)].Opacity = 0.3;
-                                    flag_Enter = false;
+                                    flapMask[(lineNumber + i * 3 - 1)].Opacity = 0.3;
+                                    flag_AllTrue = false;
                                 }
                             }
-                            if (flag_Enter)
+                            if (flag_AllTrue)
                             {
-                                submitTextButton[colButtonNumber].IsEnabled = false;
-                                submitTextButton[colButtonNumber].Visibility = Visibility.Collapsed;
-                                submitButtonRect[colButtonNumber].Visibility = Visibility.Collapsed;
+                                submitTextButton[buttonIndex].IsEnabled = false;
+                                submitTextButton[buttonIndex].Visibility = Visibility.Collapsed;
+                                submitButtonRect[buttonIndex].Visibility = Visibility.Collapsed;
                                 correctSelectionSound.Stop();
                                 correctSelectionSound.Play();
 
                                 for (int i = 0; i < 3; i++)
                                 {
-                                    flapButton[(rowButtonNumber + i * 3 - 1)].IsEnabled = false;
+                                    flapButton[(lineNumber + i * 3 - 1)].IsEnabled = false;
 
-                                    flap[(rowButtonNumber + i * 3 - 1)].Visibility = Visibility.Collapsed;
-                                    flapMask[(rowButtonNumber + i * 3 - 1)].Visibility = Visibility.Collapsed;
-                                    flapButton[(rowButtonNumber + i * 3 - 1)].Visibility = Visibility.Collapsed;
-                                    flapText[(rowButtonNumber + i * 3 - 1)].Visibility = Visibility.Collapsed;
-                                    submitButton[colButtonNumber].Visibility = Visibility.Collapsed;
-                                    maskCollection[colButtonNumber].Visibility = Visibility.Collapsed;
-                                    Canvas.SetZIndex(submitButtonBack[colButtonNumber], 1);
-                                    submitButtonBack[colButtonNumber].Opacity = 1;
+                                    flap[(lineNumber + i * 3 - 1)].Visibility = Visibility.Collapsed;
+                                    flapMask[(lineNumber + i * 3 - 1)].Visibility = Visibility.Collapsed;
+                                    flapButton[(lineNumber + i * 3 - 1)].Visibility = Visibility.Collapsed;
+                                    flapText[(lineNumber + i * 3 - 1)].Visibility = Visibility.Collapsed;
+                                    submitButton[buttonIndex].Visibility = Visibility.Collapsed;
+                                    maskCollection[buttonIndex].Visibility = Visibility.Collapsed;
+                                    Canvas.SetZIndex(submitButtonBack[buttonIndex], 1);
+                                    submitButtonBack[buttonIndex].Opacity = 1;
                                 }
                             }
-                            else if (!flag_Enter)
+                            else if (!flag_AllTrue)
                             {
                                 wrongSelectionSound.Stop();
                                 wrongSelectionSound.Play();
