@@ -1415,16 +1415,16 @@ namespace TileFlip
             }            
         }
 
-        private void enableMask(int maskcount)
+        private void enableMask(int maskIndex)
         {
-            Canvas.SetZIndex(maskCollection[maskcount], 1);
-            maskCollection[maskcount].Opacity = 0.4;
+            Canvas.SetZIndex(maskCollection[maskIndex], 1);
+            maskCollection[maskIndex].Opacity = 0.4;
         }
 
-        private void disableMask(int maskCount)
+        private void disableMask(int maskIndex)
         {
-            Canvas.SetZIndex(maskCollection[maskCount], 0);
-            maskCollection[maskCount].Opacity = 0;
+            Canvas.SetZIndex(maskCollection[maskIndex], 0);
+            maskCollection[maskIndex].Opacity = 0;
         }
 
         private void button_MouseOver(string buttonName)
