@@ -304,11 +304,11 @@ namespace TileFlip
             flapTextAnimation[8] = flap9_TextAnimation;
 
             //Set course background:
-            var querry2 = from x in gameDocument.Descendants("media")
+            var mediaQuery = from x in gameDocument.Descendants("media")
                           select x;
-            if (querry2 != null)
+            if (mediaQuery != null)
             {
-                gstring_media_path = querry2.First().Attribute("uri").Value;                
+                gstring_media_path = mediaQuery.First().Attribute("uri").Value;                
                 string imageUri = coursePath + "" + gstring_media_path;
                 BitmapImage courseBackgroundBitmap = new BitmapImage(new Uri(imageUri));
                 if (courseBackgroundBitmap != null)
@@ -321,11 +321,11 @@ namespace TileFlip
                  }
             }
 
-            var querry3 = from x in gameDocument.Descendants("number")
+            var numberQuery = from x in gameDocument.Descendants("number")
                           select x.Value;
-            if (!string.IsNullOrEmpty(querry3.First()))
+            if (!string.IsNullOrEmpty(numberQuery.First()))
             {
-                gstring_turns_left = querry3.First();
+                gstring_turns_left = numberQuery.First();
                 num_TurnsLeft = Convert.ToInt32(gstring_turns_left);
             }
 
