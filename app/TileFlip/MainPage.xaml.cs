@@ -1429,73 +1429,73 @@ namespace TileFlip
 
         private void button_MouseOver(string buttonName)
         {
-            int x = 0;
+            int buttonIndex = 0;
             mouseOverSound.Stop();
             mouseOverSound.Play();
             if (buttonName.StartsWith("row"))
             {
-                x = Convert.ToInt32(buttonName.Substring(9, 1)) - 1;
+                buttonIndex = Convert.ToInt32(buttonName.Substring(9, 1)) - 1;
             }
             else if (buttonName.StartsWith("col"))
             {
-                x = Convert.ToInt32(buttonName.Substring(9, 1)) + 2;
+                buttonIndex = Convert.ToInt32(buttonName.Substring(9, 1)) + 2;
             }
 
-            Canvas.SetZIndex(submitButton[x], 1);
-            Canvas.SetZIndex(maskCollection[x], 1);
-            maskCollection[x].Opacity = 0.35;
-            submitPath[x].Fill = new SolidColorBrush(Color.FromArgb(255, 255, 157, 9));
+            Canvas.SetZIndex(submitButton[buttonIndex], 1);
+            Canvas.SetZIndex(maskCollection[buttonIndex], 1);
+            maskCollection[buttonIndex].Opacity = 0.35;
+            submitPath[buttonIndex].Fill = new SolidColorBrush(Color.FromArgb(255, 255, 157, 9));
         }
 
         private void button_Released(string buttonName)
         {
-            int x = 0;
+            int buttonIndex = 0;
             if (buttonName.StartsWith("row"))
             {
-                x = Convert.ToInt32(buttonName.Substring(9, 1)) - 1;
+                buttonIndex = Convert.ToInt32(buttonName.Substring(9, 1)) - 1;
             }
             else if (buttonName.StartsWith("col"))
             {
-                x = Convert.ToInt32(buttonName.Substring(9, 1)) + 2;
+                buttonIndex = Convert.ToInt32(buttonName.Substring(9, 1)) + 2;
             }
 
-            Canvas.SetZIndex(submitButton[x], 0);
-            Canvas.SetZIndex(maskCollection[x], 0);
-            maskCollection[x].Opacity = 0;
-            submitPath[x].Fill = new SolidColorBrush(Color.FromArgb(255, 25, 74, 132));
+            Canvas.SetZIndex(submitButton[buttonIndex], 0);
+            Canvas.SetZIndex(maskCollection[buttonIndex], 0);
+            maskCollection[buttonIndex].Opacity = 0;
+            submitPath[buttonIndex].Fill = new SolidColorBrush(Color.FromArgb(255, 25, 74, 132));
         }
 
         private void flap_Clicked(string flapName)
         {
-            int x = Convert.ToInt32(flapName.Substring(4, 1)) - 1;
+            int tileIndex = Convert.ToInt32(flapName.Substring(4, 1)) - 1;
             tileClickSound.Stop();
             tileClickSound.Play();
             collapseTabBorders();
-            flapAnimation[x].Begin();
-            flapTextAnimation[x].Begin();
-            if (flapMask[x].Opacity > 0.3)
+            flapAnimation[tileIndex].Begin();
+            flapTextAnimation[tileIndex].Begin();
+            if (flapMask[tileIndex].Opacity > 0.3)
             {
                 num_TurnsLeft--;
                 turns_Left.Text = num_TurnsLeft.ToString();
                 checkForGameOver();
             }
-            flapMask[x].Opacity = 0;
+            flapMask[tileIndex].Opacity = 0;
 
-            if (flag_Tile_Animation[x])
+            if (flag_Tile_Animation[tileIndex])
             {
-                flag_Tile_Animation[x] = false;
+                flag_Tile_Animation[tileIndex] = false;
 
-                if (tileStatusCollection[x])
+                if (tileStatusCollection[tileIndex])
                 {
-                    flapText[x].Text = tileFalseValueCollection[x];
-                    flapButton[x].Content = gstring_tile + (x + 1).ToString() + gstring_hyphen + tileFalseValueCollection[x];
-                    tileStatusCollection[x] = false;
+                    flapText[tileIndex].Text = tileFalseValueCollection[tileIndex];
+                    flapButton[tileIndex].Content = gstring_tile + (tileIndex + 1).ToString() + gstring_hyphen + tileFalseValueCollection[tileIndex];
+                    tileStatusCollection[tileIndex] = false;
                 }
-                else if (!tileStatusCollection[x])
+                else if (!tileStatusCollection[tileIndex])
                 {
-                    flapText[x].Text = tileTrueValueCollection[x];
-                    flapButton[x].Content = gstring_tile + (x + 1).ToString() + gstring_hyphen + tileTrueValueCollection[x];
-                    tileStatusCollection[x] = true;
+                    flapText[tileIndex].Text = tileTrueValueCollection[tileIndex];
+                    flapButton[tileIndex].Content = gstring_tile + (tileIndex + 1).ToString() + gstring_hyphen + tileTrueValueCollection[tileIndex];
+                    tileStatusCollection[tileIndex] = true;
                 }
             }
             
