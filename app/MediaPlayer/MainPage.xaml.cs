@@ -245,10 +245,10 @@ namespace MediaPlayer
                 Canvas.SetLeft(Volume_Controls, 303);
                 Canvas.SetLeft(FS_CC_Controls, 442);
 
-                double _height = 600 - Player_Controls.Height;
-                double _transcriptHeight = 600 - Player_Controls.Height - transcript_Canvas.Height;
-                Player_Controls.Margin = new Thickness(Player_Controls.Margin.Left, _height, Player_Controls.Margin.Right, Player_Controls.Margin.Bottom);
-                transcript_Canvas.Margin = new Thickness(transcript_Canvas.Margin.Left, _transcriptHeight, transcript_Canvas.Margin.Right, transcript_Canvas.Margin.Bottom);
+                double _top = 600 - Player_Controls.Height;
+                double _transcriptTop = 600 - Player_Controls.Height - transcript_Canvas.Height;
+                Player_Controls.Margin = new Thickness(Player_Controls.Margin.Left, _top, Player_Controls.Margin.Right, Player_Controls.Margin.Bottom);
+                transcript_Canvas.Margin = new Thickness(transcript_Canvas.Margin.Left, _transcriptTop, transcript_Canvas.Margin.Right, transcript_Canvas.Margin.Bottom);
 
             }
         }
@@ -260,14 +260,14 @@ namespace MediaPlayer
         {
             if (templateType == "animation000")
             {
-                XmlReader xMLReader = XmlReader.Create(new StringReader(fileXml.ToString()));
+                XmlReader gameReader = XmlReader.Create(new StringReader(fileXml.ToString()));
                 if (!string.IsNullOrEmpty(fileXml.Descendants("text").First().Value))
                 {
-                    while (xMLReader.Read())
+                    while (gameReader.Read())
                     {
-                        if ((xMLReader.NodeType == XmlNodeType.Element) && (xMLReader.Name == "text"))
+                        if ((gameReader.NodeType == XmlNodeType.Element) && (gameReader.Name == "text"))
                         {
-                            transcriptText = xMLReader.ReadInnerXml();
+                            transcriptText = gameReader.ReadInnerXml();
                             ParseAndFormatClass parseAndFormatClass = new ParseAndFormatClass();
                             parseAndFormatClass.ParseAndFormatTextBlock(transcriptText, textBlockTranscript);
                         }
@@ -279,15 +279,15 @@ namespace MediaPlayer
 
             else if (templateType == "clickTableAnimation000")
             {
-                XmlReader xMLReader1 = XmlReader.Create(new StringReader(fileXml.ToString()));
+                XmlReader gameReader = XmlReader.Create(new StringReader(fileXml.ToString()));
                 if (fileXml.Descendants("transcript").First().Value != null)
                 {
-                    while (xMLReader1.Read())
+                    while (gameReader.Read())
                     {
-                        if ((xMLReader1.NodeType == XmlNodeType.Element) && (xMLReader1.Name == "transcript"))
+                        if ((gameReader.NodeType == XmlNodeType.Element) && (gameReader.Name == "transcript"))
                         {
 
-                            arrTranscriptCTA.Add(xMLReader1.ReadInnerXml());
+                            arrTranscriptCTA.Add(gameReader.ReadInnerXml());
                         }
                     }
                 }
@@ -537,8 +537,8 @@ namespace MediaPlayer
 
         private void processCCXml()
         {
-            string preprocessTranscript = ccDocument.Root.Name.LocalName;
-            if (preprocessTranscript == "Markers" || preprocessTranscript == "JobFile")
+            string rootName = ccDocument.Root.Name.LocalName;
+            if (rootName == "Markers" || rootName == "JobFile")
             {
                 StringReader stream = new StringReader(closedCaptioningXml);
                 XmlReader ccReader = XmlReader.Create(stream);
@@ -550,14 +550,14 @@ namespace MediaPlayer
                         if ((nType == XmlNodeType.Element) && (ccReader.Name == "Marker"))
                         {
                             closedCaptioningAvailable = true;
-                            string ccText = ccReader.GetAttribute(0);
-                            string[] array = ccText.Split(new char[] { ':' });
-                            if (array.Length > 0)
+                            string ccTime = ccReader.GetAttribute(0);
+                            string[] timeParts = ccTime.Split(new char[] { ':' });
+                            if (timeParts.Length > 0)
                             {
-                                string value1 = array[0]; // hours
-                                string value2 = array[1]; // minutes
-                                string value3 = array[2]; // seconds
-                                double ccTimeVal = double.Parse(value3, System.Globalization.CultureInfo.InvariantCulture) + (double.Parse(value2, System.Globalization.CultureInfo.InvariantCulture) * 60) + (double.Parse(value1, System.Globalization.CultureInfo.InvariantCulture) * 3600); // converting to seconds fot comparison
+                                string hours = timeParts[0]; // hours
+                                string minutes = timeParts[1]; // minutes
+                                string seconds = timeParts[2]; // seconds
+                                double ccTimeVal = double.Parse(seconds, System.Globalization.CultureInfo.InvariantCulture) + (double.Parse(minutes, System.Globalization.CultureInfo.InvariantCulture) * 60) + (double.Parse(hours, System.Globalization.CultureInfo.InvariantCulture) * 3600); // converting to seconds fot comparison
                                 ccList_time.Add(ccTimeVal);
                             }
                             ccList_value.Add(ccReader.GetAttribute(1));
@@ -579,17 +579,17 @@ namespace MediaPlayer
             {
                 if (ccList_time.Count != 0)
                 {
-                    for (int vLoop = 0; vLoop <= ccList_time.Count; vLoop++)
+                    for (int markerIndex = 0; markerIndex <= ccList_time.Count; markerIndex++)
                     {
-                        if (videoSeconds < ccList_time[vLoop])
+                        if (videoSeconds < ccList_time[markerIndex])
                         {
-                            if (vLoop == 0)
+                            if (markerIndex == 0)
                             {
                                 textBlock_videoTranscript.Text = "";
                             }
                             else
                             {
-                                textBlock_videoTranscript.Text = ccList_value[vLoop - 1];
+                                textBlock_videoTranscript.Text = ccList_value[markerIndex - 1];
                             }
                             break;
                         }
@@ -680,10 +680,10 @@ namespace MediaPlayer
         {
             if (align == true)
             {
-                double _height = pageHeight - Player_Controls.ActualHeight;
-                Player_Controls.Margin = new Thickness(Player_Controls.Margin.Left, _height, Player_Controls.Margin.Right, Player_Controls.Margin.Bottom);
-                double _transcriptHeight = pageHeight - Player_Controls.ActualHeight - transcript_Canvas.ActualHeight;
-                transcript_Canvas.Margin = new Thickness(transcript_Canvas.Margin.Left, _transcriptHeight, transcript_Canvas.Margin.Right, transcript_Canvas.Margin.Bottom);
+                double _top = pageHeight - Player_Controls.ActualHeight;
+                Player_Controls.Margin = new Thickness(Player_Controls.Margin.Left, _top, Player_Controls.Margin.Right, Player_Controls.Margin.Bottom);
+                double _transcriptTop = pageHeight - Player_Controls.ActualHeight - transcript_Canvas.ActualHeight;
+                transcript_Canvas.Margin = new Thickness(transcript_Canvas.Margin.Left, _transcriptTop, transcript_Canvas.Margin.Right, transcript_Canvas.Margin.Bottom);
             }
             else
             {
