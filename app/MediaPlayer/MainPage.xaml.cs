@@ -163,8 +163,7 @@ namespace MediaPlayer
                 InitializeComponent();
                 HtmlPage.RegisterScriptableObject("SLScriptableObject", this);
                 // Invoke JS function to load the player:
-                ScriptObject methodToInvoke = (ScriptObject)HtmlPage.Window;
-                methodToInvoke.Invoke("loadSilverlightMediaPlayer", HtmlPage.Plugin.Id);
+                HtmlPage.Window.Invoke("loadSilverlightMediaPlayer", HtmlPage.Plugin.Id);
 
                 // Set video source
                 SetMedia(mediaPath);
@@ -428,16 +427,14 @@ namespace MediaPlayer
         private int _countHideControls = 0;
         void timer_tick(object sender, EventArgs e)
         {
-            System.Windows.Duration duration = mediaElement_video.NaturalDuration;
-            TimeSpan naturalTimeSpan = duration.TimeSpan;
-            if (naturalTimeSpan.TotalSeconds > 0)
+            if (mediaElement_video.NaturalDuration.TimeSpan.TotalSeconds > 0)
             {
                 _countHideControls++;
                 if (_countHideControls == 40)
                 {
                     Hide_PlayerControls();
                 }
-                slider_videoScrubber.Value = (double)mediaElement_video.Position.TotalSeconds / (double)mediaElement_video.NaturalDuration.TimeSpan.TotalSeconds * 100;
+                slider_videoScrubber.Value = mediaElement_video.Position.TotalSeconds / mediaElement_video.NaturalDuration.TimeSpan.TotalSeconds * 100;
                 textBlock_videoTimeDisplay.Text = string.Format("{0:00}:{1:00}", mediaElement_video.Position.Minutes, mediaElement_video.Position.Seconds);
                 if (textBlock_videoTranscript.Visibility == System.Windows.Visibility.Visible && closedCaptioningAvailable == true)
                 {
@@ -540,14 +537,12 @@ namespace MediaPlayer
             string rootName = ccDocument.Root.Name.LocalName;
             if (rootName == "Markers" || rootName == "JobFile")
             {
-                StringReader stream = new StringReader(closedCaptioningXml);
-                XmlReader ccReader = XmlReader.Create(stream);
+                XmlReader ccReader = XmlReader.Create(new StringReader(closedCaptioningXml));
                 using (ccReader)
                 {
                     while (ccReader.Read())
                     {
-                        XmlNodeType nType = ccReader.NodeType;
-                        if ((nType == XmlNodeType.Element) && (ccReader.Name == "Marker"))
+                        if ((ccReader.NodeType == XmlNodeType.Element) && (ccReader.Name == "Marker"))
                         {
                             closedCaptioningAvailable = true;
                             string ccTime = ccReader.GetAttribute(0);
@@ -616,10 +611,8 @@ namespace MediaPlayer
                 }
                 else if (templateType == "demo000")
                 {
-                    double _width = 800;
-                    double _height = 600;
-                    mediaElement_video.Width = _width;
-                    mediaElement_video.Height = _height;
+                    mediaElement_video.Width = 800;
+                    mediaElement_video.Height = 600;
                 }
 
         }
