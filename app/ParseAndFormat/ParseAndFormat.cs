@@ -443,8 +443,8 @@ namespace ParseAndFormat
             string strXAMLTBlockNotes = strXAMLTBlockMain;
             bool xamlTBlockMainHasContent = false;
 
-            using (var strTBlockXAML = new StringReader("<div>" + text + "</div>"))
-            using (var xmlReader = XmlReader.Create(strTBlockXAML))
+            using (var stringReader = new StringReader("<div>" + text + "</div>"))
+            using (var xmlReader = XmlReader.Create(stringReader))
             {
                 int indentNumberB = 0;
                 int indentNumberI = 0;
@@ -464,7 +464,7 @@ namespace ParseAndFormat
                 Grid gridChild;
 
 
-                double swPresentationTextActualWidth = stpContainer.Width;
+                double containerWidth = stpContainer.Width;
 
                 while (xmlReader.Read())
                 {
@@ -715,7 +715,7 @@ namespace ParseAndFormat
                                         tblkChild.TextWrapping = TextWrapping.Wrap;
                                         tblkChild.FontFamily = new FontFamily("Verdana");
                                         tblkChild.FontSize = 11;
-                                        tblkChild.Width = swPresentationTextActualWidth;
+                                        tblkChild.Width = containerWidth;
                                         tblkChild.Inlines.Add(new LineBreak());
 
                                         stpContainer.Children.Add(tblkChild);
@@ -735,7 +735,7 @@ namespace ParseAndFormat
                                         tblkChild.FontSize = 11;
                                         tblkChild.Inlines.Add(new LineBreak());
                                         gridChild.Children.Add(tblkChild);
-                                        gridChild.Width = swPresentationTextActualWidth;
+                                        gridChild.Width = containerWidth;
                                         gridChild.Background = new SolidColorBrush(Color.FromArgb((byte)255, (byte)225, (byte)237, (byte)250));
                                         stpContainer.Children.Add(gridChild);
                                         xamlTBlockMainHasContent = false;
@@ -753,7 +753,7 @@ namespace ParseAndFormat
                                             tblkChild.TextWrapping = TextWrapping.Wrap;
                                             tblkChild.FontFamily = new FontFamily("Verdana");
                                             tblkChild.FontSize = 11;
-                                            tblkChild.Width = swPresentationTextActualWidth;
+                                            tblkChild.Width = containerWidth;
                                             tblkChild.Inlines.Add(new LineBreak());
                                             stpContainer.Children.Add(tblkChild);
                                             xamlTBlockMainHasContent = false;
@@ -788,11 +788,11 @@ namespace ParseAndFormat
                                             TextBlock tblkChild = XamlReader.Load(strXAMLTBlockNotes) as TextBlock;
                                             StackPanel stack = new StackPanel();
                                             TextBlock tblkChild2 = new TextBlock();
-                                            tblkChild2.Width = (listOfElementNames.Count - 1) * swPresentationTextActualWidth / 11;
+                                            tblkChild2.Width = (listOfElementNames.Count - 1) * containerWidth / 11;
                                             tblkChild.TextWrapping = TextWrapping.Wrap;
                                             tblkChild.FontFamily = new FontFamily("Verdana");
                                             tblkChild.FontSize = 11;
-                                            tblkChild.Width = swPresentationTextActualWidth - tblkChild2.Width;
+                                            tblkChild.Width = containerWidth - tblkChild2.Width;
                                             tblkChild.Inlines.Add(new LineBreak());
                                             stack.Children.Add(tblkChild2);
                                             stack.Children.Add(tblkChild);
@@ -809,11 +809,11 @@ namespace ParseAndFormat
                                             TextBlock tblkChild = XamlReader.Load(strXAMLTBlockNotes) as TextBlock;
                                             StackPanel stack = new StackPanel();
                                             TextBlock tblkChild2 = new TextBlock();
-                                            tblkChild2.Width = Math.Max(0, listOfElementNames.Count - 1) * swPresentationTextActualWidth / 11;
+                                            tblkChild2.Width = Math.Max(0, listOfElementNames.Count - 1) * containerWidth / 11;
                                             tblkChild.TextWrapping = TextWrapping.Wrap;
                                             tblkChild.FontFamily = new FontFamily("Verdana");
                                             tblkChild.FontSize = 11;
-                                            tblkChild.Width = swPresentationTextActualWidth - tblkChild2.Width;
+                                            tblkChild.Width = containerWidth - tblkChild2.Width;
                                             tblkChild.Inlines.Add(new LineBreak());
                                             stack.Children.Add(tblkChild2);
                                             stack.Children.Add(tblkChild);
@@ -862,11 +862,11 @@ namespace ParseAndFormat
                     TextBlock tblkChild = XamlReader.Load(strXAMLTBlockNotes) as TextBlock;
                     StackPanel stack = new StackPanel();
                     TextBlock tblkChild2 = new TextBlock();
-                    tblkChild2.Width = Math.Max(0, listOfElementNames.Count - 1) * swPresentationTextActualWidth / 11;
+                    tblkChild2.Width = Math.Max(0, listOfElementNames.Count - 1) * containerWidth / 11;
                     tblkChild.TextWrapping = TextWrapping.Wrap;
                     tblkChild.FontFamily = new FontFamily("Verdana");
                     tblkChild.FontSize = 11;
-                    tblkChild.Width = swPresentationTextActualWidth - tblkChild2.Width;
+                    tblkChild.Width = containerWidth - tblkChild2.Width;
                     stack.Children.Add(tblkChild2);
                     stack.Children.Add(tblkChild);
                     stack.Orientation = Orientation.Vertical;
@@ -883,7 +883,7 @@ namespace ParseAndFormat
                     tblkChild.FontFamily = new FontFamily("Verdana");
                     tblkChild.FontSize = 11;
                     gridChild.Children.Add(tblkChild);
-                    gridChild.Width = swPresentationTextActualWidth;
+                    gridChild.Width = containerWidth;
                     gridChild.Background = new SolidColorBrush(Color.FromArgb((byte)255, (byte)225, (byte)237, (byte)250));
                     stpContainer.Children.Add(gridChild);
                 }
@@ -897,7 +897,7 @@ namespace ParseAndFormat
                     tblkChild.TextWrapping = TextWrapping.Wrap;
                     tblkChild.FontFamily = new FontFamily("Verdana");
                     tblkChild.FontSize = 11;
-                    tblkChild.Width = swPresentationTextActualWidth;
+                    tblkChild.Width = containerWidth;
                     stpContainer.Children.Add(tblkChild);
                     xamlTBlockMainHasContent = false;
                     strXAMLTBlockMainTemp = strXAMLTBlock;
@@ -916,15 +916,15 @@ namespace ParseAndFormat
             List<string> listOfUris = new List<string>();
             InlineCollection ic = tblk.Inlines;
             int uriCount = 0;
-            string strTempMLC = string.Empty;
+            string runText = string.Empty;
             for (int i = 0; i < ic.Count; i++)
             {
                 if (ic[i].GetType().ToString() != "System.Windows.Documents.LineBreak")
                 {
-                    strTempMLC = ((Run)ic[i]).Text;
-                    if (!string.IsNullOrEmpty(strTempMLC) && strTempMLC.StartsWith("http://"))
+                    runText = ((Run)ic[i]).Text;
+                    if (!string.IsNullOrEmpty(runText) && runText.StartsWith("http://"))
                     {
-                        listOfUris.Add(strTempMLC);
+                        listOfUris.Add(runText);
                         uriCount++;
                     }
                 }
@@ -932,11 +932,11 @@ namespace ParseAndFormat
 
             if (uriCount >= 1)
             {
-                string strTempMLCUri = string.Empty;
+                string uriString = string.Empty;
                 for (int i = 0; i < uriCount; i++)
                 {
-                    strTempMLCUri = listOfUris[i];
-                    if (!string.IsNullOrEmpty(strTempMLCUri) && strTempMLCUri.StartsWith("http://"))
+                    uriString = listOfUris[i];
+                    if (!string.IsNullOrEmpty(uriString) && uriString.StartsWith("http://"))
                     {
                         HtmlPopupWindowOptions options = new HtmlPopupWindowOptions();
                         options.Left = 100;
@@ -945,12 +945,12 @@ namespace ParseAndFormat
                         options.Height = 800;
                         if (HtmlPage.IsPopupWindowAllowed)
                         {
-                            HtmlPage.PopupWindow(new Uri(strTempMLCUri), "new", options);
+                            HtmlPage.PopupWindow(new Uri(uriString), "new", options);
                         }
                         else
                         {
                             // Popup blocker is running, navigate instead.
-                            HtmlPage.Window.Navigate(new Uri(strTempMLCUri), "Link");
+                            HtmlPage.Window.Navigate(new Uri(uriString), "Link");
                         }
                     }
                 }
