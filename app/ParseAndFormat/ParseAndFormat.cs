@@ -133,7 +133,7 @@ namespace ParseAndFormat
                                     case elementH: // Heading
                                         heading++;
                                         break;
-                                    case (string) elementBR: // Line break
+                                    case elementBR: // Line break
                                         textBlock.Inlines.Add(new LineBreak());
                                         break;
                                     case elementA:
@@ -198,16 +198,14 @@ namespace ParseAndFormat
                                         indentNumberUL--; // Keep count of UL instances if there are nested ULs
                                         if (listOfElementNames.LastIndexOf(elementUL) > -1)
                                         {
-                                            int lastIndexUL = listOfElementNames.LastIndexOf(elementUL);
-                                            listOfElementNames.RemoveAt(lastIndexUL);
+                                            listOfElementNames.RemoveAt(listOfElementNames.LastIndexOf(elementUL));
                                         }
                                         break;
                                     case elementOL:
                                         indentNumberOL--; // Keep count of OL instances if there are nested OLs
                                         if (listOfElementNames.LastIndexOf(elementOL) > -1)
                                         {
-                                            int lastIndexOL = listOfElementNames.LastIndexOf(elementOL);
-                                            listOfElementNames.RemoveAt(lastIndexOL);
+                                            listOfElementNames.RemoveAt(listOfElementNames.LastIndexOf(elementOL));
                                             indexForOLList.RemoveAt(indexForOLList.Count - 1);
                                         }
                                         break;
@@ -268,7 +266,7 @@ namespace ParseAndFormat
 
                                 // Remove spaces/tabs on P text beginning.
                                 if (elementP == elementNamePreviousWhileReadingFragment
-                                    || (string) elementBR == elementNamePreviousWhileReadingFragment
+                                    || elementBR == elementNamePreviousWhileReadingFragment
                                     )
                                 {
                                     stringTextFinal = stringTextFinal.TrimStart();
@@ -316,8 +314,7 @@ namespace ParseAndFormat
                                     {
                                         if (isList)
                                         {
-                                            int previousRunIndex = textBlock.Inlines.Count;
-                                            if (((TextBlock)textBlock).Inlines[previousRunIndex - 1].GetType().ToString() == "System.Windows.Documents.LineBreak")
+                                            if (textBlock.Inlines[textBlock.Inlines.Count - 1].GetType().ToString() == "System.Windows.Documents.LineBreak")
                                             {
                                                 formats.Text = leftMarginStr + "•" + "\t\t" + formats.Text;
                                             }
@@ -341,8 +338,7 @@ namespace ParseAndFormat
                                     {
                                         if (isList)
                                         {
-                                            int previousRunIndex = textBlock.Inlines.Count;
-                                            if (((TextBlock)textBlock).Inlines[previousRunIndex - 1].GetType().ToString() == "System.Windows.Documents.LineBreak")
+                                            if (textBlock.Inlines[textBlock.Inlines.Count - 1].GetType().ToString() == "System.Windows.Documents.LineBreak")
                                             {
                                                 formats.Text = leftMarginStr + (indexForOLList[indexForOLList.Count - 1] + 1) + "." + "\t\t" + formats.Text;
                                                 indexForOLList[indexForOLList.Count - 1] = indexForOLList[indexForOLList.Count - 1] + 1;
@@ -504,7 +500,7 @@ namespace ParseAndFormat
                                 case elementH: // Heading
                                     heading++;
                                     break;
-                                case (string)elementBR: // Line break
+                                case elementBR: // Line break
                                     break;
                                 case elementA:
                                     anchorHrefContainedInElementA = "";
@@ -564,16 +560,14 @@ namespace ParseAndFormat
                                     indentNumberUL--; // Keep count of UL instances if there are nested ULs
                                     if (listOfElementNames.LastIndexOf(elementUL) > -1)
                                     {
-                                        int lastIndexUL = listOfElementNames.LastIndexOf(elementUL);
-                                        listOfElementNames.RemoveAt(lastIndexUL);
+                                        listOfElementNames.RemoveAt(listOfElementNames.LastIndexOf(elementUL));
                                     }
                                     break;
                                 case elementOL:
                                     indentNumberOL--; // Keep count of OL instances if there are nested OLs
                                     if (listOfElementNames.LastIndexOf(elementOL) > -1)
                                     {
-                                        int lastIndexOL = listOfElementNames.LastIndexOf(elementOL);
-                                        listOfElementNames.RemoveAt(lastIndexOL);
+                                        listOfElementNames.RemoveAt(listOfElementNames.LastIndexOf(elementOL));
                                         indexForOLList.RemoveAt(indexForOLList.Count - 1);
                                     }
                                     break;
@@ -628,7 +622,7 @@ namespace ParseAndFormat
 
                             // Remove spaces/tabs on P text beginning.
                             if (elementP == elementNamePreviousWhileReadingFragment
-                                || (string)elementBR == elementNamePreviousWhileReadingFragment
+                                || elementBR == elementNamePreviousWhileReadingFragment
                                 )
                             {
                                 stringTextFinal = stringTextFinal.TrimStart();
@@ -736,7 +730,7 @@ namespace ParseAndFormat
                                         tblkChild.Inlines.Add(new LineBreak());
                                         gridChild.Children.Add(tblkChild);
                                         gridChild.Width = containerWidth;
-                                        gridChild.Background = new SolidColorBrush(Color.FromArgb((byte)255, (byte)225, (byte)237, (byte)250));
+                                        gridChild.Background = new SolidColorBrush(Color.FromArgb(255, 225, 237, 250));
                                         stpContainer.Children.Add(gridChild);
                                         xamlTBlockMainHasContent = false;
                                         strXAMLTBlockMain = strXAMLTBlock;
@@ -822,7 +816,7 @@ namespace ParseAndFormat
                                             strXAMLTBlockNotes = strXAMLTBlock;
                                         }
 
-                                        if (!string.IsNullOrWhiteSpace(stringTextFinal.ToString()))
+                                        if (!string.IsNullOrWhiteSpace(stringTextFinal))
                                         {
                                             strXAMLTBlockMainTemp = strXAMLTBlockMainTemp + " <Run";
                                             if (0 < indentNumberB)
@@ -884,7 +878,7 @@ namespace ParseAndFormat
                     tblkChild.FontSize = 11;
                     gridChild.Children.Add(tblkChild);
                     gridChild.Width = containerWidth;
-                    gridChild.Background = new SolidColorBrush(Color.FromArgb((byte)255, (byte)225, (byte)237, (byte)250));
+                    gridChild.Background = new SolidColorBrush(Color.FromArgb(255, 225, 237, 250));
                     stpContainer.Children.Add(gridChild);
                 }
 
