@@ -531,8 +531,8 @@ namespace MediaWithKeyPoints
             try
             {
                 Canvas cnKeyPoints = (Canvas)sender;
-                string cnName = cnKeyPoints.Name.Substring("KeyCanvas".Length);
-                KeypointsClick(cnName);
+                string keyPointNumber = cnKeyPoints.Name.Substring("KeyCanvas".Length);
+                KeypointsClick(keyPointNumber);
             }
             catch (Exception ex)
             {
@@ -720,30 +720,30 @@ namespace MediaWithKeyPoints
         private void btnKeyPoints_Click(object sender, RoutedEventArgs e)
         {
             Button btn = (Button)sender;
-            string btnName = btn.Name.Substring("btnKeyPoints_".Length);
-            KeypointsClick(btnName);
+            string keyPointNumber = btn.Name.Substring("btnKeyPoints_".Length);
+            KeypointsClick(keyPointNumber);
         }
 
         private void btnKeyPoints_LostFocus(object sender, RoutedEventArgs e)
         {
             double scroVal = 0;
             Button btn = (Button)sender;
-            string btnName = btn.Name.Substring("btnKeyPoints_".Length);
+            string keyPointNumber = btn.Name.Substring("btnKeyPoints_".Length);
 
-            Rectangle rect = cnOuterKeyPoints.FindName("_rectangleHighlightKeyPoints" + btnName) as Rectangle;
+            Rectangle rect = cnOuterKeyPoints.FindName("_rectangleHighlightKeyPoints" + keyPointNumber) as Rectangle;
             if (rect != null)
             {
                 cnOuterKeyPoints.Children.Remove(rect);
             }
             if (scrollKeyPointCanvas.VerticalScrollBarVisibility == ScrollBarVisibility.Visible)
             {
-                if ((int.Parse(btnName) >= 1) && (int.Parse(btnName) <= 3))
+                if ((int.Parse(keyPointNumber) >= 1) && (int.Parse(keyPointNumber) <= 3))
                 {
                     scrollKeyPointCanvas.ScrollToVerticalOffset(scroVal);
                 }
                 else
                 {
-                    scroVal = ((cnOuterKeyPoints.Height / valueArray.Count) * (int.Parse(btnName) - 1));
+                    scroVal = ((cnOuterKeyPoints.Height / valueArray.Count) * (int.Parse(keyPointNumber) - 1));
                     scrollKeyPointCanvas.ScrollToVerticalOffset(scroVal);
                 }
             }
@@ -753,10 +753,10 @@ namespace MediaWithKeyPoints
         {
             double scroVal = 0;
             Button btn = (Button)sender;
-            string btnName = btn.Name.Substring("btnKeyPoints_".Length);
-            Canvas cn = (Canvas)MediaPlayer.FindName("KeyCanvas" + btnName);
+            string keyPointNumber = btn.Name.Substring("btnKeyPoints_".Length);
+            Canvas cn = (Canvas)MediaPlayer.FindName("KeyCanvas" + keyPointNumber);
             Rectangle rect = new Rectangle();
-            rect.Name = "_rectangleHighlightKeyPoints" + btnName;
+            rect.Name = "_rectangleHighlightKeyPoints" + keyPointNumber;
             rect.SetValue(Canvas.TopProperty, Canvas.GetTop(cn));
             rect.SetValue(Canvas.LeftProperty, Canvas.GetLeft(cn));
             rect.Width = cn.Width;
@@ -766,13 +766,13 @@ namespace MediaWithKeyPoints
 
             if (scrollKeyPointCanvas.VerticalScrollBarVisibility == ScrollBarVisibility.Visible)
             {
-                if ((int.Parse(btnName) >= 1) && (int.Parse(btnName) <= 3))
+                if ((int.Parse(keyPointNumber) >= 1) && (int.Parse(keyPointNumber) <= 3))
                 {
                     scrollKeyPointCanvas.ScrollToVerticalOffset(scroVal);
                 }
                 else
                 {
-                    scroVal = ((cnOuterKeyPoints.Height / valueArray.Count) * (int.Parse(btnName) - 1));
+                    scroVal = ((cnOuterKeyPoints.Height / valueArray.Count) * (int.Parse(keyPointNumber) - 1));
                     scrollKeyPointCanvas.ScrollToVerticalOffset(scroVal);
                 }
             }
@@ -1488,10 +1488,10 @@ namespace MediaWithKeyPoints
         /// <summary>
         /// Common method to highlight the key time number associated with the clicked key point, and sets the media in play mode.
         /// </summary>
-        private void KeypointsClick(string strMarkerCountValue)
+        private void KeypointsClick(string keyPointNumber)
         {
-            Canvas cnClicked = (Canvas)MediaPlayer.FindName("KeyCanvas" + strMarkerCountValue);
-            TextBlock txtBlock = (TextBlock)MediaPlayer.FindName("markerName" + strMarkerCountValue);
+            Canvas cnClicked = (Canvas)MediaPlayer.FindName("KeyCanvas" + keyPointNumber);
+            TextBlock txtBlock = (TextBlock)MediaPlayer.FindName("markerName" + keyPointNumber);
 
             for (int cnIndex = 0; cnIndex < timeArray.Count; cnIndex++)
             {
@@ -1508,7 +1508,7 @@ namespace MediaWithKeyPoints
             }
 
             //highlight the time equvallently to clicked key point.
-            KeyPointsSelected(timeArray[Convert.ToInt32(strMarkerCountValue) - 1]);
+            KeyPointsSelected(timeArray[Convert.ToInt32(keyPointNumber) - 1]);
 
         }
 
