@@ -42,7 +42,7 @@ namespace DragAndDrop
         XmlReader gameDocumentReader = null;
         XmlReader gstringsDocReader = null;
         LinearGradientBrush linearBrush = new LinearGradientBrush();
-        Button draggerbtn = new Button();
+        Button button = new Button();
         Canvas dragCanvas = new Canvas();
         Rectangle dragRectangle = new Rectangle();
         string dragStr = string.Empty;
@@ -168,13 +168,13 @@ namespace DragAndDrop
 
         private void SetToolTip()
         {
-            Button draggerbtn = (Button)FindName("btnReset");
-            draggerbtn.Content = txtReset;
-            draggerbtn = (Button)FindName("btnShowAnswer");
-            draggerbtn.Content = txtShowAnswer;
-            draggerbtn = (Button)FindName("btnSubmit");
-            draggerbtn.Content = txtSubmit;
-            draggerbtn = null;
+            Button button = (Button)FindName("btnReset");
+            button.Content = txtReset;
+            button = (Button)FindName("btnShowAnswer");
+            button.Content = txtShowAnswer;
+            button = (Button)FindName("btnSubmit");
+            button.Content = txtSubmit;
+            button = null;
             ttReset.Content = txtReset;
             ttShowAnswer.Content = txtShowAnswer;
             ttSubmit.Content = txtSubmit;
@@ -1361,12 +1361,12 @@ namespace DragAndDrop
 
         private void StartButton_Click(object sender, RoutedEventArgs e)
         {
-            draggerbtn = (Button)FindName("btnSubmit");
-            draggerbtn.IsEnabled = true;
-            draggerbtn = (Button)FindName("btnReset");
-            draggerbtn.IsEnabled = true;
-            draggerbtn = (Button)FindName("btnShowAnswer");
-            draggerbtn.IsEnabled = true;
+            button = (Button)FindName("btnSubmit");
+            button.IsEnabled = true;
+            button = (Button)FindName("btnReset");
+            button.IsEnabled = true;
+            button = (Button)FindName("btnShowAnswer");
+            button.IsEnabled = true;
             for (int i = 0; i < 9 && i < Draggers.Count(); i++)
             {
                 dragContentControl = (ContentControl)FindName("dragger" + i + "_ctrl");
@@ -1389,12 +1389,12 @@ namespace DragAndDrop
 
             if (overlayText != String.Empty)
             {
-                draggerbtn = (Button)FindName("btnSubmit");
-                draggerbtn.IsEnabled = false;
-                draggerbtn = (Button)FindName("btnReset");
-                draggerbtn.IsEnabled = false;
-                draggerbtn = (Button)FindName("btnShowAnswer");
-                draggerbtn.IsEnabled = false;
+                button = (Button)FindName("btnSubmit");
+                button.IsEnabled = false;
+                button = (Button)FindName("btnReset");
+                button.IsEnabled = false;
+                button = (Button)FindName("btnShowAnswer");
+                button.IsEnabled = false;
 
                 for (int i = 0; i < 9 && i < Draggers.Count(); i++)
                 {
@@ -1403,9 +1403,9 @@ namespace DragAndDrop
                 }
             }
 
-            draggerbtn = (Button)FindName("StartButton");
-            draggerbtn.Focus();
-            draggerbtn = null;
+            button = (Button)FindName("StartButton");
+            button.Focus();
+            button = null;
             dragContentControl = null;
 
         }
@@ -1605,8 +1605,8 @@ namespace DragAndDrop
                 }
                 if (allPlaced)
                 {
-                    draggerbtn = (Button)FindName("btnSubmit");
-                    draggerbtn.Focus();
+                    button = (Button)FindName("btnSubmit");
+                    button.Focus();
                 }
                 Canvas.SetZIndex(((ContentControl)FindName("dragger" + draggerName + "_ctrl")), (Int16.Parse(draggerName)));
                 textBlock = null;
@@ -2159,10 +2159,10 @@ namespace DragAndDrop
             }
             if (allPlaced)
             {
-                draggerbtn = (Button)FindName("btnSubmit");
-                if (draggerbtn != null)
+                button = (Button)FindName("btnSubmit");
+                if (button != null)
                 {
-                    draggerbtn.Focus();
+                    button.Focus();
                 }
             }
         }
