@@ -2058,42 +2058,42 @@ namespace DragAndDrop
                 dragContentControl = (ContentControl)FindName(((ContentControl)sender).Name);
                 Canvas.SetZIndex(dragContentControl, 100);
 
-                DoubleAnimation doubleAniMovingRectangle1 = new DoubleAnimation();
-                DoubleAnimation doubleAniMovingRectangle2 = new DoubleAnimation();
-                doubleAniMovingRectangle1.Duration = durationMovement;
-                doubleAniMovingRectangle2.Duration = durationMovement;
+                DoubleAnimation doubleAniMovingLeft = new DoubleAnimation();
+                DoubleAnimation doubleAniMovingTop = new DoubleAnimation();
+                doubleAniMovingLeft.Duration = durationMovement;
+                doubleAniMovingTop.Duration = durationMovement;
 
                 sbMovingRectangle.Stop();
 
                 sbMovingRectangle.Duration = durationMovement;
-                sbMovingRectangle.Children.Add(doubleAniMovingRectangle1);
-                sbMovingRectangle.Children.Add(doubleAniMovingRectangle2);
+                sbMovingRectangle.Children.Add(doubleAniMovingLeft);
+                sbMovingRectangle.Children.Add(doubleAniMovingTop);
 
                 sbMovingRectangle.Completed += new EventHandler(sbMovingRectangle_Completed);
 
-                Storyboard.SetTarget(doubleAniMovingRectangle1, dragContentControl);
-                Storyboard.SetTarget(doubleAniMovingRectangle2, dragContentControl);
-                Storyboard.SetTargetProperty(doubleAniMovingRectangle1, new PropertyPath("(Canvas.Left)"));
-                Storyboard.SetTargetProperty(doubleAniMovingRectangle2, new PropertyPath("(Canvas.Top)"));
+                Storyboard.SetTarget(doubleAniMovingLeft, dragContentControl);
+                Storyboard.SetTarget(doubleAniMovingTop, dragContentControl);
+                Storyboard.SetTargetProperty(doubleAniMovingLeft, new PropertyPath("(Canvas.Left)"));
+                Storyboard.SetTargetProperty(doubleAniMovingTop, new PropertyPath("(Canvas.Top)"));
                 keyPressed = e.PlatformKeyCode;
                 if (keyPressed == 49 || keyPressed == 97)
                 {
-                    doubleAniMovingRectangle1.To = 300;
-                    doubleAniMovingRectangle2.To = 60;
+                    doubleAniMovingLeft.To = 300;
+                    doubleAniMovingTop.To = 60;
                 }
                 else if (keyPressed == 50 || keyPressed == 98)
                 {
-                    doubleAniMovingRectangle1.To = 300;
-                    doubleAniMovingRectangle2.To = 160;
+                    doubleAniMovingLeft.To = 300;
+                    doubleAniMovingTop.To = 160;
                 }
                 else if ((keyPressed == 51 || keyPressed == 99) && isThirdDropper)
                 {
-                    doubleAniMovingRectangle2.To = 260;
-                    doubleAniMovingRectangle1.To = 300;
+                    doubleAniMovingTop.To = 260;
+                    doubleAniMovingLeft.To = 300;
                 }
 
                 sbMovingRectangle.Begin();
-                doubleAniMovingRectangle1 = null; doubleAniMovingRectangle2 = null;
+                doubleAniMovingLeft = null; doubleAniMovingTop = null;
 
             }
         }
