@@ -372,12 +372,12 @@ namespace DragAndDrop
             {
                 if (i >= 0 && i < 2)
                 {
-                    Canvas leftContainerBox = new Canvas();
-                    leftContainerBox.Width = 278.0;
-                    leftContainerBox.Name = ("dropBox" + i);
-                    leftContainerBox.Height = 84.889;
-                    leftContainerBox.SetValue(Canvas.LeftProperty, 278.0);
-                    leftContainerBox.SetValue(Canvas.TopProperty, dropertop);
+                    Canvas dropBox = new Canvas();
+                    dropBox.Width = 278.0;
+                    dropBox.Name = ("dropBox" + i);
+                    dropBox.Height = 84.889;
+                    dropBox.SetValue(Canvas.LeftProperty, 278.0);
+                    dropBox.SetValue(Canvas.TopProperty, dropertop);
 
                     TextBlock topText = new TextBlock();
                     topText.Width = 300;
@@ -399,7 +399,7 @@ namespace DragAndDrop
                         }
                     topText.Text = DropperTitle[i];
                     }
-                    leftContainerBox.Children.Add(topText);
+                    dropBox.Children.Add(topText);
                     Rectangle leftBorder = new Rectangle();
                     leftBorder.Width = 318.876;
                     leftBorder.Height = 83.0;
@@ -411,7 +411,7 @@ namespace DragAndDrop
                     leftBorder.SetValue(Canvas.TopProperty, 2.074);
                     leftBorder.Fill = scb;
                     leftBorder.Stroke = scb1;
-                    leftContainerBox.Children.Add(leftBorder);
+                    dropBox.Children.Add(leftBorder);
 
                     Rectangle leftBlur = new Rectangle();
                     leftBlur.Width = 11.008;
@@ -435,7 +435,7 @@ namespace DragAndDrop
                     lgb.GradientStops.Add(gs1);
                     leftBlur.Fill = lgb;
 
-                    leftContainerBox.Children.Add(leftBlur);
+                    dropBox.Children.Add(leftBlur);
 
                     Rectangle blur1 = new Rectangle();
                     blur1.Width = 1.0;
@@ -457,7 +457,7 @@ namespace DragAndDrop
                     lgb1.GradientStops.Add(gs2);
                     lgb1.GradientStops.Add(gs3);
                     blur1.Fill = lgb1;
-                    leftContainerBox.Children.Add(blur1);
+                    dropBox.Children.Add(blur1);
 
                     Rectangle blur2 = new Rectangle();
                     blur2.Width = 1.0;
@@ -479,23 +479,23 @@ namespace DragAndDrop
                     lgb2.GradientStops.Add(gs4);
                     lgb2.GradientStops.Add(gs5);
                     blur2.Fill = lgb2;
-                    leftContainerBox.Children.Add(blur2);
+                    dropBox.Children.Add(blur2);
 
-                    gameCanvas.Children.Add(leftContainerBox);
+                    gameCanvas.Children.Add(dropBox);
 
-                    TextBlock leftInnerTextBox1 = new TextBlock();
-                    leftInnerTextBox1.Name = ("dropbox" + i + "_text");
-                    leftInnerTextBox1.Width = 290.0;
-                    leftInnerTextBox1.Height = 56.0;
-                    leftInnerTextBox1.FontFamily = new FontFamily("Verdana");
-                    leftInnerTextBox1.FontSize = 11;
-                    leftInnerTextBox1.SetValue(Canvas.LeftProperty, 307.0);
-                    leftInnerTextBox1.SetValue(Canvas.TopProperty, textTop);
-                    leftInnerTextBox1.Text = "";
+                    TextBlock dropBoxText = new TextBlock();
+                    dropBoxText.Name = ("dropbox" + i + "_text");
+                    dropBoxText.Width = 290.0;
+                    dropBoxText.Height = 56.0;
+                    dropBoxText.FontFamily = new FontFamily("Verdana");
+                    dropBoxText.FontSize = 11;
+                    dropBoxText.SetValue(Canvas.LeftProperty, 307.0);
+                    dropBoxText.SetValue(Canvas.TopProperty, textTop);
+                    dropBoxText.Text = "";
 
-                    leftInnerTextBox1.TextWrapping = TextWrapping.Wrap;
-                    leftInnerTextBox1.SetValue(Canvas.ZIndexProperty, 1);
-                    gameCanvas.Children.Add(leftInnerTextBox1);
+                    dropBoxText.TextWrapping = TextWrapping.Wrap;
+                    dropBoxText.SetValue(Canvas.ZIndexProperty, 1);
+                    gameCanvas.Children.Add(dropBoxText);
 
                     Canvas leftArrow = new Canvas();
                     leftArrow.Width = 7.0;
@@ -545,12 +545,12 @@ namespace DragAndDrop
                 }
                 if (i == 2 && isThirdDropper)
                 {
-                     Canvas leftContainerBox = new Canvas();
-                    leftContainerBox.Width = 278.0;
-                    leftContainerBox.Name = ("dropBox" + i);
-                    leftContainerBox.Height = 84.889;
-                    leftContainerBox.SetValue(Canvas.LeftProperty, 278.0);
-                    leftContainerBox.SetValue(Canvas.TopProperty, dropertop);
+                     Canvas dropBox = new Canvas();
+                    dropBox.Width = 278.0;
+                    dropBox.Name = ("dropBox" + i);
+                    dropBox.Height = 84.889;
+                    dropBox.SetValue(Canvas.LeftProperty, 278.0);
+                    dropBox.SetValue(Canvas.TopProperty, dropertop);
 
                     TextBlock topText = new TextBlock();
                     topText.Width = 300;
@@ -574,7 +574,7 @@ namespace DragAndDrop
                     topText.Text = DropperTitle[i];
                     }
 
-                    leftContainerBox.Children.Add(topText);
+                    dropBox.Children.Add(topText);
                     Rectangle leftBorder = new Rectangle();
                     leftBorder.Width = 318.876;
                     leftBorder.Height = 83.0;
@@ -586,7 +586,7 @@ namespace DragAndDrop
                     leftBorder.SetValue(Canvas.TopProperty, 2.074);
                     leftBorder.Fill = scb;
                     leftBorder.Stroke = scb1;
-                    leftContainerBox.Children.Add(leftBorder);
+                    dropBox.Children.Add(leftBorder);
 
                     Rectangle leftBlur = new Rectangle();
                     leftBlur.Width = 11.008;
@@ -610,7 +610,7 @@ namespace DragAndDrop
                     lgb.GradientStops.Add(gs1);
                     leftBlur.Fill = lgb;
 
-                    leftContainerBox.Children.Add(leftBlur);
+                    dropBox.Children.Add(leftBlur);
 
                     Rectangle blur1 = new Rectangle();
                     blur1.Width = 1.0;
@@ -632,7 +632,7 @@ namespace DragAndDrop
                     lgb1.GradientStops.Add(gs2);
                     lgb1.GradientStops.Add(gs3);
                     blur1.Fill = lgb1;
-                    leftContainerBox.Children.Add(blur1);
+                    dropBox.Children.Add(blur1);
 
                     Rectangle blur2 = new Rectangle();
                     blur2.Width = 1.0;
@@ -654,23 +654,23 @@ namespace DragAndDrop
                     lgb2.GradientStops.Add(gs4);
                     lgb2.GradientStops.Add(gs5);
                     blur2.Fill = lgb2;
-                    leftContainerBox.Children.Add(blur2);
+                    dropBox.Children.Add(blur2);
 
-                    gameCanvas.Children.Add(leftContainerBox);
+                    gameCanvas.Children.Add(dropBox);
 
-                    TextBlock leftInnerTextBox1 = new TextBlock();
-                    leftInnerTextBox1.Name = ("dropbox" + i + "_text");
-                    leftInnerTextBox1.Width = 290.0;
-                    leftInnerTextBox1.Height = 56.0;
-                    leftInnerTextBox1.FontFamily = new FontFamily("Verdana");
-                    leftInnerTextBox1.FontSize = 11;
-                    leftInnerTextBox1.SetValue(Canvas.LeftProperty, 307.0);
-                    leftInnerTextBox1.SetValue(Canvas.TopProperty, textTop);
-                    leftInnerTextBox1.Text = "";
+                    TextBlock dropBoxText = new TextBlock();
+                    dropBoxText.Name = ("dropbox" + i + "_text");
+                    dropBoxText.Width = 290.0;
+                    dropBoxText.Height = 56.0;
+                    dropBoxText.FontFamily = new FontFamily("Verdana");
+                    dropBoxText.FontSize = 11;
+                    dropBoxText.SetValue(Canvas.LeftProperty, 307.0);
+                    dropBoxText.SetValue(Canvas.TopProperty, textTop);
+                    dropBoxText.Text = "";
 
-                    leftInnerTextBox1.TextWrapping = TextWrapping.Wrap;
-                    leftInnerTextBox1.SetValue(Canvas.ZIndexProperty, 1);
-                    gameCanvas.Children.Add(leftInnerTextBox1);
+                    dropBoxText.TextWrapping = TextWrapping.Wrap;
+                    dropBoxText.SetValue(Canvas.ZIndexProperty, 1);
+                    gameCanvas.Children.Add(dropBoxText);
 
                     Canvas leftArrow = new Canvas();
                     leftArrow.Width = 7.0;
