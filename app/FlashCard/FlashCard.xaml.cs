@@ -42,8 +42,8 @@ namespace FlashCard
         Storyboard movingCardBigtoSmall;
         bool runTimer = false;
         bool sideTrue = false;
-        bool first = false;
-        bool answer = false;
+        bool firstTextLoaded = false;
+        bool answerCorrect = false;
         int wrongAnswers = 0;
         int incrementCount = 0;
         int changeNameRect = 0;
@@ -55,9 +55,9 @@ namespace FlashCard
         int currentCard = 0;
         int count = 0;
         int totalCards = 0;
-        int notFirstClick = 0;
+        int flipCount = 0;
         int correctAnswers = 0;
-        int cardCount = 0;
+        int sideCount = 0;
         object xpos;
         object ypos;
         double xposBig = 0;
@@ -155,7 +155,7 @@ namespace FlashCard
                             select x.Value;
 
             string formattedData = string.Empty;
-            bool done = false;
+            bool previousHadText = false;
 
             foreach (var x in textNodes)
             {
@@ -178,13 +178,13 @@ namespace FlashCard
                     {
                         arrCardsFalse.Add(formattedData);
                     }
-                    done = true;
-                    cardCount++;
+                    previousHadText = true;
+                    sideCount++;
                     count++;
                 }
                 else
                 {
-                    if (done)
+                    if (previousHadText)
                     {
                         if (count % 2 == 0)
                         {
@@ -194,14 +194,14 @@ namespace FlashCard
                         {
                             arrCardsFalse.Add("\n\nUndefined ");
                         }
-                        cardCount++;
+                        sideCount++;
                     }
                     count++;
-                    done = false;
+                    previousHadText = false;
                 }
             }
 
-            totalCards = cardCount / 2;
+            totalCards = sideCount / 2;
 
             if (arrCardsFalse.Count == arrCardsTrue.Count + 1)
             {
@@ -243,22 +243,22 @@ namespace FlashCard
         void ShuffleCards()
         {
             Random r = new Random();
-            int vIndex = 0;
+            int randomIndex = 0;
             string tmp = null;
 
             for (int i = totalCards - 1; i >= 0; i--)
             {
                 /* Random for remaining positions. */
-                vIndex = r.Next(i + 1);
+                randomIndex = r.Next(i + 1);
 
                 /* Swap arr[i] with the element at random index */
                 tmp = arrCardsFalse[i];
-                arrCardsFalse[i] = arrCardsFalse[vIndex];
-                arrCardsFalse[vIndex] = tmp;
+                arrCardsFalse[i] = arrCardsFalse[randomIndex];
+                arrCardsFalse[randomIndex] = tmp;
 
                 tmp = arrCardsTrue[i];
-                arrCardsTrue[i] = arrCardsTrue[vIndex];
-                arrCardsTrue[vIndex] = tmp;
+                arrCardsTrue[i] = arrCardsTrue[randomIndex];
+                arrCardsTrue[randomIndex] = tmp;
             }
             tmp = null;
             r = null;
@@ -339,7 +339,7 @@ namespace FlashCard
         //load the text when questin is answered or reset is clicked
         void loadFirstText()
         {
-            if (first == false)
+            if (firstTextLoaded == false)
             {
                 Duration durationImage = new Duration(TimeSpan.FromSeconds(0));
                 TextBlock tblk = new TextBlock();
@@ -361,7 +361,7 @@ namespace FlashCard
                 tblk = null;
                 da = null;
                 pp = null;
-                first = true;
+                firstTextLoaded = true;
             }
         }
 
@@ -390,7 +390,7 @@ namespace FlashCard
                 txtFlip.Visibility = Visibility.Collapsed;
                 imgArrow.Visibility = Visibility.Collapsed;
                 
-                answer = IsAnswerCorrect(textBlockStatement.Text);
+                answerCorrect = IsAnswerCorrect(textBlockStatement.Text);
                 
                 AnimationMoveBigCardtoSmall();
                 
@@ -438,7 +438,7 @@ namespace FlashCard
             wrongAnswers = 0;
             incrementCount = 0;
             changeNameRect = 0;
-            cardCount = 0;
+            sideCount = 0;
             count = 0;
             offsetRight = 0;
             offsetWrong = 0;
@@ -480,10 +480,10 @@ namespace FlashCard
                 updateMillisecondTimer();
             }
 
-            Canvas bgRect = new Canvas();
+            Canvas startScreen = new Canvas();
             Rectangle gameShadow = new Rectangle();
-            bgRect = (Canvas)this.FindName("StartScreen");
-            bgRect.Visibility = Visibility.Collapsed;
+            startScreen = (Canvas)this.FindName("StartScreen");
+            startScreen.Visibility = Visibility.Collapsed;
             gameShadow = (Rectangle)this.FindName("gameShadow");
             gameShadow.Visibility = Visibility.Collapsed;
         }
@@ -492,9 +492,9 @@ namespace FlashCard
         {
             ParseAndFormat.ParseAndFormatClass parseFormat = new ParseAndFormat.ParseAndFormatClass();
           
-            var XmlNodeList = from x in xDoc.Descendants("localizedStrings").Descendants()
+            var stringNodes = from x in xDoc.Descendants("localizedStrings").Descendants()
                                   select x;
-            foreach (var node in XmlNodeList)
+            foreach (var node in stringNodes)
             {
                 if (node.Attribute("name") != null)
                 {
@@ -680,7 +680,7 @@ namespace FlashCard
                 HighlightRect.Visibility = Visibility.Collapsed;
                 txtFlip.Visibility = Visibility.Collapsed;
                 imgArrow.Visibility = Visibility.Collapsed;
-                notFirstClick++;
+                flipCount++;
                 if (sideTrue)
                 {
                     sideTrue = false;
@@ -719,7 +719,7 @@ namespace FlashCard
                     textBlockStatement.Text = arrCardsFalse[0];
                 }
 
-                if (notFirstClick >= 1)
+                if (flipCount >= 1)
                 {
                     loadFirstText();
                 }
@@ -760,7 +760,7 @@ namespace FlashCard
         //method moves the big answered card away
         void AnimationMoveBigCardtoSmall()
         {
-            int smallcard = 9 - totalCards;
+            int missingCards = 9 - totalCards;
             BigFlap.Visibility = Visibility.Collapsed;
             Rectangle rect = new Rectangle();
             rect = (Rectangle)this.FindName("smallRect" + currentCard);
@@ -802,12 +802,12 @@ namespace FlashCard
                 Storyboard.SetTarget(yScaleFromCentertoStack1, ctCentertoPos);
                 Storyboard.SetTarget(xScaleFromCentertoStack1, ctCentertoPos);
 
-                if (answer)
+                if (answerCorrect)
                 {
                     correctAnswers++;
                     FillProgressBar();
                     xTranslateFromCentertoStackRight.To = 413;
-                    yTranslateFromCentertoStackDown.To = (double)(63 - (correctAnswers * 7) - offsetRight - 7 * smallcard);
+                    yTranslateFromCentertoStackDown.To = (double)(63 - (correctAnswers * 7) - offsetRight - 7 * missingCards);
                     Storyboard.SetTarget(xTranslateFromCentertoStackRight, ctCentertoPos);
                     Storyboard.SetTarget(yTranslateFromCentertoStackDown, ctCentertoPos);
                     movingCardBigtoSmall.Children.Add(xTranslateFromCentertoStackRight);
@@ -819,7 +819,7 @@ namespace FlashCard
                 else
                 {
                     xTranslateFromCentertoStackLeft.To = (double)xpos - 655;
-                    yTranslateFromCentertoStackUp.To = (double)ypos + ( 600 - offsetWrong + 14 * smallcard);
+                    yTranslateFromCentertoStackUp.To = (double)ypos + ( 600 - offsetWrong + 14 * missingCards);
                     Storyboard.SetTarget(xTranslateFromCentertoStackLeft, ctCentertoPos);
                     Storyboard.SetTarget(yTranslateFromCentertoStackUp, ctCentertoPos);
                     movingCardBigtoSmall.Children.Add(xTranslateFromCentertoStackLeft);
