@@ -166,7 +166,7 @@ namespace FlashCard
                         formattedData = x.Replace("              ", "");
                     }
                     else
-                        formattedData = x.ToString();
+                        formattedData = x;
 
                     formattedData = FormatText(formattedData);
 
@@ -378,7 +378,7 @@ namespace FlashCard
         //fill progress bar
         void FillProgressBar()
         {
-            progressBar_Front.Width = ((double)progressBar_Back.Width / (double)totalCards) * correctAnswers;
+            progressBar_Front.Width = (progressBar_Back.Width / totalCards) * correctAnswers;
             progressBar_Front.Visibility = Visibility.Visible;
         }
 
@@ -618,12 +618,12 @@ namespace FlashCard
                 Storyboard.SetTargetProperty(xScale, new PropertyPath("ScaleX"));
                 Storyboard.SetTargetProperty(xTranslate, new PropertyPath("TranslateX"));
                 Storyboard.SetTargetProperty(yTranslate, new PropertyPath("TranslateY"));
-                xposBig = (double)250 - (double)xpos;
-                yposBig = (double)100 - (double)ypos;
-                yScale.To = (double)20;
-                xScale.To = (double)4;
-                xTranslate.To = (double)(xposBig);
-                yTranslate.To = (double)(yposBig);
+                xposBig = 250 - (double)xpos;
+                yposBig = 100 - (double)ypos;
+                yScale.To = 20;
+                xScale.To = 4;
+                xTranslate.To = xposBig;
+                yTranslate.To = yposBig;
                 xTranslate.Duration = durationImage;
                 yTranslate.Duration = durationImage;
                 yScale.Duration = durationImage;
@@ -791,14 +791,14 @@ namespace FlashCard
                 yScaleFromCentertoStack1.Duration = durationImage;
                 xScaleFromCentertoStack1.Duration = durationImage;
 
-                yScaleFromCentertoStack1.To = (double)1;
-                xScaleFromCentertoStack1.To = (double)1;
-                yScaleFromCentertoStack1.From = (double)20;
-                xScaleFromCentertoStack1.From = (double)4;
-                xTranslateFromCentertoStackLeft.From = (double)(xposBig);
-                xTranslateFromCentertoStackRight.From = (double)(xposBig);
-                yTranslateFromCentertoStackUp.From = (double)(yposBig);
-                yTranslateFromCentertoStackDown.From = (double)(yposBig);
+                yScaleFromCentertoStack1.To = 1;
+                xScaleFromCentertoStack1.To = 1;
+                yScaleFromCentertoStack1.From = 20;
+                xScaleFromCentertoStack1.From = 4;
+                xTranslateFromCentertoStackLeft.From = xposBig;
+                xTranslateFromCentertoStackRight.From = xposBig;
+                yTranslateFromCentertoStackUp.From = yposBig;
+                yTranslateFromCentertoStackDown.From = yposBig;
                 Storyboard.SetTarget(yScaleFromCentertoStack1, ctCentertoPos);
                 Storyboard.SetTarget(xScaleFromCentertoStack1, ctCentertoPos);
 
@@ -807,7 +807,7 @@ namespace FlashCard
                     correctAnswers++;
                     FillProgressBar();
                     xTranslateFromCentertoStackRight.To = 413;
-                    yTranslateFromCentertoStackDown.To = (double)(63 - (correctAnswers * 7) - offsetRight - 7 * missingCards);
+                    yTranslateFromCentertoStackDown.To = 63 - (correctAnswers * 7) - offsetRight - 7 * missingCards;
                     Storyboard.SetTarget(xTranslateFromCentertoStackRight, ctCentertoPos);
                     Storyboard.SetTarget(yTranslateFromCentertoStackDown, ctCentertoPos);
                     movingCardBigtoSmall.Children.Add(xTranslateFromCentertoStackRight);
@@ -973,7 +973,7 @@ namespace FlashCard
                 {
                     millisecond++;
                     if (millisecond == 100) { millisecond = 0; }
-                    if (Convert.ToString("" + millisecond).Length == 1)
+                    if (("" + millisecond).Length == 1)
                     {
                         if (runTimer)
                         {
