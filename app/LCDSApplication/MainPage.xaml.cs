@@ -48,7 +48,7 @@ namespace LCDSApplication
         private List<int> yesClicked = new List<int>();
         private List<int> noClicked = new List<int>();
         object currentSelectedObj;
-        object prevoiusSelectedObj;
+        object previousSelectedObj;
         private int btnYesTabIndex = 9;
         private int btnNoTabIndex = 10;
         private int canvasHeight = 650;
@@ -121,17 +121,17 @@ namespace LCDSApplication
         {
             btnYesTabIndex = btnYesTabIndex + 2;
             btnNoTabIndex = btnNoTabIndex + 2;
-            bool flag = false;
+            bool alreadyAnswered = false;
             string numberString = ((Button)sender).Name.Substring(((Button)sender).Name.IndexOf('_') + 1);
             int number = int.Parse(numberString);
             for (int i = 0; i < yesClicked.Count; i++)
             {
                 if (yesClicked.Count > 0 && yesClicked[i] == number)
                 {
-                    flag = true;
+                    alreadyAnswered = true;
                 }
             }
-            if (!flag)
+            if (!alreadyAnswered)
             {
                 if (currentSelectedObj == null)
                 {
@@ -139,21 +139,21 @@ namespace LCDSApplication
                 }
                 else
                 {
-                    prevoiusSelectedObj = currentSelectedObj;
+                    previousSelectedObj = currentSelectedObj;
                     currentSelectedObj = sender;
                 }
-                bool colourChanged = false;
+                bool alreadyListed = false;
                 if (yesClicked.Count > 0 || noClicked.Count > 0)
                 {
                     for (int i = 0; i < yesClicked.Count; i++)
                     {
                         if (yesClicked[i] == number)
                         {
-                            colourChanged = true;
+                            alreadyListed = true;
                             break;
                         }
                     }
-                    if (!colourChanged)
+                    if (!alreadyListed)
                     {
                         yesClicked.Add(number);
                         noClicked.Add(number);
@@ -209,17 +209,17 @@ namespace LCDSApplication
         {
             btnNoTabIndex = btnNoTabIndex + 2;
             btnYesTabIndex = btnYesTabIndex + 2;
-            bool flag = false;
+            bool alreadyAnswered = false;
             string numberString = ((Button)sender).Name.Substring(((Button)sender).Name.IndexOf('_') + 1);
             int number = int.Parse(numberString);
             for (int i = 0; i < noClicked.Count; i++)
             {
                 if (noClicked.Count > 0 && noClicked[i] == number)
                 {
-                    flag = true;
+                    alreadyAnswered = true;
                 }
             }
-            if (!flag)
+            if (!alreadyAnswered)
             {
                 if (currentSelectedObj == null)
                 {
@@ -227,21 +227,21 @@ namespace LCDSApplication
                 }
                 else
                 {
-                    prevoiusSelectedObj = currentSelectedObj;
+                    previousSelectedObj = currentSelectedObj;
                     currentSelectedObj = sender;
                 }
-                bool colourChanged = false;
+                bool alreadyListed = false;
                 if (noClicked.Count > 0 || yesClicked.Count > 0)
                 {
                     for (int i = 0; i < noClicked.Count; i++)
                     {
                         if (noClicked[i] == number)
                         {
-                            colourChanged = true;
+                            alreadyListed = true;
                             break;
                         }
                     }
-                    if (!colourChanged)
+                    if (!alreadyListed)
                     {
                         noClicked.Add(number);
                         yesClicked.Add(number);
@@ -576,11 +576,11 @@ namespace LCDSApplication
                         {
                             CreateQuestionCanvas(questionNumber, questionCanvasTop);
                             Canvas questionCanvasPanel = (Canvas)cnQuestion.FindName("questionPanel_" + questionNumber);
-                            Canvas resetbtnDecision = (Canvas)questionCanvasPanel.FindName("cnResetButton");
-                            if ((questionCanvasTop + QuesTextHeight) >= Canvas.GetTop(resetbtnDecision))
+                            Canvas resetButtonCanvas = (Canvas)questionCanvasPanel.FindName("cnResetButton");
+                            if ((questionCanvasTop + QuesTextHeight) >= Canvas.GetTop(resetButtonCanvas))
                             {
-                                Canvas.SetTop(resetbtnDecision, (questionCanvasTop + QuesTextHeight) + 10);
-                                questionCanvasPanel.Height = Canvas.GetTop(resetbtnDecision) + resetbtnDecision.Height + 5;
+                                Canvas.SetTop(resetButtonCanvas, (questionCanvasTop + QuesTextHeight) + 10);
+                                questionCanvasPanel.Height = Canvas.GetTop(resetButtonCanvas) + resetButtonCanvas.Height + 5;
                             }
                         }
                     }
@@ -619,46 +619,46 @@ namespace LCDSApplication
             }
             else
             {
-                GenerateUndefinedQuestionRDecision();
+                GenerateUndefinedQuestionOrDecision();
             }
         }
 
         private void CreateDecTree(object sender, int questionNumber)
         {
             double x1 = 0, y1 = 0, x2 = 0, y2 = 0;
-            if (currentSelectedObj != null && prevoiusSelectedObj != null)
+            if (currentSelectedObj != null && previousSelectedObj != null)
             {
-                string senderNameType = ((Button)prevoiusSelectedObj).Name;
-                senderNameType = senderNameType.Substring(0, senderNameType.IndexOf('_') + 1);
+                string previousNameType = ((Button)previousSelectedObj).Name;
+                previousNameType = previousNameType.Substring(0, previousNameType.IndexOf('_') + 1);
 
-                string senderNameType1 = ((Button)currentSelectedObj).Name;
-                senderNameType1 = senderNameType1.Substring(0, senderNameType1.IndexOf('_') + 1);
+                string currentNameType = ((Button)currentSelectedObj).Name;
+                currentNameType = currentNameType.Substring(0, currentNameType.IndexOf('_') + 1);
 
-                Button btn1 = (Button)cnQuestion.FindName(((Button)prevoiusSelectedObj).Name);
+                Button btn1 = (Button)cnQuestion.FindName(((Button)previousSelectedObj).Name);
                 Button btn2 = (Button)cnQuestion.FindName(((Button)currentSelectedObj).Name);
 
-                string senderNumberType = ((Button)prevoiusSelectedObj).Name.Substring(((Button)prevoiusSelectedObj).Name.IndexOf('_') + 1);
-                Canvas questionCanvasPanel = (Canvas)cnQuestion.FindName("questionPanel_" + senderNumberType);
+                string previousNumber = ((Button)previousSelectedObj).Name.Substring(((Button)previousSelectedObj).Name.IndexOf('_') + 1);
+                Canvas questionCanvasPanel = (Canvas)cnQuestion.FindName("questionPanel_" + previousNumber);
 
-                string senderNumberType1 = ((Button)currentSelectedObj).Name.Substring(((Button)currentSelectedObj).Name.IndexOf('_') + 1);
-                Canvas questionCanvasPanel1 = (Canvas)cnQuestion.FindName("questionPanel_" + senderNumberType1);
+                string currentNumber = ((Button)currentSelectedObj).Name.Substring(((Button)currentSelectedObj).Name.IndexOf('_') + 1);
+                Canvas questionCanvasPanel1 = (Canvas)cnQuestion.FindName("questionPanel_" + currentNumber);
 
 
-                if ((senderNameType == "btnYes_") && (senderNameType1 == "btnYes_"))
+                if ((previousNameType == "btnYes_") && (currentNameType == "btnYes_"))
                 {
                     x1 = Canvas.GetLeft(btn1) + btn1.Width / 2;
                     y1 = Canvas.GetTop(questionCanvasPanel) + btn1.Height + 5;
                     x2 = Canvas.GetLeft(btn2) + btn2.Width / 2;
                     y2 = Canvas.GetTop(questionCanvasPanel1) + Canvas.GetTop(btn2);
                 }
-                else if ((senderNameType == "btnNo_") && (senderNameType1 == "btnNo_"))
+                else if ((previousNameType == "btnNo_") && (currentNameType == "btnNo_"))
                 {
                     x1 = Canvas.GetLeft(btn1) + btn1.Width / 2;
                     y1 = Canvas.GetTop(questionCanvasPanel) + btn1.Height + 5;
                     x2 = Canvas.GetLeft(btn2) + btn2.Width / 2;
                     y2 = Canvas.GetTop(questionCanvasPanel1) + Canvas.GetTop(btn2);
                 }
-                else if ((senderNameType == "btnYes_") && (senderNameType1 == "btnNo_"))
+                else if ((previousNameType == "btnYes_") && (currentNameType == "btnNo_"))
                 {
                     x1 = Canvas.GetLeft(btn1) + btn1.Width;
                     y1 = Canvas.GetTop(questionCanvasPanel) + btn1.Height + 6;
@@ -698,15 +698,15 @@ namespace LCDSApplication
             questionPanel.Height = 800;
             Canvas.SetLeft(questionPanel, 0);
             string myTemplateString = string.Empty;
-            string btnName = string.Empty;
+            string btnContent = string.Empty;
             Canvas.SetTop(questionPanel, questionCanvasTop);
             /*yes Button*/
             Button yesButton = new Button();
-            btnName = global_interactiveJobAid_yes.Substring(3, 3);
+            btnContent = global_interactiveJobAid_yes.Substring(3, 3);
             myTemplateString = GenerateButtonContentTemplate(questionNumber, "#FF839940", "1.5", "#FFEDF0E5", "YES");
             templateCntrl = XamlReader.Load(myTemplateString) as ControlTemplate;
             yesButton.Template = templateCntrl;
-            yesButton.Content = btnName;
+            yesButton.Content = btnContent;
             yesButton.Name = "btnYes_" + questionNumber;
             yesButton.Width = 85;
             yesButton.Height = 20;
@@ -731,11 +731,11 @@ namespace LCDSApplication
             yesButton.TabIndex = btnYesTabIndex;
             ToolTipService.SetToolTip(yesButton, global_interactiveJobAid_yes);
             Button noButton = new Button();
-            btnName = global_interactiveJobAid_no.Substring(3, 2);
+            btnContent = global_interactiveJobAid_no.Substring(3, 2);
             myTemplateString = GenerateButtonContentTemplate(questionNumber, "#FFC66C14", "1.5", "#FFF6EcE0", "NO");
             templateCntrl = XamlReader.Load(myTemplateString) as ControlTemplate;
             noButton.Template = templateCntrl;
-            noButton.Content = btnName;
+            noButton.Content = btnContent;
             noButton.Name = "btnNo_" + questionNumber;
             noButton.Width = 85;
             noButton.Height = 20;
@@ -983,7 +983,7 @@ namespace LCDSApplication
         }
 
         /*generating undefined decision node*/
-        private void GenerateUndefinedQuestionRDecision()
+        private void GenerateUndefinedQuestionOrDecision()
         {
             double textTop = questionCanvasTop + QuesTextHeight + 40;
             TextBlock textBlock = new TextBlock();
@@ -1016,13 +1016,13 @@ namespace LCDSApplication
         #endregion undefined question and decisions
 
 
-        private string GenerateButtonContentTemplate(int qNo, string borderBrush, string borderThickness, string backGroundColor, string yesRNoContent)
+        private string GenerateButtonContentTemplate(int qNo, string borderBrush, string borderThickness, string backGroundColor, string yesOrNoContent)
         {
             StringBuilder SB = new StringBuilder("");
             SB.Append("<ControlTemplate xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation' xmlns:x='http://schemas.microsoft.com/winfx/2006/xaml' ");
             SB.Append("xmlns:data='clr-namespace:System.Windows.Controls;assembly=System.Windows.Controls.Data' xmlns:mc='http://schemas.openxmlformats.org/markup-compatibility/2006' ");
             SB.Append("TargetType='Button' >");
-            SB.Append("<Border x:Name='border" + yesRNoContent + "_" + qNo + "' BorderBrush='" + borderBrush + "' BorderThickness='" + borderThickness + "' Background='" + backGroundColor + "'>");
+            SB.Append("<Border x:Name='border" + yesOrNoContent + "_" + qNo + "' BorderBrush='" + borderBrush + "' BorderThickness='" + borderThickness + "' Background='" + backGroundColor + "'>");
             SB.Append("<ContentPresenter VerticalAlignment='Center' HorizontalAlignment='Center' />");
             SB.Append("</Border>");
             SB.Append("</ControlTemplate>");
