@@ -438,7 +438,7 @@ namespace LCDSApplication
             var questionElement = from x in gameDocument.Descendants("list").Descendants("item")
                                   where (string)x.Attribute("name") == nextQuestionNumber.ToString()
                                   select x;
-            if (senderNameType.ToString() == "btnYes_")
+            if (senderNameType == "btnYes_")
             {
                 if (questionElement != null)
                 {
@@ -469,7 +469,7 @@ namespace LCDSApplication
                     isValidElement = "inValid";
                 }
             }
-            else if (senderNameType.ToString() == "btnNo_")
+            else if (senderNameType == "btnNo_")
             {
                 if (questionElement != null)
                 {
@@ -509,14 +509,14 @@ namespace LCDSApplication
             {
                 isQuestion = "false";
             }
-            if (senderNameType.ToString() == "btnYes_")
+            if (senderNameType == "btnYes_")
             {
                 Canvas questionPanel = (Canvas)cnQuestion.FindName("questionPanel_" + questionNumber);
                 Rectangle shadowRectangle = (Rectangle)questionPanel.FindName("shadowYes_" + questionNumber);
                 shadowRectangle.Visibility = Visibility.Visible;
                 shadowRectangle.Cursor = Cursors.Arrow;
             }
-            if (senderNameType.ToString() == "btnNo_")
+            if (senderNameType == "btnNo_")
             {
                 Canvas questionPanel = (Canvas)cnQuestion.FindName("questionPanel_" + questionNumber);
                 Rectangle shadowRectangle = (Rectangle)questionPanel.FindName("shadowNo_" + questionNumber);
@@ -531,7 +531,7 @@ namespace LCDSApplication
                 /*if nextquestion is a question generating question otherwise generating decision*/
                 if (isQuestion == "true")
                 {
-                    if (senderNameType.ToString() == "btnYes_")
+                    if (senderNameType == "btnYes_")
                     {
                         foreach (var node in questionElement)
                         {
@@ -542,7 +542,7 @@ namespace LCDSApplication
                             }
                         }
                     }
-                    else if (senderNameType.ToString() == "btnNo_")
+                    else if (senderNameType == "btnNo_")
                     {
                         foreach (var node in questionElement)
                         {
@@ -594,7 +594,7 @@ namespace LCDSApplication
                     questionElement =from x in gameDocument.Descendants("list").Descendants("item")
                                       where (string)x.Attribute("name") == nextQuestionNumber.ToString()
                                       select x;
-                    if (senderNameType.ToString() == "btnYes_")
+                    if (senderNameType == "btnYes_")
                     {
                         foreach (var node in questionElement)
                         {
@@ -604,7 +604,7 @@ namespace LCDSApplication
                             }
                         }
                     }
-                    else if (senderNameType.ToString() == "btnNo_")
+                    else if (senderNameType == "btnNo_")
                     {
                         foreach (var node in questionElement)
                         {
@@ -807,7 +807,7 @@ namespace LCDSApplication
                 parseFormat.ParseAndFormatTextBlock(questionContent, textBlock);
                 line.X1 = line.X2 - 50;
                 RectangleGeometry rectGeo = new RectangleGeometry();
-                Rect r = new Rect(0, 0, maxQuestionWidth, System.Math.Round(Convert.ToDouble(textBlock.ActualHeight)));
+                Rect r = new Rect(0, 0, maxQuestionWidth, System.Math.Round(textBlock.ActualHeight));
                 rectGeo.Rect = r;
                 textBlock.Clip = rectGeo;
                 if (textBlock.ActualWidth > textBlock.Width)
@@ -906,7 +906,7 @@ namespace LCDSApplication
         /*generating new decision node*/
         private void GenerateDecisionTextBlock(object sender, int qNo)
         {
-            double decisionTop = System.Math.Round(Convert.ToDouble(questionCanvasTop + QuesTextHeight));
+            double decisionTop = System.Math.Round(questionCanvasTop + QuesTextHeight);
             Canvas decisionPanel = new Canvas();
             decisionPanel.Name = "decisionPanel";
             decisionPanel.Width = 760;
