@@ -416,8 +416,7 @@ namespace LCDSApplication
             solidColorBrush.Color = Color.FromArgb(255, 01, 50, 155);
             resetButton.Background = solidColorBrush;
             resetButton.BorderBrush = solidColorBrush;
-            Thickness borderthickness = new Thickness(1, 1, 1, 1);
-            resetButton.BorderThickness = borderthickness;
+            resetButton.BorderThickness = new Thickness(1, 1, 1, 1);
             resetButton.Content = global_interactiveJobAid_reset;
             CreateQuestionCanvas(questionNumber, questionCanvasTop);
             isQuestion = "true";
@@ -807,8 +806,7 @@ namespace LCDSApplication
                 parseFormat.ParseAndFormatTextBlock(questionContent, textBlock);
                 line.X1 = line.X2 - 50;
                 RectangleGeometry rectGeo = new RectangleGeometry();
-                Rect r = new Rect(0, 0, maxQuestionWidth, System.Math.Round(textBlock.ActualHeight));
-                rectGeo.Rect = r;
+                rectGeo.Rect = new Rect(0, 0, maxQuestionWidth, System.Math.Round(textBlock.ActualHeight));
                 textBlock.Clip = rectGeo;
                 if (textBlock.ActualWidth > textBlock.Width)
                 {
@@ -976,8 +974,7 @@ namespace LCDSApplication
             if (textBlock.ActualWidth > textBlock.Width)
             {
                 RectangleGeometry rectGeo = new RectangleGeometry();
-                Rect r = new Rect(0, 0, textBlock.Width, System.Math.Round(textBlock.ActualHeight)); 
-                rectGeo.Rect = r;
+                rectGeo.Rect = new Rect(0, 0, textBlock.Width, System.Math.Round(textBlock.ActualHeight));
                 textBlock.Clip = rectGeo;
             }
         }
