@@ -342,8 +342,7 @@ namespace FlashCard
             if (firstTextLoaded == false)
             {
                 Duration durationImage = new Duration(TimeSpan.FromSeconds(0));
-                TextBlock tblk = new TextBlock();
-                tblk = (TextBlock)this.FindName("textBlockStatement");
+                TextBlock tblk = (TextBlock)this.FindName("textBlockStatement");
                 PlaneProjection pp = new PlaneProjection();
                 pp.CenterOfRotationX = 1;
                 tblk.Projection = pp;
@@ -480,11 +479,9 @@ namespace FlashCard
                 updateMillisecondTimer();
             }
 
-            Canvas startScreen = new Canvas();
-            Rectangle gameShadow = new Rectangle();
-            startScreen = (Canvas)this.FindName("StartScreen");
+            Canvas startScreen = (Canvas)this.FindName("StartScreen");
             startScreen.Visibility = Visibility.Collapsed;
-            gameShadow = (Rectangle)this.FindName("gameShadow");
+            Rectangle gameShadow = (Rectangle)this.FindName("gameShadow");
             gameShadow.Visibility = Visibility.Collapsed;
         }
 
@@ -605,8 +602,7 @@ namespace FlashCard
             DoubleAnimation yScale = new DoubleAnimation();
             DoubleAnimation xScale = new DoubleAnimation();
             CompositeTransform ctPostoCenter = new CompositeTransform();
-            Rectangle rect = new Rectangle();
-            rect = (Rectangle)this.FindName("smallRect" + currentCard);
+            Rectangle rect = (Rectangle)this.FindName("smallRect" + currentCard);
             if (rect != null)
             {
                 cardSmall = rect.Name;
@@ -673,8 +669,7 @@ namespace FlashCard
         //method that flips the big card
         void RotateFlip()
             {
-            Canvas bigflap = new Canvas();
-            bigflap = (Canvas)this.FindName("BigFlap");
+            Canvas bigflap = (Canvas)this.FindName("BigFlap");
             if (bigflap != null)    
             {
                 HighlightRect.Visibility = Visibility.Collapsed;
@@ -741,8 +736,7 @@ namespace FlashCard
         //this method is executed when the smallest card is moved to the big card
         void movingCardSmalltoBig_Completed(object sender, EventArgs e)
                {
-            Rectangle rect = new Rectangle();
-            rect = (Rectangle)this.FindName("smallRect" + currentCard); 
+            Rectangle rect = (Rectangle)this.FindName("smallRect" + currentCard);
             if (rect != null)
             {
                 cardBig = rect.Name;
@@ -762,8 +756,7 @@ namespace FlashCard
         {
             int missingCards = 9 - totalCards;
             BigFlap.Visibility = Visibility.Collapsed;
-            Rectangle rect = new Rectangle();
-            rect = (Rectangle)this.FindName("smallRect" + currentCard);
+            Rectangle rect = (Rectangle)this.FindName("smallRect" + currentCard);
             if (rect != null)  //check if rect cannot be found the answeredRect and  AnimationMoveBigCardtoSmall  is not invoked
             {
                 rect.Visibility = Visibility.Visible;
@@ -888,8 +881,7 @@ namespace FlashCard
             changeNameRect = totalCards - 1 + incrementCount;
             while (changeNameRect >= incrementCount)
             {
-                Rectangle rect = new Rectangle();
-                rect = (Rectangle)this.FindName("smallRect" + changeNameRect);
+                Rectangle rect = (Rectangle)this.FindName("smallRect" + changeNameRect);
                 rect.Name = "smallRect" + (changeNameRect + 1);
                 rect = null;
                 changeNameRect--;
@@ -900,8 +892,7 @@ namespace FlashCard
         //method when the large answered card  move back to its position
         void movingCardBigtoSmall_Completed(object sender, EventArgs e)
         {
-            Rectangle rect = new Rectangle();
-            rect = (Rectangle)this.FindName("smallRect" + (currentCard - 1));
+            Rectangle rect = (Rectangle)this.FindName("smallRect" + (currentCard - 1));
             if (rect != null)
             {
                 rect.StrokeThickness = 1;
